@@ -1,0 +1,360 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps disabled copies of enemy, projectile, hit and explosion prefabs so they can be reused
+/// instead of instantiated each time. A pooled object counts as free while it is inactive in the
+/// hierarchy, so callers return it by deactivating it.
+/// </summary>
+public class poolObjectEnemies : MonoBehaviour
+{
+	public static poolObjectEnemies poolEnemies;
+
+	public int PooledAmount = 15;
+
+	private List<GameObject> PolList;
+
+	private List<GameObject> ices;
+
+	public bool willGrow = true;
+
+	public int idBasicEnemies;
+
+	public int idActivasion;
+
+	public GameObject enemigos;
+
+	public GameObject enemigoBasic2;
+
+	public GameObject enemigoBasic3;
+
+	public GameObject[] mediumEnemie;
+
+	private List<GameObject> eneMedioList;
+
+	public GameObject enemigoMedio;
+
+	public GameObject specialEnemi;
+
+	public GameObject[] basicEnemiesArray;
+
+	private List<GameObject> SpeEnemieList;
+
+	public GameObject basicPowers;
+
+	private List<GameObject> basicPowerList;
+
+	public GameObject hit;
+
+	private List<GameObject> hitList;
+
+	public GameObject xpltion;
+
+	private List<GameObject> plotionList;
+
+	public GameObject xploEnemy;
+
+	private List<GameObject> enemyPlotionList;
+
+	private void Awake()
+	{
+		// The first instance to wake becomes the static pool; any later instance keeps running but
+		// is never reachable through poolEnemies.
+		if (!poolEnemies)
+		{
+			poolEnemies = this;
+		}
+	}
+
+	private void Start()
+	{
+		// With idActivasion 1 the enemy, medium enemy, special enemy and basic power lists stay
+		// null, so their getters and hideSpecialEnemies throw if called on that pool.
+		switch (idActivasion)
+		{
+		case 0:
+			crearEnemies();
+			crearEnemiesMedio();
+			crearSpecialEnemies();
+			if ((bool)basicPowers)
+			{
+				crearBasicPowers();
+			}
+			break;
+		case 1:
+			break;
+		}
+		// Each effect list is only built when its prefab is assigned; with the prefab empty, the
+		// matching getter dereferences a null list.
+		if ((bool)hit)
+		{
+			crearHits();
+		}
+		if ((bool)xpltion)
+		{
+			crearXplotions();
+		}
+		if ((bool)xploEnemy)
+		{
+			crearXplotionsEnemy();
+		}
+	}
+
+	public void crearEnemies()
+	{
+		PolList = new List<GameObject>();
+		for (int i = 0; i < PooledAmount; i++)
+		{
+			// Each pass adds one copy of every prefab in the chosen set, so the pool holds
+			// PooledAmount times the set size. For example, with PooledAmount 15, case 0 gives 30
+			// objects and case 3 gives 45. Any other value, including 2, leaves the list empty.
+			switch (idBasicEnemies)
+			{
+			case 0:
+			{
+				GameObject gameObject2 = UnityEngine.Object.Instantiate(enemigos);
+				gameObject2.SetActive(value: false);
+				PolList.Add(gameObject2);
+				GameObject gameObject3 = UnityEngine.Object.Instantiate(enemigoBasic2);
+				gameObject3.SetActive(value: false);
+				PolList.Add(gameObject3);
+				break;
+			}
+			case 1:
+			{
+				for (int j = 0; j < basicEnemiesArray.Length; j++)
+				{
+					GameObject gameObject = UnityEngine.Object.Instantiate(basicEnemiesArray[j]);
+					gameObject.SetActive(value: false);
+					PolList.Add(gameObject);
+				}
+				break;
+			}
+			case 3:
+			{
+				GameObject gameObject4 = UnityEngine.Object.Instantiate(enemigos);
+				gameObject4.SetActive(value: false);
+				PolList.Add(gameObject4);
+				GameObject gameObject5 = UnityEngine.Object.Instantiate(enemigoBasic2);
+				gameObject5.SetActive(value: false);
+				PolList.Add(gameObject5);
+				GameObject gameObject6 = UnityEngine.Object.Instantiate(enemigoBasic3);
+				gameObject6.SetActive(value: false);
+				PolList.Add(gameObject6);
+				break;
+			}
+			}
+		}
+	}
+
+	public void crearHits()
+	{
+		hitList = new List<GameObject>();
+		// The pool sizes of 8 here and 4 for explosions are fixed and ignore PooledAmount.
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(hit);
+			gameObject.SetActive(value: false);
+			hitList.Add(gameObject);
+		}
+	}
+
+	public void crearXplotions()
+	{
+		plotionList = new List<GameObject>();
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(xpltion);
+			gameObject.SetActive(value: false);
+			plotionList.Add(gameObject);
+		}
+	}
+
+	public void crearXplotionsEnemy()
+	{
+		enemyPlotionList = new List<GameObject>();
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(xploEnemy);
+			gameObject.SetActive(value: false);
+			enemyPlotionList.Add(gameObject);
+		}
+	}
+
+	public void crearBasicPowers()
+	{
+		basicPowerList = new List<GameObject>();
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(basicPowers);
+			gameObject.SetActive(value: false);
+			basicPowerList.Add(gameObject);
+		}
+	}
+
+	public void crearSpecialEnemies()
+	{
+		SpeEnemieList = new List<GameObject>();
+		for (int i = 0; i < PooledAmount; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
+			gameObject.SetActive(value: false);
+			SpeEnemieList.Add(gameObject);
+		}
+	}
+
+	public void hideSpecialEnemies()
+	{
+		for (int i = 0; i < SpeEnemieList.Count; i++)
+		{
+			// Every special enemy is sent through morir, whether it is active or not.
+			SpeEnemieList[i].GetComponent<saludMalotes>().morir();
+		}
+	}
+
+	public void crearEnemiesMedio()
+	{
+		eneMedioList = new List<GameObject>();
+		// Holds PooledAmount copies of every medium prefab, so 15 passes over 3 prefabs give 45
+		// objects.
+		for (int i = 0; i < PooledAmount; i++)
+		{
+			for (int j = 0; j < mediumEnemie.Length; j++)
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate(mediumEnemie[j]);
+				gameObject.SetActive(value: false);
+				eneMedioList.Add(gameObject);
+			}
+		}
+	}
+
+	public GameObject GetXplotionsEnemy()
+	{
+		// Returns the first inactive entry, so callers must activate it before the next request or
+		// they get the same object again.
+		for (int i = 0; i < enemyPlotionList.Count; i++)
+		{
+			if (!enemyPlotionList[i].activeInHierarchy)
+			{
+				return enemyPlotionList[i];
+			}
+		}
+		// The pool grows by one when it is exhausted. The new copy starts active, because the
+		// prefab is not disabled, so callers receive it already live.
+		if (willGrow)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(xploEnemy);
+			enemyPlotionList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+
+	public GameObject GetXplotions()
+	{
+		for (int i = 0; i < plotionList.Count; i++)
+		{
+			if (!plotionList[i].activeInHierarchy)
+			{
+				return plotionList[i];
+			}
+		}
+		if (willGrow)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(xpltion);
+			plotionList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+
+	public GameObject GetHits()
+	{
+		for (int i = 0; i < hitList.Count; i++)
+		{
+			if (!hitList[i].activeInHierarchy)
+			{
+				return hitList[i];
+			}
+		}
+		// Hits never grow; when all 8 are in use the caller gets null.
+		return null;
+	}
+
+	public GameObject GetBasicPower()
+	{
+		for (int i = 0; i < basicPowerList.Count; i++)
+		{
+			if (!basicPowerList[i].activeInHierarchy)
+			{
+				return basicPowerList[i];
+			}
+		}
+		if (willGrow)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(basicPowers);
+			basicPowerList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+
+	public GameObject GetPooledEnemigosSpecials()
+	{
+		for (int i = 0; i < SpeEnemieList.Count; i++)
+		{
+			if (!SpeEnemieList[i].activeInHierarchy)
+			{
+				return SpeEnemieList[i];
+			}
+		}
+		// The condition is the reverse of the other getters: growth happens only when willGrow is
+		// false.
+		if (!willGrow)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
+			SpeEnemieList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+
+	public GameObject GetPooledEnemigosMedio()
+	{
+		for (int i = 0; i < eneMedioList.Count; i++)
+		{
+			if (!eneMedioList[i].activeInHierarchy)
+			{
+				return eneMedioList[i];
+			}
+		}
+		if (willGrow)
+		{
+			// Growth always adds an enemigoMedio copy, whatever prefab array filled the pool.
+			GameObject gameObject = UnityEngine.Object.Instantiate(enemigoMedio);
+			eneMedioList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+
+	public GameObject GetPooledEnemigos()
+	{
+		for (int i = 0; i < PolList.Count; i++)
+		{
+			if (!PolList[i].activeInHierarchy)
+			{
+				return PolList[i];
+			}
+		}
+		if (willGrow)
+		{
+			// Growth always adds an enemigos copy, even when the pool was filled from several
+			// prefabs.
+			GameObject gameObject = UnityEngine.Object.Instantiate(enemigos);
+			PolList.Add(gameObject);
+			return gameObject;
+		}
+		return null;
+	}
+}
