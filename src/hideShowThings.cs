@@ -54,7 +54,7 @@ public class hideShowThings : MonoBehaviour {
 				if(!ensuelo){
 					switch(idHumo){
 					case 0:
-						estadoJuego.estJuego.crearHumo(transform);
+						estadoJuego.estJuego.crearHumo(transform, 0, 0);
 						break;
 					case 1:
 						genHumo();

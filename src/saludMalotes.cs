@@ -771,14 +771,14 @@ public class saludMalotes : MonoBehaviour
         obj.transform.rotation = transform.rotation;
         obj.SetActive(true);
     }
-    void OnCollisionExita(Collision col)
+    void OnCollisionExit(Collision col)
     {
         if (col.gameObject.tag == "suelo")
         {
         }
     }
 
-    void OnCollisionEntert(Collision col)
+    void OnCollisionEnter(Collision col)
     {
         if (col.gameObject.tag == "demoledor")
         {

@@ -1,0 +1,202 @@
+// Stand-in for Unity's built-in components and assets: Camera, Animator, audio, renderers,
+// particles, Light, TextMesh, Terrain, Material, Sprite, Texture2D and NavMeshAgent. Plain holders of
+// what the scripts set; AudioSource records play and stop; NavMeshAgent walks to its destination.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, orthographicSize = 5f;
+		public bool orthographic;
+		public Color backgroundColor;
+		public static Camera main
+		{
+			get { return Engine.Live().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+		}
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length;
+		public AnimationClip() { }
+		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+	}
+	public struct AnimatorClipInfo { public AnimationClip clip; public float weight; }
+
+	/// <summary>Keeps its parameters and the state last played. Clips: state name to length, set by the host.</summary>
+	public class Animator : Behaviour
+	{
+		public Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public Dictionary<string, float> clips = new Dictionary<string, float>();
+		public List<string> triggered = new List<string>();
+		public string state = "";
+		public float speed = 1f;
+		public bool applyRootMotion;
+		public void SetBool(string n, bool v) { parameters[n] = v; }
+		public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && v is bool && (bool)v; }
+		public void SetFloat(string n, float v) { parameters[n] = v; }
+		public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) && v is float ? (float)v : 0f; }
+		public void SetInteger(string n, int v) { parameters[n] = v; }
+		public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) && v is int ? (int)v : 0; }
+		public void SetTrigger(string n) { parameters[n] = "trigger"; triggered.Add(n); }
+		public void ResetTrigger(string n) { parameters.Remove(n); }
+		public void Play(string s) { state = s; }
+		public void Play(string s, int layer) { state = s; }
+		public void Play(string s, int layer, float t) { state = s; }
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer)
+		{
+			float len;
+			return new[] { new AnimatorClipInfo { clip = new AnimationClip(state, clips.TryGetValue(state, out len) ? len : 1f), weight = 1f } };
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public float length = 1f;
+	}
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f, time;
+		public bool loop, mute, playOnAwake = true;
+		public bool isPlaying;
+		public List<string> played = new List<string>();
+		public void Play() { isPlaying = true; played.Add(clip == null ? "" : clip.name); }
+		public void PlayOneShot(AudioClip c) { played.Add(c == null ? "" : c.name); }
+		public void PlayOneShot(AudioClip c, float v) { PlayOneShot(c); }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public static List<AudioClip> playedAtPoint = new List<AudioClip>();
+		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { playedAtPoint.Add(c); }
+		public static void PlayClipAtPoint(AudioClip c, Vector3 p, float v) { playedAtPoint.Add(c); }
+	}
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Material() { }
+		public Material(Material m) { color = m.color; mainTexture = m.mainTexture; mainTextureOffset = m.mainTextureOffset; }
+		public void SetColor(string n, Color c) { color = c; }
+	}
+	public class Texture : Object { public int width, height; }
+	public class Texture2D : Texture { public Texture2D(int w, int h) { width = w; height = h; } }
+	public class Sprite : Object
+	{
+		public Texture2D texture;
+		public Rect rect;
+		public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t, rect = r }; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public string sortingLayerName = "Default";
+		public int sortingOrder;
+		Material mat;
+		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+	}
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+		public bool flipX, flipY;
+	}
+	public class MeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer { public float time = 5f, startWidth = 1f, endWidth = 1f; public Color startColor, endColor; }
+	public class LineRenderer : Renderer { }
+	public class ParticleRenderer : Renderer { }
+
+	/// <summary>Unity 5's legacy particle emitters: emit switches emission, Emit counts particles.</summary>
+	public class ParticleEmitter : Component
+	{
+		public bool emit = true, enabled = true, useWorldSpace;
+		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+		public Vector3 worldVelocity, localVelocity, rndVelocity;
+		public int particleCount;
+		public void Emit() { particleCount++; }
+		public void Emit(int n) { particleCount += n; }
+		public void ClearParticles() { particleCount = 0; }
+	}
+	public class EllipsoidParticleEmitter : ParticleEmitter { public Vector3 ellipsoid = Vector3.one; public float minEmitterRange; }
+
+	public enum LightType { Spot, Directional, Point }
+	public class Light : Behaviour
+	{
+		public Color color = Color.white;
+		public float intensity = 1f, range = 10f;
+		public LightType type = LightType.Point;
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize;
+		public float characterSize = 1f;
+	}
+
+	public class TerrainData : Object
+	{
+		public Vector3 size = new Vector3(500, 600, 500);
+	}
+	public class Terrain : Behaviour
+	{
+		public TerrainData terrainData;
+		public Terrain left, top, right, bottom;
+		public void SetNeighbors(Terrain l, Terrain t, Terrain r, Terrain b) { left = l; top = t; right = r; bottom = b; }
+		public void Flush() { }
+		public static GameObject CreateTerrainGameObject(TerrainData data)
+		{
+			GameObject g = new GameObject("Terrain");
+			g.AddComponent<Terrain>().terrainData = data;
+			return g;
+		}
+	}
+
+	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+	/// <summary>Walks its transform straight toward the destination at its speed each frame unless stopped.</summary>
+	public class NavMeshAgent : Behaviour
+	{
+		public float speed = 3.5f, stoppingDistance, acceleration = 8f, angularSpeed = 120f, baseOffset;
+		public bool isStopped, updatePosition = true, updateRotation = true, autoBraking = true;
+		public Vector3 velocity;
+		Vector3 dest;
+		bool hasPath;
+		public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+		public Vector3 destination { get { return dest; } set { dest = value; hasPath = true; } }
+		public bool SetDestination(Vector3 p) { destination = p; return true; }
+		public void Stop() { isStopped = true; }
+		public void Resume() { isStopped = false; }
+		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, dest) : 0f; } }
+		public void ResetPath() { hasPath = false; }
+		internal void Tick()
+		{
+			velocity = Vector3.zero;
+			if (!hasPath || isStopped || !updatePosition) return;
+			Vector3 to = dest - transform.position;
+			if (to.magnitude <= stoppingDistance) return;
+			Vector3 next = Vector3.MoveTowards(transform.position, dest, speed * Time.deltaTime);
+			velocity = Time.deltaTime > 0 ? (next - transform.position) / Time.deltaTime : Vector3.zero;
+			transform.position = next;
+		}
+	}
+
+	public static class GUILayout
+	{
+		public static void Label(Texture t) { }
+		public static void Label(string s) { }
+	}
+}

@@ -1,0 +1,149 @@
+// Stand-in for Unity's runtime services: Time, Input and KeyCode, Application, SceneManager, Debug,
+// Screen, WWW and the inspector attributes. Plain; the host drives time and sets input.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		public static float timeSinceLevelLoad { get { return time; } }
+		public static float timeScale = 1f;
+		public static float fixedDeltaTime = 0.02f;
+		public static int frameCount { get { return Engine.frame; } }
+		internal static void Advance(float dt)
+		{
+			unscaledDeltaTime = dt; unscaledTime += dt;
+			deltaTime = dt * timeScale; time += deltaTime;
+			fixedDeltaTime = deltaTime > 0 ? deltaTime : fixedDeltaTime;
+		}
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+	}
+
+	public enum KeyCode
+	{
+		None, Backspace, Tab, Return, Escape, Space, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, Mouse0, Mouse1
+	}
+
+	/// <summary>Keyboard, buttons and axes; the host presses and releases them between frames.</summary>
+	public static class Input
+	{
+		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static Dictionary<string, float> axes = new Dictionary<string, float>();
+		public static Vector3 mousePosition;
+		public static int touchCount { get { return 0; } }
+
+		public static void SetKey(KeyCode k, bool pressed) { Set("key:" + k, pressed); }
+		public static void SetButton(string b, bool pressed) { Set("btn:" + b, pressed); }
+		public static void SetAxis(string a, float v) { axes[a] = v; }
+		static void Set(string id, bool pressed)
+		{
+			if (pressed && held.Add(id)) down.Add(id);
+			if (!pressed && held.Remove(id)) up.Add(id);
+		}
+		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
+
+		public static bool GetKey(KeyCode k) { return held.Contains("key:" + k); }
+		public static bool GetKeyDown(KeyCode k) { return down.Contains("key:" + k); }
+		public static bool GetKeyUp(KeyCode k) { return up.Contains("key:" + k); }
+		public static bool GetButton(string b) { return held.Contains("btn:" + b); }
+		public static bool GetButtonDown(string b) { return down.Contains("btn:" + b); }
+		public static bool GetButtonUp(string b) { return up.Contains("btn:" + b); }
+		public static float GetAxis(string a) { float v; return axes.TryGetValue(a, out v) ? v : 0f; }
+		public static float GetAxisRaw(string a) { float v = GetAxis(a); return v > 0 ? 1 : v < 0 ? -1 : 0; }
+		public static bool GetMouseButtonDown(int b) { return GetKeyDown(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
+		public static bool GetMouseButton(int b) { return GetKey(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
+	}
+
+	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer, LinuxPlayer }
+
+	public static class Application
+	{
+		internal static string persistentDataPathField, loadedLevelNameField = "";
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (persistentDataPathField == null) { persistentDataPathField = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(persistentDataPathField); }
+				return persistentDataPathField;
+			}
+		}
+		public static string loadedLevelName { get { return loadedLevelNameField; } }
+		public static int loadedLevel { get { return Engine.Levels.IndexOf(loadedLevelNameField); } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static bool isEditor { get { return false; } }
+		public static int targetFrameRate = -1;
+		public static void LoadLevel(string name) { Engine.pendingScene = name; }
+		public static void LoadLevel(int index) { Engine.pendingScene = index < Engine.Levels.Count ? Engine.Levels[index] : index.ToString(); }
+		public static void OpenURL(string url) { Engine.opened.Add(url); }
+		public static void Quit() { Engine.QuitCalled = true; }
+		internal static void Reset() { persistentDataPathField = null; loadedLevelNameField = ""; }
+	}
+
+	public static class Debug
+	{
+		/// <summary>When false (the default) the engine keeps Debug.Log quiet; errors still print.</summary>
+		public static bool Verbose;
+		public static void Log(object m) { if (Verbose) Console.WriteLine(m); }
+		public static void LogWarning(object m) { if (Verbose) Console.WriteLine("warning: " + m); }
+		public static void LogError(object m) { Console.Error.WriteLine("error: " + m); }
+		public static void LogException(Exception e) { Console.Error.WriteLine("exception: " + e); }
+		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
+	}
+
+	public static class Screen
+	{
+		public static int width = 1280, height = 720;
+		public static int sleepTimeout;
+	}
+
+	public static class SleepTimeout { public const int NeverSleep = -1; }
+
+	/// <summary>Reads file:// addresses at once; anything else has no network here and fails.</summary>
+	public class WWW
+	{
+		public string url, error;
+		public byte[] bytes = new byte[0];
+		public bool isDone = true;
+		public WWW(string url)
+		{
+			this.url = url;
+			string path = url.StartsWith("file://") ? url.Substring(7) : null;
+			if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path); else error = "cannot reach " + url;
+		}
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		public Texture2D texture { get { return new Texture2D(8, 8); } }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
+	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public struct Scene
+	{
+		public string name;
+		public int buildIndex { get { return Engine.Levels.IndexOf(name); } }
+	}
+	public static class SceneManager
+	{
+		public static void LoadScene(string name) { Application.LoadLevel(name); }
+		public static void LoadScene(int index) { Application.LoadLevel(index); }
+		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
+	}
+}
