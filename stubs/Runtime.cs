@@ -58,7 +58,15 @@ namespace UnityEngine
 		public static bool GetButton(string b) { return held.Contains("btn:" + b); }
 		public static bool GetButtonDown(string b) { return down.Contains("btn:" + b); }
 		public static bool GetButtonUp(string b) { return up.Contains("btn:" + b); }
-		public static float GetAxis(string a) { float v; return axes.TryGetValue(a, out v) ? v : 0f; }
+		/// <summary>An axis the host set, else the arrow keys for Horizontal and Vertical.</summary>
+		public static float GetAxis(string a)
+		{
+			float v;
+			if (axes.TryGetValue(a, out v) && v != 0f) return v;
+			if (a == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) ? 1f : 0f);
+			if (a == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) ? 1f : 0f);
+			return 0f;
+		}
 		public static float GetAxisRaw(string a) { float v = GetAxis(a); return v > 0 ? 1 : v < 0 ? -1 : 0; }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
 		public static bool GetMouseButton(int b) { return GetKey(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
@@ -96,7 +104,11 @@ namespace UnityEngine
 		public static void Log(object m) { if (Verbose) Console.WriteLine(m); }
 		public static void LogWarning(object m) { if (Verbose) Console.WriteLine("warning: " + m); }
 		public static void LogError(object m) { Console.Error.WriteLine("error: " + m); }
-		public static void LogException(Exception e) { Console.Error.WriteLine("exception: " + e); }
+		public static void LogException(Exception e)
+		{
+			string at = (e.StackTrace ?? "").Split('\n')[0].Trim();
+			Console.Error.WriteLine("exception: " + e.GetType().Name + ": " + e.Message + " " + at);
+		}
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}

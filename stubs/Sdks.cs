@@ -199,7 +199,7 @@ public static class EasyGoogleMobileAds
 namespace UnityStandardAssets.CrossPlatformInput
 {
 	/// <summary>Standard Assets' virtual input: the touch controls (or the host) set its buttons and
-	/// axes; GetButtonDown is true only in the frame of the press.</summary>
+	/// axes, else it reads Input as on a desktop; GetButtonDown is true only in the frame of the press.</summary>
 	public static class CrossPlatformInputManager
 	{
 		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
@@ -208,10 +208,11 @@ namespace UnityStandardAssets.CrossPlatformInput
 		public static void SetButtonUp(string b) { if (held.Remove(b)) up.Add(b); }
 		public static void SetAxis(string a, float v) { axes[a] = v; }
 		public static void SetAxisZero(string a) { axes[a] = 0f; }
-		public static bool GetButton(string b) { return held.Contains(b); }
-		public static bool GetButtonDown(string b) { return down.Contains(b); }
-		public static bool GetButtonUp(string b) { return up.Contains(b); }
-		public static float GetAxis(string a) { float v; return axes.TryGetValue(a, out v) ? v : 0f; }
+		// Off a phone the virtual controls fall back on the keyboard and joystick input.
+		public static bool GetButton(string b) { return held.Contains(b) || Input.GetButton(b); }
+		public static bool GetButtonDown(string b) { return down.Contains(b) || Input.GetButtonDown(b); }
+		public static bool GetButtonUp(string b) { return up.Contains(b) || Input.GetButtonUp(b); }
+		public static float GetAxis(string a) { float v; return axes.TryGetValue(a, out v) && v != 0f ? v : Input.GetAxis(a); }
 		public static float GetAxisRaw(string a) { return GetAxis(a); }
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
