@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public static class Escena
+public static partial class Escena
 {
 	public const int CapaSuelo = 8;
 
@@ -24,6 +24,16 @@ public static class Escena
 		Application.LoadLevel("mainScene");
 		Engine.Run(2);
 		return UnityEngine.Object.FindObjectOfType<cargarEscenna>();
+	}
+
+	/// <summary>A fresh world with a story stage loaded and started; returns the fighter.</summary>
+	public static warrior NuevaEtapa(string nivel = "stage1")
+	{
+		Engine.Reset();
+		Engine.SceneLoaded = Abrir;
+		Application.LoadLevel(nivel);
+		Correr(3);
+		return warrior.Twarrior;
 	}
 
 	/// <summary>Builds the level that was loaded, as its scene would.</summary>
@@ -161,6 +171,7 @@ public static class Escena
 		t.golpesSound = Hijo(g, "golpesSonidos", typeof(AudioSource), typeof(golpesSonidos)).GetComponent<golpesSonidos>();
 		Rellenar(t.golpesSound).idSounds = new[] { 0 };
 		t.enabled = false;
+		w.enabled = false;
 		g.GetComponent<Rigidbody>().freezeRotation = true;
 		Activar(g);
 		return w;
