@@ -168,6 +168,8 @@ namespace UnityEngine
 			foreach (Collider c in Colliders(layerMask))
 			{
 				Bounds b = c.bounds;
+				// As in Unity, a ray that starts inside a collider does not hit it.
+				if (Inside(b, origin)) continue;
 				float tmin = 0f, tmax = best;
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++)
@@ -182,6 +184,10 @@ namespace UnityEngine
 				hit.collider = c; hit.distance = tmin; hit.point = origin + d * tmin; hit.normal = -d;
 			}
 			return found;
+		}
+		static bool Inside(Bounds b, Vector3 p)
+		{
+			return p.x > b.min.x && p.x < b.max.x && p.y > b.min.y && p.y < b.max.y && p.z > b.min.z && p.z < b.max.z;
 		}
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
