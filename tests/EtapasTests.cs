@@ -1,0 +1,50 @@
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class EtapasTests
+{
+	[Fact]
+	public void CadaArchivoGuardadoSeLeeAlArrancarOtroEstadoApp()
+	{
+		Escena.Iniciar();
+		estadoApp a = estadoApp.estApp;
+		a.points = 350; a.puntuacionMaxima = 900; a.puntuacionMaximaHard = 40; a.Guardar();
+		a.estadoSalud = 75; a.vecesToRate = 4; a.idRate = 1; a.GuardarVida();
+		a.tronko = true; a.tutorial = true; a.idiomaSelect = true; a.idiomaSelected = true; a.idioma = 1; a.GuardarCharacters();
+		a.ls3 = true; a.ln5 = true; a.boss2 = true; a.GuardarStages();
+		a.kuma = true; a.hardMode = true; a.GuardarIlustraciones();
+		a.btnsSize = 1.5f; a.stickPositionX = 120; a.GuardarControlSet();
+		string carpeta = Application.persistentDataPath;
+
+		Escena.Iniciar(carpeta);
+		estadoApp b = estadoApp.estApp;
+		Assert.NotSame(a, b);
+		Assert.Equal(new object[] { 350, 900, 40, 75f, 4, 1, true, true, 1, true, true, true, true, true, 1.5f, 120f, true },
+			new object[] { b.points, b.puntuacionMaxima, b.puntuacionMaximaHard, b.estadoSalud, b.vecesToRate, b.idRate, b.tronko, b.tutorial, b.idioma,
+				b.ls3, b.ln5, b.boss2, b.kuma, b.hardMode, b.btnsSize, b.stickPositionX, b.FileControlSet });
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AlConectarseElBotonDeLaTablaSeHabilitaYSeEnviaElMejorPuntaje()
+	{
+		Escena.Iniciar();
+		estadoApp.estApp.puntuacionMaxima = 120;
+		GameObject g = Escena.Nuevo("leaderboard", typeof(Image), typeof(Button), typeof(habilitarBoton));
+		Escena.Hijo(g, "texto", typeof(Text));
+		Button boton = Escena.Activar(g).GetComponent<Button>();
+		boton.onClick.AddListener(estadoApp.estApp.ShowLeaderboard);
+		Escena.Correr(2);
+		Assert.False(boton.interactable);
+
+		Escena.Segundos(1f);
+		Assert.True(boton.interactable);
+		estadoApp.estApp.enviarScore();
+		Escena.Pulsar(boton);
+		Assert.Equal(120, PlayGamesPlatform.Instance.Scores["LEADERBOARD_ID_NORMAL"]);
+		Assert.Equal(new[] { "LEADERBOARD_ID_NORMAL" }, PlayGamesPlatform.Instance.Shown);
+	}
+}
