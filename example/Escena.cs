@@ -31,6 +31,8 @@ public static partial class Escena
 	{
 		Engine.Reset();
 		Engine.SceneLoaded = Abrir;
+		Persistentes();
+		estadoApp.estApp.idiomaSelect = estadoApp.estApp.tutorial = true;
 		Application.LoadLevel(nivel);
 		Correr(3);
 		return warrior.Twarrior;

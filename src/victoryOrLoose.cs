@@ -81,6 +81,8 @@ public class victoryOrLoose : MonoBehaviour
 	}
 	void OnEnable()
 	{
+		// Each opening counts its score again.
+		detener=false;
 		// Cleared so no reward video revives the player until btnRewardContinuarJuego sets it to 1
 		// again.
 		videoReward.rewarVideo.idContinuar=0;

@@ -48,3 +48,65 @@ public class EtapasTests
 		Assert.Equal(new[] { "LEADERBOARD_ID_NORMAL" }, PlayGamesPlatform.Instance.Shown);
 	}
 }
+
+public class ResultadosTests
+{
+	static victoryOrLoose Abrir(int idResultado)
+	{
+		Escena.NuevaEtapa();
+		victoryOrLoose v = Escena.Resultados();
+		v.idResultado = idResultado;
+		v.gameObject.SetActive(true);
+		return v;
+	}
+
+	[Fact]
+	public void LaVictoriaCuentaTiempoYCombosDesbloqueaLaEtapaYLaGuarda()
+	{
+		victoryOrLoose v = Abrir(0);
+		v.idDesbloqueo = 1;
+		v.gameObject.SetActive(false); v.gameObject.SetActive(true);
+		healthBar.healthB.puntosCombo = 40;
+		cargarEscenna botones = v.GetComponent<cargarEscenna>();
+		Assert.True(botones.noListo);
+		int tiempo = healthBar.healthB.playTime;
+		Escena.Segundos(12f);
+		Assert.Equal(tiempo * 10 + 40, estadoApp.estApp.points);
+		Assert.True(estadoApp.estApp.ls2);
+		Assert.False(botones.noListo);
+		Assert.True(v.btnsImgTxts[0].GetComponent<Button>().interactable);
+		Escena.Iniciar(Application.persistentDataPath);
+		Assert.True(estadoApp.estApp.ls2);
+		Assert.Equal(tiempo * 10 + 40, estadoApp.estApp.points);
+	}
+
+	[Fact]
+	public void LaSupervivenciaGuardaElRecordLoEnviaYTrasRevivirVuelveACompartirLosBotones()
+	{
+		Escena.NuevaEtapa();
+		victoryOrLoose v = Escena.Resultados();
+		Escena.Torneo();
+		estadoApp.estApp.vidas = 1;
+		estadoApp.estApp.puntuacionMaxima = 100;
+		Escena.Segundos(1f);
+		scennariosToDo.scenario.enemigosDerrotados = 25;
+		healthBar.healthB.puntosCombo = 40;
+		healthBar.healthB.vaciarSalud(1000);
+		Escena.Segundos(9f);
+		Assert.Equal(2, v.idResultado);
+		Assert.Equal(290, estadoApp.estApp.puntuacionMaxima);
+		Assert.True(v.record.activeSelf);
+		Assert.Equal(290, GooglePlayGames.PlayGamesPlatform.Instance.Scores["LEADERBOARD_ID_NORMAL"]);
+		Assert.False(v.GetComponent<cargarEscenna>().noListo);
+
+		v.video();
+		Escena.Segundos(2f);
+		Assert.False(warrior.Twarrior.salud.muerto);
+		Assert.Equal(0, estadoApp.estApp.vidas);
+		healthBar.healthB.vaciarSalud(1000);
+		Escena.Segundos(9f);
+		Assert.True(v.gameObject.activeSelf);
+		Assert.False(v.GetComponent<cargarEscenna>().noListo);
+		Assert.True(v.btnsImgTxts[0].GetComponent<Button>().interactable);
+	}
+}

@@ -1,0 +1,45 @@
+// Builders for a stage's end: the result screen the HUD holds (healthBar.winLoseScreen, with its
+// victoryOrLoose and the cargarEscenna its buttons call), the enemy pool it reads and the detector
+// checkpoint a revive goes back to.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Escena
+{
+	/// <summary>The stage's result screen, inactive until the stage opens it.</summary>
+	public static victoryOrLoose Resultados()
+	{
+		if (!poolObjectEnemies.poolEnemies) Activar(Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies)), g => Rellenar(g.GetComponent<poolObjectEnemies>()).idActivasion = 1);
+		if (!checkPoint.check) Activar(Nuevo("detector", typeof(BoxCollider), typeof(checkPoint)), g => Rellenar(g.GetComponent<checkPoint>(), "checkPoin"));
+		if (!scennariosToDo.scenario) Activar(Nuevo("scennario", typeof(scennariosToDo)), g => { scennariosToDo s = Rellenar(g.GetComponent<scennariosToDo>(), "firstEnemigos", "secondEnemigos");
+			s.firstEnemigos = new System.Collections.Generic.List<GameObject>(); s.secondEnemigos = new System.Collections.Generic.List<GameObject>(); });
+		GameObject g2 = Nuevo("winLoseScreen", typeof(AudioSource), typeof(cargarEscenna), typeof(victoryOrLoose));
+		victoryOrLoose v = g2.GetComponent<victoryOrLoose>();
+		Rellenar(v, "btnsImgTxts", "warriors", "losesWarriors");
+		v.warriors = v.losesWarriors = new Sprite[5];
+		v.imagenes = new[] { Hijo(g2, "sinVidas"), Hijo(g2, "conVidas") };
+		v.botones = new[] { Hijo(g2, "siguiente"), Hijo(g2, "reintentar"), Hijo(g2, "titulo", typeof(Text)) };
+		v.btnsImgTxts = new[] { BotonResultado(g2, "btnMenu"), BotonResultado(g2, "btnContinueReward") };
+		Rellenar(g2.GetComponent<cargarEscenna>(), "idiomaCosas").idiomaCosas = new GameObject[0];
+		healthBar.healthB.winLoseScreen = g2;
+		return v;
+	}
+	/// <summary>The survival stage's wave spawner, with one enemy prefab for each of its lists.</summary>
+	public static tournament Torneo()
+	{
+		GameObject g = Nuevo("tournament", typeof(tournament));
+		tournament t = g.GetComponent<tournament>();
+		Rellenar(t, "enemigos", "enemigosDos", "enemigosTres", "enemigosAdd", "enemigosHard", "enemigosDosHard", "enemigosTresHard");
+		GameObject[] uno = { Prefab("soldado", "enemigo") };
+		t.enemigos = t.enemigosDos = t.enemigosTres = t.enemigosAdd = t.enemigosHard = t.enemigosDosHard = t.enemigosTresHard = uno;
+		t.distancia = new[] { 3f };
+		Activar(g);
+		return t;
+	}
+	static GameObject BotonResultado(GameObject pantalla, string nombre)
+	{
+		GameObject b = Hijo(pantalla, nombre, typeof(Image), typeof(Button));
+		Hijo(b, "texto", typeof(Text));
+		return b;
+	}
+}
