@@ -38,8 +38,10 @@ public static partial class Escena
 	}
 	static GameObject BotonResultado(GameObject pantalla, string nombre)
 	{
-		GameObject b = Hijo(pantalla, nombre, typeof(Image), typeof(Button));
-		Hijo(b, "texto", typeof(Text));
+		GameObject b = Hijo(pantalla, nombre, typeof(Image), typeof(Button), typeof(desactivarImgsBotones));
+		desactivarImgsBotones d = b.GetComponent<desactivarImgsBotones>();
+		d.imagenes = new Image[0];
+		d.texto = new[] { Hijo(b, "texto", typeof(Text)).GetComponent<Text>() };
 		return b;
 	}
 }

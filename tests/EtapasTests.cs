@@ -109,4 +109,31 @@ public class ResultadosTests
 		Assert.False(v.GetComponent<cargarEscenna>().noListo);
 		Assert.True(v.btnsImgTxts[0].GetComponent<Button>().interactable);
 	}
+
+	[Fact]
+	public void UnVideoVistoDaUnaVidaYSinVidasReviveAlLuchador()
+	{
+		Escena.NuevaEtapa();
+		victoryOrLoose v = Escena.Resultados();
+		Escena.Correr();
+		healthBar.healthB.botonVidas.onClick.AddListener(healthBar.healthB.mostrarVideos);
+		Assert.True(healthBar.healthB.botonVidas.interactable);
+		Escena.Pulsar(healthBar.healthB.botonVidas);
+		Assert.Equal(1, estadoApp.estApp.vidas);
+
+		estadoApp.estApp.vidas = 0;
+		healthBar.healthB.vaciarSalud(1000);
+		Escena.Segundos(8f);
+		Assert.Equal(1, v.idResultado);
+		Button continuar = v.btnsImgTxts[1].GetComponent<Button>();
+		continuar.onClick.AddListener(v.video);
+		Assert.True(continuar.interactable);
+		Escena.Pulsar(continuar);
+		Escena.Segundos(2f);
+		Assert.False(v.gameObject.activeSelf);
+		Assert.False(warrior.Twarrior.salud.muerto);
+		Assert.Equal(healthBar.healthB.salud, healthBar.healthB.saludDisminuir);
+		Assert.Equal(0, estadoApp.estApp.vidas);
+		Assert.Equal(2, GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Shows);
+	}
 }
