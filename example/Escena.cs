@@ -44,6 +44,7 @@ public static partial class Escena
 		Persistentes();
 		if (nivel == "mainScene") Menu();
 		else if (nivel == "loading") Loading();
+		else if (nivel == "congratulationsScreen") Galeria();
 		else Etapa();
 	}
 

@@ -36,6 +36,24 @@ public static partial class Escena
 		Activar(g);
 		return t;
 	}
+	/// <summary>The ending and gallery scene: its screen and the five illustrations, locked black.</summary>
+	public static congratulationsScreen Galeria()
+	{
+		GameObject g = Nuevo("congratulationsScreen", typeof(AudioSource), typeof(congratulationsScreen));
+		congratulationsScreen c = Rellenar(g.GetComponent<congratulationsScreen>());
+		foreach (GameObject p in new[] { c.panelAlert, c.panelAlertNewMode, c.BotnOk, c.BotnOk2 }) p.SetActive(false);
+		Activar(g);
+		string[] nombres = { "kuma", "pito", "vegis", "numeroAzul", "tronkoSlasher" };
+		for (int i = 0; i < nombres.Length; i++)
+			Activar(Nuevo(nombres[i], typeof(SpriteRenderer), typeof(Animator), typeof(BoxCollider), typeof(activateColorW)), il =>
+			{
+				il.GetComponent<SpriteRenderer>().color = Color.black;
+				il.GetComponent<Animator>().enabled = false;
+				il.GetComponent<activateColorW>().idPersonaje = System.Array.IndexOf(nombres, il.name);
+				il.GetComponent<activateColorW>().positionSprite = System.Array.IndexOf(nombres, il.name) + 1;
+			});
+		return c;
+	}
 	static GameObject BotonResultado(GameObject pantalla, string nombre)
 	{
 		GameObject b = Hijo(pantalla, nombre, typeof(Image), typeof(Button), typeof(desactivarImgsBotones));

@@ -137,3 +137,34 @@ public class ResultadosTests
 		Assert.Equal(2, GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Shows);
 	}
 }
+
+public class GaleriaTests
+{
+	[Fact]
+	public void ElFinalAbreLaIlustracionDelLuchadorYLaQuintaAbreElModoDificil()
+	{
+		Escena.Iniciar();
+		estadoApp a = estadoApp.estApp;
+		a.kuma = a.pito = a.numeroAzul = a.tronkoSlasher = true;
+		a.idCharacter = 2; a.finalStage = true;
+		Application.LoadLevel("congratulationsScreen");
+		Escena.Segundos(4f);
+		GameObject vegis = GameObject.Find("vegis");
+		Assert.True(a.vegis);
+		Assert.True(vegis.GetComponent<Animator>().enabled);
+		Assert.False(a.hardMode);
+
+		Application.LoadLevel("congratulationsScreen");
+		Escena.Segundos(4f);
+		Assert.False(congratulationsScreen.congra.finalScreen);
+		Assert.Equal(Color.white, GameObject.Find("vegis").GetComponent<SpriteRenderer>().color);
+		Assert.True(a.hardMode);
+		Assert.True(congratulationsScreen.congra.panelAlertNewMode.activeSelf);
+		congratulationsScreen.congra.cerrarPanel();
+		GameObject.Find("pito").SendMessage("OnMouseDown");
+		Assert.Equal(7, GameObject.Find("pito").GetComponent<SpriteRenderer>().sortingOrder);
+		Assert.Equal(3, GameObject.Find("vegis").GetComponent<SpriteRenderer>().sortingOrder);
+		Escena.Iniciar(Application.persistentDataPath);
+		Assert.True(estadoApp.estApp.hardMode && estadoApp.estApp.vegis);
+	}
+}
