@@ -9,10 +9,7 @@ public static partial class Escena
 	/// <summary>The stage's result screen, inactive until the stage opens it.</summary>
 	public static victoryOrLoose Resultados()
 	{
-		if (!poolObjectEnemies.poolEnemies) Activar(Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies)), g => Rellenar(g.GetComponent<poolObjectEnemies>()).idActivasion = 1);
-		if (!checkPoint.check) Activar(Nuevo("detector", typeof(BoxCollider), typeof(checkPoint)), g => Rellenar(g.GetComponent<checkPoint>(), "checkPoin"));
-		if (!scennariosToDo.scenario) Activar(Nuevo("scennario", typeof(scennariosToDo)), g => { scennariosToDo s = Rellenar(g.GetComponent<scennariosToDo>(), "firstEnemigos", "secondEnemigos");
-			s.firstEnemigos = new System.Collections.Generic.List<GameObject>(); s.secondEnemigos = new System.Collections.Generic.List<GameObject>(); });
+		if (!scennariosToDo.scenario) Director(null);
 		GameObject g2 = Nuevo("winLoseScreen", typeof(AudioSource), typeof(cargarEscenna), typeof(victoryOrLoose));
 		victoryOrLoose v = g2.GetComponent<victoryOrLoose>();
 		Rellenar(v, "btnsImgTxts", "warriors", "losesWarriors");
@@ -24,6 +21,29 @@ public static partial class Escena
 		healthBar.healthB.winLoseScreen = g2;
 		return v;
 	}
+	/// <summary>The stage's director: the enemy pool (copies of enemigo, when given), the wave
+	/// director with the enemies waiting in the scene, and the "detector" checkpoint.</summary>
+	public static scennariosToDo Director(GameObject enemigo, params GameObject[] primeros)
+	{
+		Activar(Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies)), g =>
+		{
+			poolObjectEnemies p = Rellenar(g.GetComponent<poolObjectEnemies>(), "enemigos", "enemigoBasic2");
+			p.enemigos = p.enemigoBasic2 = enemigo;
+			p.idActivasion = enemigo ? 0 : 1;
+			p.PooledAmount = 2;
+			p.xpltion = Prefab("explosion", "Untagged", typeof(SpriteRenderer));
+			p.xploEnemy = Prefab("explosionEnemigo", "Untagged", typeof(SpriteRenderer));
+		});
+		Activar(Nuevo("detector", typeof(BoxCollider), typeof(checkPoint)), g => Rellenar(g.GetComponent<checkPoint>(), "checkPoin"));
+		return Activar(Nuevo("scennario", typeof(scennariosToDo)), g =>
+		{
+			scennariosToDo s = Rellenar(g.GetComponent<scennariosToDo>(), "firstEnemigos", "secondEnemigos");
+			s.firstEnemigos = new System.Collections.Generic.List<GameObject>(primeros);
+			s.secondEnemigos = new System.Collections.Generic.List<GameObject>();
+			s.distancia = new[] { 4f };
+		}).GetComponent<scennariosToDo>();
+	}
+
 	/// <summary>The survival stage's wave spawner, with one enemy prefab for each of its lists.</summary>
 	public static tournament Torneo()
 	{

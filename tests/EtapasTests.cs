@@ -49,6 +49,50 @@ public class EtapasTests
 	}
 }
 
+public class OleadasTests
+{
+	[Fact]
+	public void ElDetectorAbreLaOleadaYAlDerrotarlaLlegaLaSiguienteDelPool()
+	{
+		warrior w = Escena.NuevaEtapa();
+		Object.Destroy(Object.FindObjectOfType<saludMalotes>().gameObject);
+		GameObject a = Escena.Enemigo(new Vector3(8, 0, 0)), b = Escena.Enemigo(new Vector3(9, 0, 0));
+		scennariosToDo s = Escena.Director(Escena.Enemigo(Vector3.zero, true), a, b);
+		a.SetActive(false); b.SetActive(false);
+		GameObject d = Escena.Activar(Escena.Nuevo("detectorCam", typeof(BoxCollider), typeof(detectorCam)), g =>
+		{
+			g.GetComponent<BoxCollider>().isTrigger = true;
+			g.GetComponent<BoxCollider>().size = new Vector3(0.5f, 4, 10);
+			g.transform.position = new Vector3(2, 1, 0);
+			detectorCam c = g.GetComponent<detectorCam>();
+			c.posX = new[] { 20f, 30f, 40f, 50f }; c.posY = new float[4];
+		});
+		Escena.Segundos(0.5f);
+		int tiempo = healthBar.healthB.playTime;
+		Input.SetKey(KeyCode.RightArrow, true);
+		Escena.Segundos(1.5f);
+		Input.SetKey(KeyCode.RightArrow, false);
+		Assert.True(a.activeSelf && b.activeSelf);
+		Assert.False(a.GetComponent<saludMalotes>().muerto);
+		Assert.Equal(1, camara.cama.idPositionTarget);
+		Assert.Equal(20f, d.transform.position.x);
+
+		Collider golpe = w.GetComponent<combos>().golpeador.GetComponent<Collider>();
+		a.SendMessage("OnTriggerEnter", golpe);
+		a.SendMessage("OnTriggerEnter", golpe);
+		Escena.Segundos(2f);
+		Assert.Equal(20, healthBar.healthB.puntosCombo);
+		a.GetComponent<saludMalotes>().restarSalud(100);
+		b.GetComponent<saludMalotes>().restarSalud(100);
+		Assert.Equal(2, s.enemigosDerrotados);
+		Escena.Segundos(3.5f);
+		Assert.Equal(2, s.idActivacion);
+		Assert.Equal(4, Object.FindObjectsOfType(typeof(saludMalotes)).Length);
+		Assert.True(healthBar.healthB.playTime <= tiempo - 8);
+		Assert.Equal("time: 0" + healthBar.healthB.minutes + ":" + healthBar.healthB.seconds, healthBar.healthB.cronometro.text);
+	}
+}
+
 public class ResultadosTests
 {
 	static victoryOrLoose Abrir(int idResultado)
