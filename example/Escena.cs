@@ -129,7 +129,8 @@ public static partial class Escena
 		g.transform.position = new Vector3(0, 2, -10);
 		camara c = g.GetComponent<camara>();
 		Rellenar(c);
-		c.offset = new Vector3(0, 2, -10);
+		c.trans = g;
+		c.offset = new Vector3(0, 0.1f, 0);
 		c.velocidadSeguimiento = 5;
 		Activar(g);
 		return c;

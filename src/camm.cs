@@ -55,7 +55,8 @@ public class camm : MonoBehaviour
 	void LateUpdate ()
 	{
 		calcScreen (f1, f2);
-		float dx = xR - xL / 2;
+		// Zooms out when the fighters' spread grows past the starting width.
+		float dx = (xR - xL);
 		if (dx > wScene) {
 			transform.position = new Vector3 (transform.position.x, transform.position.y, zCam * dx / wScene + z0);
 		}

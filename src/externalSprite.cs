@@ -25,7 +25,7 @@ public class externalSprite : MonoBehaviour
 		this.GetComponent<SpriteRenderer>().sprite = sprite;
 	}
 
-	void OnGui()
+	void OnGUI()
 	{
 		GUILayout.Label(img);
 	}

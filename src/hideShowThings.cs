@@ -20,7 +20,8 @@ public class hideShowThings : MonoBehaviour {
 		cuerpo=GetComponent<Rigidbody>();
 		initialPosition=transform.position;
 		initialRotation=transform.eulerAngles;
-		if(objetos.Length>0){
+		// The timed reveal is not for idAction 5, which shows its object when touched.
+		if(objetos.Length>0 && idAction!=5){
 			Invoke("activar",valor);
 		}
 	}
