@@ -127,10 +127,10 @@ public class doCombo : MonoBehaviour
 						}
 			 
 						else {
-								// When hit or clashing the horizontal speed drops to zero while
-								// vertical is kept.
+								// When hit or clashing the dash ends: the horizontal speed drops
+								// to zero while vertical is kept.
 								warr.velocity = new Vector2 (warr.velocity.x * 0, warr.velocity.y);
-								number = 0;
+								nume = 0;
 						}
 						break;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-public class stickJoystick : MonoBehaviour {
+public class stickJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler {
 
     private Vector3 initialPos;//posicion inicial del joystick, que corresponde a la posicion inicial de este objeto stick con su script
 

@@ -1,0 +1,130 @@
+// Punches, kicks, the dash and the touch controls (jobs J5, J6, J9).
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+public class GolpesTests
+{
+	static void Tecla(KeyCode k)
+	{
+		Input.SetKey(k, true); Escena.Correr();
+		Input.SetKey(k, false); Escena.Correr();
+	}
+
+	[Fact]
+	public void LaCadenaDeGolpesAvanzaConSYElGolpeadorHiereAlEnemigo()
+	{
+		warrior w = Escena.EtapaGolpes();
+		saludMalotes enemigo = Object.FindObjectOfType<saludMalotes>();
+		enemigo.transform.position = new Vector3(0.9f, 0, 0);
+		string[] estados = { "combo", "combo2", "combo3", "strong Punch" };
+		string[] parametros = { "combo", "combo2", "combo3", "spunch" };
+		w.animator.Play("idle");
+		for (int i = 0; i < 4; i++)
+		{
+			if (i == 1) { CrossPlatformInputManager.SetButtonDown("combo"); Escena.Correr(); CrossPlatformInputManager.SetButtonUp("combo"); }
+			else { Input.SetKey(KeyCode.S, true); Escena.Correr(); Input.SetKey(KeyCode.S, false); }
+			Assert.Equal(parametros[i], string.Join(",", parametros.Where(w.animator.GetBool)));
+			Escena.Golpear(w, estados[i]);
+		}
+		Assert.Equal(6f, enemigo.salud);
+		Assert.True(w.animator.GetBool("asestado"));
+		// In the air S or "combo" asks for the air hit.
+		w.animator.Play("idle");
+		Tecla(KeyCode.A);
+		Escena.Correr(5);
+		Assert.False(w.ensuelo);
+		Tecla(KeyCode.S);
+		Assert.True(w.animator.GetBool("airHit"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ElDobleToqueLanzaElDashConSombrasYPolvoYSDaElGolpeDeDash()
+	{
+		warrior w = Escena.EtapaGolpes();
+		doCombo d = w.GetComponent<doCombo>();
+		Tecla(KeyCode.RightArrow);
+		Input.SetKey(KeyCode.RightArrow, true); Escena.Correr();
+		Input.SetKey(KeyCode.RightArrow, false);
+		Assert.Equal(1, d.nume);
+		Assert.Contains("dash", w.animator.triggered);
+		Escena.Correr(10);
+		Assert.True(w.body.velocity.x > w.trueVelocityX);
+		Assert.True(w.transform.position.x > 0.5f);
+		Assert.Contains(w.sombraList, s => s.activeSelf);
+		Assert.Contains(w.polvos, p => p.activeSelf);
+		Tecla(KeyCode.S);
+		Assert.True(w.animator.GetBool("dashPunch"));
+		// One play of the dash clip ends it, keeping a fifth of the speed.
+		Escena.Segundos(0.5f);
+		Assert.Equal(0, d.nume);
+		Assert.True(w.body.velocity.x < 1f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void UnGolpeRecibidoCortaElDash()
+	{
+		warrior w = Escena.EtapaGolpes();
+		doCombo d = w.GetComponent<doCombo>();
+		Tecla(KeyCode.R);
+		Assert.Equal(1, d.nume);
+		GameObject puno = new GameObject("punoEnemigo", typeof(BoxCollider));
+		puno.tag = "cenemigo";
+		puno.GetComponent<BoxCollider>().isTrigger = true;
+		puno.transform.position = w.transform.position + new Vector3(0.2f, 0.5f, 0);
+		Escena.Correr(3);
+		Assert.True(w.salud.golpeado);
+		Assert.Equal(0, d.nume);
+		Assert.Equal(0f, w.body.velocity.x);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ElStickSigueAlDedoYVuelveAlSoltarlo()
+	{
+		Engine.Reset();
+		stickJoystick stick = Escena.Palanca(new Vector2(100, 80));
+		GameObject g = stick.gameObject;
+		Assert.True(ExecuteEvents.Execute(g, new PointerEventData { position = new Vector2(120, 90) }, ExecuteEvents.pointerDownHandler));
+		Assert.Equal(new Vector3(120, 90, 0), g.transform.position);
+		ExecuteEvents.Execute(g, new PointerEventData { position = new Vector2(140, 70) }, ExecuteEvents.dragHandler);
+		Assert.Equal(new Vector3(140, 70, 0), g.transform.position);
+		ExecuteEvents.Execute(g, new PointerEventData { position = new Vector2(140, 70) }, ExecuteEvents.pointerUpHandler);
+		Assert.Equal(new Vector2(100, 80), g.GetComponent<RectTransform>().anchoredPosition);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ElEditorGuardaLosControlesYUnaEtapaLosAplica()
+	{
+		string carpeta = Path.Combine(Path.GetTempPath(), "golpes-" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(carpeta);
+		Engine.Reset();
+		Engine.SetPersistentDataPath(carpeta);
+		Escena.Persistentes();
+		setButton editor = Escena.EditorControles();
+		Escena.Segundos(0.6f);
+		Escena.Pulsar(Escena.Boton("editar", () => editor.ActivarSetButon(0)));
+		editor.slideSize.value = 1.5f;
+		editor.slideVertical.value = 560;
+		editor.slideHorizontal2.value = 130;
+		Assert.Equal(new Vector3(560, 100, 0), editor.rightButtons.transform.position);
+		Escena.Pulsar(Escena.Boton("listo", () => editor.ActivarSetButon(1)));
+		Assert.True(File.Exists(Path.Combine(carpeta, "dataControlSet.dat")));
+
+		Escena.EtapaGuardada(carpeta);
+		Assert.True(estadoApp.estApp.FileControlSet);
+		Assert.False(estadoApp.estApp.defaultControls);
+		healthBar h = healthBar.healthB;
+		Assert.Equal(new Vector3(100, 130, 0), h.baseStick.transform.position);
+		Assert.Equal(new Vector3(560, 100, 0), h.BtnsTransform.position);
+		Assert.Equal(1.5f, h.BtnsTransform.localScale.x);
+		Assert.Equal(1f, h.baseStick.transform.localScale.x);
+		Assert.Empty(Engine.Errors);
+	}
+}
