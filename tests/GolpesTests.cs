@@ -22,6 +22,8 @@ public class GolpesTests
 		enemigo.transform.position = new Vector3(0.9f, 0, 0);
 		string[] estados = { "combo", "combo2", "combo3", "strong Punch" };
 		string[] parametros = { "combo", "combo2", "combo3", "spunch" };
+		// Each press steps the chain by the clip playing; the host then plays the state the
+		// controller would move to, whose clip swings the hitbox into the enemy.
 		w.animator.Play("idle");
 		for (int i = 0; i < 4; i++)
 		{
