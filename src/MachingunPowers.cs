@@ -41,8 +41,9 @@ public class MachingunPowers : MonoBehaviour {
         if (coll.tag == "Player" || coll.tag == "suelo")
         {
             Instantiate(explotion, transform.position, Quaternion.identity);
-            // Ground hits also damage the warrior.
-            warrior.Twarrior.salud.restarSalud(danhoWarrior);
+            // Only a hit on the Player damages the warrior; both explode.
+            if (coll.tag == "Player")
+                warrior.Twarrior.salud.restarSalud(danhoWarrior);
             Destroy(gameObject);
             return;
         }

@@ -308,9 +308,7 @@ public class poolObjectEnemies : MonoBehaviour
 				return SpeEnemieList[i];
 			}
 		}
-		// The condition is the reverse of the other getters: growth happens only when willGrow is
-		// false.
-		if (!willGrow)
+		if (willGrow)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
 			SpeEnemieList.Add(gameObject);
