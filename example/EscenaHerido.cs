@@ -1,0 +1,92 @@
+// Builders for getting hurt and transforming: what a story stage's scene also holds for them, the
+// enemies' effects pool (hits, explosions), the result screen, the transformation button wired to
+// the HUD, the fighter's area flash (specialKi), its ki blast (poder) and the camera shake.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Escena
+{
+	/// <summary>A fresh story stage, as NuevaEtapa, with the objects built by Herido.</summary>
+	public static warrior EtapaHerido()
+	{
+		Engine.Reset();
+		Engine.SceneLoaded = n => { Abrir(n); Herido(); };
+		Application.LoadLevel("stage1");
+		Correr(3);
+		return warrior.Twarrior;
+	}
+
+	/// <summary>Adds to the loaded stage what its scene holds for these jobs (Start has not run yet).</summary>
+	public static void Herido()
+	{
+		healthBar h = healthBar.healthB;
+		PoolEfectos();
+		PantallaResultado(h);
+		h.btnTransformation.onClick.AddListener(h.activarVaceadoTrans);
+		warrior w = warrior.Twarrior;
+		w.superKi = Destello();
+		w.power = Rafaga();
+		w.basicPodPosition.SetParent(w.transform, false);
+		w.basicPodPosition.localPosition = new Vector3(0.5f, 0.6f, 0);
+		transformations t = w.GetComponent<transformations>();
+		t.audiowarriorBlue = Hijo(w.gameObject, "kiAzul", typeof(AudioSource)).GetComponent<AudioSource>();
+		GameObject.FindWithTag("MainCamera").AddComponent<camaraShake>();
+	}
+
+	/// <summary>The enemies' pool with only its effects: hits and explosions.</summary>
+	public static poolObjectEnemies PoolEfectos()
+	{
+		GameObject g = Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies));
+		poolObjectEnemies p = g.GetComponent<poolObjectEnemies>();
+		p.idActivasion = 1;
+		p.hit = Prefab("hit", "Untagged", typeof(SpriteRenderer));
+		p.xpltion = Prefab("xplotion", "Untagged", typeof(SpriteRenderer));
+		Activar(g);
+		return p;
+	}
+
+	/// <summary>The HUD's result screen (inactive until the stage ends): victoryOrLoose and its cargarEscenna.</summary>
+	public static victoryOrLoose PantallaResultado(healthBar h)
+	{
+		GameObject g = h.winLoseScreen;
+		g.AddComponent<AudioSource>();
+		victoryOrLoose v = g.AddComponent<victoryOrLoose>();
+		cargarEscenna c = g.AddComponent<cargarEscenna>();
+		Rellenar(v, "botones", "imagenes", "btnsImgTxts");
+		v.botones = new[] { new GameObject("btnNext"), new GameObject("btnRetry"), new GameObject("txtEnemies", typeof(Text)) };
+		v.imagenes = new[] { new GameObject("sinVidas"), new GameObject("conVidas") };
+		GameObject b = new GameObject("btnMenu", typeof(Image), typeof(Button));
+		new GameObject("txt", typeof(Text)).transform.SetParent(b.transform, false);
+		v.btnsImgTxts = new[] { b };
+		Rellenar(c, "idiomaCosas");
+		c.idiomaCosas = new GameObject[0];
+		c.MainPanel.AddComponent<Animator>();
+		c.idiomaPanel.SetActive(false);
+		return v;
+	}
+
+	/// <summary>The fighter's area flash: a trigger that hurts the enemies around it while it shows.</summary>
+	public static GameObject Destello()
+	{
+		GameObject g = Prefab("superKi", "picoExplo", typeof(BoxCollider), typeof(specialKi));
+		BoxCollider box = g.GetComponent<BoxCollider>();
+		box.isTrigger = true; box.enabled = false;
+		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(4, 2, 2);
+		specialKi s = g.GetComponent<specialKi>();
+		s.hijos = new[] { Hijo(g, "luz", typeof(SpriteRenderer)) };
+		s.ellips = new[] { Hijo(g, "ki1", typeof(EllipsoidParticleEmitter)).GetComponent<EllipsoidParticleEmitter>(), Hijo(g, "ki2", typeof(EllipsoidParticleEmitter)).GetComponent<EllipsoidParticleEmitter>() };
+		return g;
+	}
+
+	/// <summary>The fighter's ki blast: a pooled mini power that flies straight.</summary>
+	public static GameObject Rafaga()
+	{
+		GameObject g = Prefab("poderBasico", "poder", typeof(Rigidbody), typeof(BoxCollider), typeof(EllipsoidParticleEmitter), typeof(poder));
+		g.GetComponent<Rigidbody>().useGravity = false;
+		g.GetComponent<BoxCollider>().isTrigger = true;
+		g.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+		poder p = g.GetComponent<poder>();
+		p.nume = 2; p.miniPoder = true;
+		return g;
+	}
+}
