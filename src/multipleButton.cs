@@ -81,7 +81,7 @@ public class multipleButton : MonoBehaviour {
 		}
 		if (principal) {
 			if (!estadoApp.estApp.boss1) {
-				btnsJefasos [0].GetComponentInChildren<Image> ().color = Color.gray;
+				imgsBosses [0].GetComponent<Image> ().color = Color.gray;
 				btnsJefasos [0].GetComponent<Image> ().color = Color.black;
 			}
 			if (!estadoApp.estApp.boss2) {

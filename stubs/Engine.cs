@@ -271,7 +271,7 @@ namespace UnityEngine
 			if (parent != null) copy.transform.SetParent(parent, false);
 			if (pos.HasValue) copy.transform.position = pos.Value;
 			if (rot.HasValue) copy.transform.rotation = rot.Value;
-			foreach (KeyValuePair<Object, Object> p in map) if (p.Key is Component) CopyFields(p.Key, p.Value, map);
+			foreach (KeyValuePair<Object, Object> p in map) if (p.Key is Component && !(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
 			if (copy.activeInHierarchy) ActivationChanged(copy, true);
 			return map[original];
 		}
