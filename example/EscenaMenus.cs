@@ -2,6 +2,7 @@
 // and share buttons, the selection screen (fighters, bosses, stages, the buy panel), the loading
 // screen's rate prompt and VS art, the fighter or boss spawner of a level, the tutorial and the
 // pause menu. AbrirMenus builds each level that loads; the rest falls back on Abrir.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -50,8 +51,9 @@ public static partial class Escena
 		return c;
 	}
 
-	/// <summary>The selection screen: its principal multipleButton (fighters, bosses, buy panel) and
-	/// two stage buttons, each with its own multipleButton wired to seleccionStages.</summary>
+	/// <summary>The selection screen: its principal multipleButton (fighters, bosses, buy panel), the
+	/// random face (powerCreate) and two stage buttons, each with its own multipleButton wired to
+	/// seleccionStages.</summary>
 	public static multipleButton Seleccion()
 	{
 		GameObject g = Nuevo("seleccion", typeof(AudioSource), typeof(Animator), typeof(multipleButton));
@@ -61,6 +63,7 @@ public static partial class Escena
 		m.btnsJefasos = Imagenes("jefe", 4); m.imgsBosses = Imagenes("caraJefe", 4); m.btnsDisitions = Imagenes("decision", 7);
 		foreach (GameObject p in new[] { m.objeto2, m.panelBuy, m.alert, m.padlock, m.padlock2 }) p.SetActive(false);
 		Activar(g);
+		Activar(Nuevo("cara", typeof(powerCreate)), c => Rellenar(c.GetComponent<powerCreate>(), "caras").caras = new[] { "kumaHead", "picoHead", "vegiraHead", "18_head", "trunksHead" }.Select(n => new Sprite { name = n }).ToArray());
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject b = Nuevo("stage" + (i + 1), typeof(Image), typeof(Button), typeof(AudioSource), typeof(multipleButton));

@@ -170,6 +170,12 @@ public class MenusTests
 		Assert.Equal(0, estadoApp.estApp.estadoSeleccion);
 		Pulsar("trunku", () => sel.characterSelect(4));
 		Assert.Equal(0, estadoApp.estApp.idCharacter);
+		powerCreate cara = Object.FindObjectOfType<powerCreate>();
+		for (int i = 0; i < 30; i++)
+		{
+			cara.gameObject.SetActive(false); cara.gameObject.SetActive(true);
+			Assert.DoesNotContain(cara.imagen.sprite.name, new[] { "18_head", "trunksHead" });
+		}
 		Assert.Empty(Engine.Errors);
 	}
 
