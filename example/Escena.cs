@@ -210,16 +210,18 @@ public static partial class Escena
 	static System.Collections.Generic.HashSet<Tuple<Collider, Collider>> tocando = new System.Collections.Generic.HashSet<Tuple<Collider, Collider>>();
 
 	/// <summary>Runs frames as the engine would, sending the trigger and collision messages of the
-	/// colliders that start, keep or stop touching (one of them with a rigidbody).</summary>
+	/// colliders that start, keep or stop touching (one of them with a rigidbody). Colliders that
+	/// come live during a frame join the next one, after their Start, as in the engine's physics.</summary>
 	public static void Correr(int frames = 1, float dt = 1f / 60f)
 	{
-		for (int i = 0; i < frames; i++) { Engine.Step(dt); Contactos(); }
+		for (int i = 0; i < frames; i++) { var antes = new System.Collections.Generic.HashSet<Collider>(Colisores()); Engine.Step(dt); Contactos(antes); }
 	}
 	public static void Segundos(float s, float dt = 1f / 60f) { Correr(Mathf.CeilToInt(s / dt), dt); }
 
-	static void Contactos()
+	static Collider[] Colisores() { return UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().ToArray(); }
+	static void Contactos(System.Collections.Generic.HashSet<Collider> antes)
 	{
-		Collider[] cs = UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToArray();
+		Collider[] cs = Colisores().Where(c => c.enabled && antes.Contains(c)).ToArray();
 		var ahora = new System.Collections.Generic.HashSet<Tuple<Collider, Collider>>();
 		for (int i = 0; i < cs.Length; i++)
 			for (int j = i + 1; j < cs.Length; j++)

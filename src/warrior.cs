@@ -222,9 +222,9 @@ public class warrior : MonoBehaviour {
             if (sombraList[i].activeInHierarchy == false)
                 return sombraList[i];
         }
-        // With willGrow at its initial true and never changed here, this pool never grows. Once
-        // all six trail sprites are active it returns null, and crearSombra skips that frame.
-        if (willGrow == true)
+        // willGrow stays true, so once all six trail sprites are active this pool grows like the
+        // others instead of returning null.
+        if (willGrow == false)
             return null;
         else
         {
@@ -1190,9 +1190,6 @@ public class warrior : MonoBehaviour {
 
     private Vector3 centerOfChars(Vector3 pCharPos1 ,Vector3 pCharPos2)
     {
-        // Twarrior is set to this in Awake, so both terms are this fighter's position and the
-        // result is that position times 0.44; at x = 10 the camera target goes to x = 4.4. The two
-        // arguments are not read.
-        return (Twarrior.transform.position + transform.position) * 0.22f;
+        return (pCharPos1 + pCharPos2) * 0.5f;
     }
 }
