@@ -169,7 +169,7 @@ namespace UnityEngine
 			foreach (Collider c in Colliders(layerMask))
 			{
 				Bounds b = c.bounds;
-				// As in Unity, a ray that starts inside a collider does not hit it.
+				// As in Unity, a ray that starts inside a collider does not hit it (resting on a face is not inside).
 				if (Inside(b, origin)) continue;
 				float tmin = 0f, tmax = best;
 				bool miss = false;
@@ -188,7 +188,8 @@ namespace UnityEngine
 		}
 		static bool Inside(Bounds b, Vector3 p)
 		{
-			return p.x > b.min.x && p.x < b.max.x && p.y > b.min.y && p.y < b.max.y && p.z > b.min.z && p.z < b.max.z;
+			const float e = 1e-3f;
+			return p.x > b.min.x + e && p.x < b.max.x - e && p.y > b.min.y + e && p.y < b.max.y - e && p.z > b.min.z + e && p.z < b.max.z - e;
 		}
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
