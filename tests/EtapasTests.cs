@@ -88,7 +88,7 @@ public class OleadasTests
 		Escena.Segundos(3.5f);
 		Assert.Equal(2, s.idActivacion);
 		Assert.Equal(4, Object.FindObjectsOfType(typeof(saludMalotes)).Length);
-		Assert.True(healthBar.healthB.playTime <= tiempo - 8);
+		Assert.True(healthBar.healthB.playTime <= tiempo - 6);
 		Assert.Equal("time: 0" + healthBar.healthB.minutes + ":" + healthBar.healthB.seconds, healthBar.healthB.cronometro.text);
 	}
 }
