@@ -44,18 +44,23 @@ public static partial class Escena
 		}).GetComponent<scennariosToDo>();
 	}
 
-	/// <summary>The survival stage's wave spawner, with one enemy prefab for each of its lists.</summary>
+	/// <summary>The survival stage's wave spawner; each list holds one enemy prefab named after it.</summary>
 	public static tournament Torneo()
 	{
 		GameObject g = Nuevo("tournament", typeof(tournament));
 		tournament t = g.GetComponent<tournament>();
 		Rellenar(t, "enemigos", "enemigosDos", "enemigosTres", "enemigosAdd", "enemigosHard", "enemigosDosHard", "enemigosTresHard");
-		GameObject[] uno = { Prefab("soldado", "enemigo") };
-		t.enemigos = t.enemigosDos = t.enemigosTres = t.enemigosAdd = t.enemigosHard = t.enemigosDosHard = t.enemigosTresHard = uno;
+		foreach (string lista in new[] { "enemigos", "enemigosDos", "enemigosTres", "enemigosAdd", "enemigosHard", "enemigosDosHard", "enemigosTresHard" })
+		{
+			GameObject p = Enemigo(Vector3.zero, true);
+			p.name = lista;
+			typeof(tournament).GetField(lista).SetValue(t, new[] { p });
+		}
 		t.distancia = new[] { 3f };
 		Activar(g);
 		return t;
 	}
+
 	/// <summary>The ending and gallery scene: its screen and the five illustrations, locked black.</summary>
 	public static congratulationsScreen Galeria()
 	{

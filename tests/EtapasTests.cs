@@ -93,6 +93,33 @@ public class OleadasTests
 	}
 }
 
+public class TorneoTests
+{
+	[Fact]
+	public void ElTorneoSacaOleadasSegunLaDificultadYCuentaLasDerrotas()
+	{
+		foreach (int dificultad in new[] { 0, 1 })
+		{
+			Escena.NuevaEtapa();
+			Object.Destroy(Object.FindObjectOfType<saludMalotes>().gameObject);
+			estadoApp.estApp.dificultHardMode = dificultad;
+			scennariosToDo s = Escena.Director(null);
+			s.idToDo = 10;
+			tournament t = Escena.Torneo();
+			Escena.Segundos(7.6f);
+			string lista = dificultad == 0 ? "enemigos(Clone)" : "enemigosHard(Clone)";
+			saludMalotes[] oleada = Object.FindObjectsOfType(typeof(saludMalotes)).Cast<saludMalotes>().ToArray();
+			Assert.NotEmpty(oleada);
+			Assert.All(oleada, e => Assert.Equal(lista, e.name));
+			// Hard mode never grows its pool: one prefab, one enemy at a time.
+			if (dificultad == 1) Assert.Single(oleada);
+			oleada[0].restarSalud(100);
+			Assert.Equal("enemies: 1", t.contadorEnemigos.text);
+		}
+		Assert.Empty(Engine.Errors);
+	}
+}
+
 public class ResultadosTests
 {
 	static victoryOrLoose Abrir(int idResultado)
