@@ -60,8 +60,8 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			Vector3 from = transform.position, to = from + velocity * dt;
 			Collider own = GetComponent<Collider>();
-			// A body whose collider is switched off touches nothing: it falls through.
-			if (velocity.y < 0 && (own == null || own.enabled))
+			// A body with no solid collider switched on touches nothing: it falls through.
+			if (velocity.y < 0 && own != null && own.enabled && !own.isTrigger)
 			{
 				float bottom = own != null ? own.bounds.min.y - from.y : 0f;
 				Vector3 half = own != null ? own.bounds.extents : Vector3.zero;

@@ -20,6 +20,7 @@ namespace UnityEngine
 			EasyGoogleMobileAds.Reset();
 			AndroidJavaObject.Calls.Clear();
 			AudioSource.playedAtPoint.Clear();
+			AudioListener.volume = 1f;
 		}
 	}
 
