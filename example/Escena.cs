@@ -178,7 +178,7 @@ public static partial class Escena
 	}
 
 	/// <summary>A ground enemy with its state machine: follow, combo, knocked down (Avatido).</summary>
-	public static GameObject Enemigo(Vector3 pos)
+	public static GameObject Enemigo(Vector3 pos, Action<GameObject> antes = null)
 	{
 		GameObject g = Nuevo("enemigo", typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(SpriteRenderer),
 			typeof(NavMeshAgent), typeof(stateMachine), typeof(enemieFollow), typeof(enemieCombo), typeof(saludMalotes), typeof(Avatido));
@@ -201,7 +201,7 @@ public static partial class Escena
 		s2.partsToHide = new GameObject[0];
 		s2.box = box;
 		g.GetComponent<Rigidbody>().freezeRotation = true;
-		Activar(g);
+		Activar(g, antes);
 		return g;
 	}
 

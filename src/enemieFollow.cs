@@ -84,9 +84,8 @@ public class enemieFollow : MonoBehaviour {
 		//Actualizar topes
 		
 		topeY=topeY+Random.Range(-0.03f,0.03f);
-		// topeY is jittered twice, so it ends within ±0.06 of its set value; topeY2 is not
-		// jittered.
-		topeY=topeY+Random.Range(-0.03f,0.03f);
+		// Each stop bound gets its own jitter of up to ±0.03.
+		topeY2=topeY2+Random.Range(-0.03f,0.03f);
 		
 		TopeZ=TopeZ+Random.Range(0f,0.06f);
 		
@@ -199,8 +198,9 @@ public class enemieFollow : MonoBehaviour {
 				
 				if(machine.ataques!=null){
 					////comprobar si ha mas enemigos que el maximo de enemigos
-				if(estadoJuego.estJuego.nearEnemies<estadoJuego.estJuego.cantidadEnemigosAtack){
-					estadoJuego.estJuego.contarEnemies();
+				// An enemy that already holds an attacker's place keeps it and is not counted again.
+				if(near||estadoJuego.estJuego.nearEnemies<estadoJuego.estJuego.cantidadEnemigosAtack){
+					if(!near) estadoJuego.estJuego.contarEnemies();
 					near=true;
 				}
 				else

@@ -175,7 +175,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		Vector3 dest;
 		bool hasPath;
-		public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+		// An agent that is not active on the navmesh has no valid path.
+		public NavMeshPathStatus pathStatus { get { return isActiveAndEnabled ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
 		public Vector3 destination { get { return dest; } set { dest = value; hasPath = true; } }
 		public bool SetDestination(Vector3 p) { destination = p; return true; }
 		public void Stop() { isStopped = true; }
