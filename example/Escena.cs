@@ -197,7 +197,7 @@ public static partial class Escena
 		Rellenar(g.GetComponent<enemieFollow>(), "path");
 		Rellenar(g.GetComponent<enemieCombo>());
 		saludMalotes s2 = g.GetComponent<saludMalotes>();
-		Rellenar(s2, "changeColor", "colorPosibilities", "partsToHide", "stela");
+		Rellenar(s2, "changeColor", "colorPosibilities", "partsToHide", "stela", "xplosion");
 		s2.partsToHide = new GameObject[0];
 		s2.box = box;
 		g.GetComponent<Rigidbody>().freezeRotation = true;

@@ -5,13 +5,14 @@ using UnityEngine;
 
 public static partial class Escena
 {
-	/// <summary>The enemies' pool with only its effects (hits and enemy explosions), as a stage holds.</summary>
+	/// <summary>The enemies' pool with only its effects (hits and explosions), as a stage holds.</summary>
 	public static poolObjectEnemies PoolEfectos()
 	{
 		GameObject g = Nuevo("poolEnemigos", typeof(poolObjectEnemies));
 		poolObjectEnemies p = g.GetComponent<poolObjectEnemies>();
 		p.idActivasion = 1;
 		p.hit = Prefab("hit", "Untagged", typeof(SpriteRenderer));
+		p.xpltion = Prefab("xpltion", "Untagged", typeof(SpriteRenderer));
 		p.xploEnemy = Prefab("xploEnemy", "Untagged", typeof(SpriteRenderer));
 		Activar(g);
 		return p;
@@ -68,8 +69,8 @@ public static partial class Escena
 
 	/// <summary>
 	/// An enemy that backs off instead of punching (alejarStandar is its attack state) and then
-	/// picks from probabilidades: its big jump (alejarOatacar) or its kamikaze special
-	/// (saibaiSpecialTechnique, with its grab box and the explosion it leaves).
+	/// picks from probabilidades: its big jump (alejarOatacar) and, when 4 is among them, its
+	/// kamikaze special (saibaiSpecialTechnique, its grab box at its feet and the explosion it leaves).
 	/// </summary>
 	public static GameObject Saibai(Vector3 pos, params int[] probabilidades)
 	{
@@ -78,13 +79,17 @@ public static partial class Escena
 			stateMachine m = g.GetComponent<stateMachine>();
 			alejarStandar a = g.AddComponent<alejarStandar>();
 			alejarOatacar salto = g.AddComponent<alejarOatacar>();
-			saibaiSpecialTechnique k = g.AddComponent<saibaiSpecialTechnique>();
-			foreach (MonoBehaviour s in new MonoBehaviour[] { a, salto, k }) s.enabled = false;
+			a.enabled = salto.enabled = false;
 			m.ataques = m.alejar = a;
 			Rellenar(a, "specialScript", "jumpScript");
 			a.probabilidadesAlejar = probabilidades;
-			a.specialScript = k; a.jumpScript = salto;
+			a.jumpScript = salto;
 			Rellenar(salto).FY = 4;
+			Caida(g);
+			if (System.Array.IndexOf(probabilidades, 4) < 0) return;
+			saibaiSpecialTechnique k = g.AddComponent<saibaiSpecialTechnique>();
+			k.enabled = false;
+			a.specialScript = k;
 			CapsuleCollider c = g.AddComponent<CapsuleCollider>();
 			c.center = new Vector3(0, 0.5f, 0); c.radius = 0.25f; c.height = 1;
 			Rellenar(k, "mCnnon", "cannonn", "explotion", "componentesDestellos", "cajaColisionadora");
@@ -96,7 +101,6 @@ public static partial class Escena
 			k.explotion.GetComponent<BoxCollider>().isTrigger = true;
 			k.explotion.SetActive(false);
 			k.scripts = new MonoBehaviour[] { m, g.GetComponent<enemieFollow>() };
-			Caida(g);
 		});
 	}
 }
