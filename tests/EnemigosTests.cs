@@ -165,7 +165,11 @@ public class EnemigosTests
 		Assert.True(Hasta(() => !av.avatido, av.max - av.min * 0.9f + 0.1f));
 		Assert.False(e.GetComponent<Animator>().GetBool("avatido"));
 		Assert.IsType<enemieFollow>(m.actualState);
-		// A dead one lies where it fell.
+		// Down again, plain blows don't land; and a dead one lies where it fell.
+		Pegar(Golpe("comboStrong"), e);
+		Pegar(Golpe("combo"), e);
+		Assert.Equal(6f, e.GetComponent<saludMalotes>().salud);
+		e.transform.position = warrior.Twarrior.transform.position + new Vector3(3, 0, 0);
 		Pegar(Golpe("Untagged", "eliminador"), e);
 		Escena.Segundos(av.max + 1f);
 		Assert.True(av.avatido && av.muerto && m.enSuelo);
@@ -241,6 +245,25 @@ public class EnemigosTests
 		Escena.Correr(2);
 		Assert.True(sw.salud < 200);
 		Assert.Null(e.transform.parent);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void SoloSeAlejaYLanzaSuPoderDentroDeLaPantalla()
+	{
+		GameObject e = Retador(3);
+		Animator an = e.GetComponent<Animator>();
+		Assert.True(Hasta(() => an.triggered.Contains("poder"), 9f));
+		Assert.True(Hasta(() => Maquina(e).actualState is enemieFollow, 3.1f));
+		// Off screen it neither backs away nor fires, and goes back to following.
+		float cx = Camera.main.transform.position.x;
+		warrior.Twarrior.transform.position = new Vector3(cx + 6, 0, 0);
+		e.transform.position = new Vector3(cx + 6.5f, 0, 0);
+		an.triggered.Clear();
+		Assert.True(Hasta(() => Maquina(e).actualState is alejarStandar, 2f));
+		Assert.True(Hasta(() => Maquina(e).actualState is enemieFollow, 7f));
+		Assert.DoesNotContain("poder", an.triggered);
+		Assert.Equal(0f, an.GetFloat("backWalk"));
 		Assert.Empty(Engine.Errors);
 	}
 }
