@@ -261,9 +261,10 @@ public class EnemigosTests
 		e.transform.position = new Vector3(cx + 6.5f, 0, 0);
 		an.triggered.Clear();
 		Assert.True(Hasta(() => Maquina(e).actualState is alejarStandar, 2f));
-		Assert.True(Hasta(() => Maquina(e).actualState is enemieFollow, 7f));
+		float lejos = 0;
+		Assert.True(Hasta(() => { lejos = Mathf.Max(lejos, e.transform.position.x); return Maquina(e).actualState is enemieFollow; }, 7f));
 		Assert.DoesNotContain("poder", an.triggered);
-		Assert.Equal(0f, an.GetFloat("backWalk"));
+		Assert.True(lejos <= cx + 6.5f);
 		Assert.Empty(Engine.Errors);
 	}
 }
