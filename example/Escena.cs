@@ -182,7 +182,7 @@ public static partial class Escena
 	}
 
 	/// <summary>A ground enemy with its state machine: follow, combo, knocked down (Avatido).</summary>
-	public static GameObject Enemigo(Vector3 pos, bool prefab = false)
+	public static GameObject Enemigo(Vector3 pos, Action<GameObject> antes = null, bool prefab = false)
 	{
 		GameObject g = Nuevo("enemigo", typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(SpriteRenderer),
 			typeof(NavMeshAgent), typeof(stateMachine), typeof(enemieFollow), typeof(enemieCombo), typeof(saludMalotes), typeof(Avatido));
@@ -201,12 +201,12 @@ public static partial class Escena
 		Rellenar(g.GetComponent<enemieFollow>(), "path");
 		Rellenar(g.GetComponent<enemieCombo>());
 		saludMalotes s2 = g.GetComponent<saludMalotes>();
-		Rellenar(s2, "changeColor", "colorPosibilities", "partsToHide", "stela");
+		Rellenar(s2, "changeColor", "colorPosibilities", "partsToHide", "stela", "xplosion");
 		s2.partsToHide = new GameObject[0];
 		s2.box = box;
 		g.GetComponent<Rigidbody>().freezeRotation = true;
 		if (prefab) Engine.MarkPrefab(g);
-		Activar(g);
+		Activar(g, antes);
 		return g;
 	}
 

@@ -52,7 +52,7 @@ public static partial class Escena
 		Rellenar(t, "enemigos", "enemigosDos", "enemigosTres", "enemigosAdd", "enemigosHard", "enemigosDosHard", "enemigosTresHard");
 		foreach (string lista in new[] { "enemigos", "enemigosDos", "enemigosTres", "enemigosAdd", "enemigosHard", "enemigosDosHard", "enemigosTresHard" })
 		{
-			GameObject p = Enemigo(Vector3.zero, true);
+			GameObject p = Enemigo(Vector3.zero, prefab: true);
 			p.name = lista;
 			typeof(tournament).GetField(lista).SetValue(t, new[] { p });
 		}

@@ -33,18 +33,6 @@ public static partial class Escena
 		GameObject.FindWithTag("MainCamera").AddComponent<camaraShake>();
 	}
 
-	/// <summary>The enemies' pool with only its effects: hits and explosions.</summary>
-	public static poolObjectEnemies PoolEfectos()
-	{
-		GameObject g = Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies));
-		poolObjectEnemies p = g.GetComponent<poolObjectEnemies>();
-		p.idActivasion = 1;
-		p.hit = Prefab("hit", "Untagged", typeof(SpriteRenderer));
-		p.xpltion = Prefab("xplotion", "Untagged", typeof(SpriteRenderer));
-		Activar(g);
-		return p;
-	}
-
 	/// <summary>The HUD's result screen (inactive until the stage ends): victoryOrLoose and its cargarEscenna.</summary>
 	public static victoryOrLoose PantallaResultado(healthBar h)
 	{

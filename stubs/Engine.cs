@@ -50,6 +50,8 @@ namespace UnityEngine
 		public static List<string> OpenedUrls { get { return opened; } }
 		public static bool QuitCalled;
 		public static int FrameCount { get { return frame; } }
+		/// <summary>The seed Random takes at each Reset, so a run can be repeated.</summary>
+		public static int Seed = 1;
 
 		/// <summary>Forgets the whole world, time, input and saves folder (a fresh temp folder).</summary>
 		public static void Reset()
@@ -57,7 +59,7 @@ namespace UnityEngine
 			foreach (GameObject g in all.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			all.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear(); opened.Clear(); Errors.Clear();
 			pendingScene = null; SceneLoaded = null; QuitCalled = false; frame = 0; Levels.Clear();
-			Time.Reset(); Input.Reset(); Application.Reset(); Random.InitState(Environment.TickCount);
+			Time.Reset(); Input.Reset(); Application.Reset(); Random.InitState(Seed);
 			Physics.gravity = new Vector3(0, -9.81f, 0);
 			UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
 			Stand.Reset();

@@ -57,7 +57,7 @@ public class OleadasTests
 		warrior w = Escena.NuevaEtapa();
 		Object.Destroy(Object.FindObjectOfType<saludMalotes>().gameObject);
 		GameObject a = Escena.Enemigo(new Vector3(8, 0, 0)), b = Escena.Enemigo(new Vector3(9, 0, 0));
-		scennariosToDo s = Escena.Director(Escena.Enemigo(Vector3.zero, true), a, b);
+		scennariosToDo s = Escena.Director(Escena.Enemigo(Vector3.zero, prefab: true), a, b);
 		a.SetActive(false); b.SetActive(false);
 		GameObject d = Escena.Activar(Escena.Nuevo("detectorCam", typeof(BoxCollider), typeof(detectorCam)), g =>
 		{
@@ -87,7 +87,7 @@ public class OleadasTests
 		Assert.Equal(2, s.enemigosDerrotados);
 		Escena.Segundos(3.5f);
 		Assert.Equal(2, s.idActivacion);
-		Assert.Equal(4, Object.FindObjectsOfType(typeof(saludMalotes)).Length);
+		Assert.Equal(4, Object.FindObjectsOfType(typeof(saludMalotes)).Cast<saludMalotes>().Count(e => !e.muerto));
 		Assert.True(healthBar.healthB.playTime <= tiempo - 6);
 		Assert.Equal("time: 0" + healthBar.healthB.minutes + ":" + healthBar.healthB.seconds, healthBar.healthB.cronometro.text);
 	}
