@@ -255,7 +255,8 @@ public class EnemigosTests
 		Animator an = e.GetComponent<Animator>();
 		Assert.True(Hasta(() => an.triggered.Contains("poder"), 9f));
 		Assert.True(Hasta(() => Maquina(e).actualState is enemieFollow, 3.1f));
-		// Off screen it neither backs away nor fires, and goes back to following.
+		// Off screen it neither backs away nor fires, and goes back to following (the camera held still).
+		camara.cama.enabled = false;
 		float cx = Camera.main.transform.position.x;
 		warrior.Twarrior.transform.position = new Vector3(cx + 6, 0, 0);
 		e.transform.position = new Vector3(cx + 6.5f, 0, 0);

@@ -75,6 +75,8 @@ public class MoverTests
 	{
 		warrior w = Escena.EtapaMover();
 		saludMalotes enemigo = Object.FindObjectOfType<saludMalotes>();
+		// The enemy waits where it stands, so the blast has room to fly.
+		enemigo.GetComponent<stateMachine>().actualState.enabled = enemigo.GetComponent<NavMeshAgent>().enabled = false;
 		Input.SetKey(KeyCode.E, true);
 		Escena.Segundos(2f);
 		Assert.True(w.ki && w.kis[0].emit);
