@@ -25,23 +25,29 @@ public static class Program
 		Escena.Pulsar(Escena.Boton("story", () => menu.cargarEscena("mainScene")));
 		o.WriteLine("tutorial prompt shown: " + menu.panelAlertTuto.activeSelf);
 		Escena.Pulsar(Escena.Boton("skipTutorial", () => menu.cargarTuto(1)));
+		// The story stage's scene also holds the enemies' effects pool and its wave director.
+		Engine.SceneLoaded = n => { Escena.Abrir(n); if (n == "stage1") { Escena.PoolEfectos(); Escena.Escenario(); } };
 		Escena.Pulsar(Escena.Boton("play", menu.cargarEscs));
 		Escena.Correr(3);
 		o.WriteLine("level loaded: " + Application.loadedLevelName);
 		warrior w = warrior.Twarrior;
 		saludMalotes enemigo = UnityEngine.Object.FindObjectOfType<saludMalotes>();
-		Escena.Segundos(1f);
+		Escena.Segundos(0.5f);
 		Informe(o, "stage start", w, enemigo);
+		// Walk right until the enemy, who comes to meet the fighter, is within reach.
 		Input.SetKey(KeyCode.RightArrow, true);
-		Input.SetAxis("Horizontal", 1f);
-		Escena.Segundos(1.5f);
+		for (int i = 0; i < 180 && enemigo.transform.position.x - w.transform.position.x > 0.9f; i++) Escena.Correr();
 		Input.SetKey(KeyCode.RightArrow, false);
-		Input.SetAxis("Horizontal", 0f);
+		Escena.Correr(2);
 		Informe(o, "after walking right", w, enemigo);
-		for (int i = 0; i < 3; i++)
+		// Punch: S steps the chain; the host plays the state the animator controller moves to,
+		// whose clip swings the hitbox, as the engine would.
+		string[] estados = { "combo", "combo2", "combo3", "strong Punch" };
+		for (int i = 0; i < 12 && !enemigo.muerto; i++)
 		{
-			Input.SetKey(KeyCode.S, true); Escena.Correr();
-			Input.SetKey(KeyCode.S, false); Escena.Segundos(0.3f);
+			if (i % 4 == 0) { w.animator.Play("idle"); Escena.Segundos(0.3f); }
+			Input.SetKey(KeyCode.S, true); Escena.Correr(); Input.SetKey(KeyCode.S, false);
+			Escena.Golpear(w, estados[i % 4]);
 		}
 		Informe(o, "after punching", w, enemigo);
 		o.WriteLine("script errors: " + Engine.Errors.Count);
@@ -52,6 +58,6 @@ public static class Program
 	{
 		o.WriteLine(string.Format("{0}: fighter at {1}, ki {2:F0}, health {3:F0}; enemy health {4}; defeats {5}",
 			when, w.transform.position, w.kiAcumulacion, healthBar.healthB.saludDisminuir,
-			e ? e.salud.ToString("F0") : "gone", scennariosToDo.scenario ? scennariosToDo.scenario.enemigosDerrotados : 0));
+			e.muerto ? "0 (defeated)" : e.salud.ToString("F1"), scennariosToDo.scenario ? scennariosToDo.scenario.enemigosDerrotados : 0));
 	}
 }
