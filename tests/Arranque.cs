@@ -15,5 +15,6 @@ public class ArranqueTests
 		Assert.Empty(Engine.Errors);
 		Assert.Equal("stage1", Application.loadedLevelName);
 		Assert.True(w.transform.position.x > 1f, salida.ToString());
+		Assert.Contains("defeats 1", salida.ToString());
 	}
 }
