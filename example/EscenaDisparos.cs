@@ -107,7 +107,7 @@ public static partial class Escena
 		r.cuerpos = Sprites("cuerpo", 0, 1); r.hombreras = Sprites("hombrera", 0, 1); r.hombreras2 = Sprites("hombreraB", 0, 1);
 		r.repuestos = Sprites("repuesto", 0, 1, 2, 3);
 		r.posibilidades = new[] { 1 }; r.posibilitiesBrazosPiernas = new[] { 0 };
-		r.colores = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan, Color.magenta, Color.gray, Color.white };
+		r.colores = new[] { Color.red, new Color(0, 1, 0), new Color(0, 0, 1), new Color(1, 1, 0), Color.cyan, new Color(1, 0, 1), Color.gray, Color.white };
 		r.colorChange = true;
 		Activar(g);
 		return r;
@@ -124,7 +124,7 @@ public static partial class Escena
 		r.torzos = Sprites("punkGirl2", 1, 2); r.caderas = Sprites("punkGirl2", 18, 19);
 		r.piernas = Sprites("punkGirl2", 26, 27); r.pantorrillas = Sprites("punkGirl2", 29, 31);
 		r.weapons = Sprites("arma", 0, 1);
-		r.hairColor = new[] { Color.red, Color.black }; r.clothColor = new[] { Color.blue, Color.green };
+		r.hairColor = new[] { Color.red, Color.black }; r.clothColor = new[] { new Color(0, 0, 1), new Color(0, 1, 0) };
 		r.provabilidades = new[] { 1, 2 }; r.posibiliHair = new[] { 0, 1 };
 		Activar(g);
 		return r;

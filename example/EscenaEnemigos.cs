@@ -95,7 +95,7 @@ public static partial class Escena
 			Rellenar(k, "mCnnon", "cannonn", "explotion", "componentesDestellos", "cajaColisionadora");
 			k.cajaColisionadora = Hijo(g, "agarre", typeof(BoxCollider)).GetComponent<BoxCollider>();
 			k.cajaColisionadora.isTrigger = true; k.cajaColisionadora.center = new Vector3(0, 0.5f, 0);
-			k.componentesDestellos = new[] { Hijo(g, "destellos", typeof(EllipsoidParticleEmitter), typeof(ParticleRenderer)).GetComponent<EllipsoidParticleEmitter>() };
+			k.componentesDestellos = new[] { Hijo(g, "destellos", typeof(EllipsoidParticleEmitter), typeof(MeshRenderer)).GetComponent<EllipsoidParticleEmitter>() };
 			k.explotion = new GameObject("explosionSaibai", typeof(BoxCollider));
 			k.explotion.tag = "explotion";
 			k.explotion.GetComponent<BoxCollider>().isTrigger = true;

@@ -9,9 +9,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, orthographicSize = 5f;
-		public bool orthographic;
-		public Color backgroundColor;
 		public static Camera main
 		{
 			get { return Engine.Live().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
@@ -34,15 +31,11 @@ namespace UnityEngine
 		public List<string> triggered = new List<string>();
 		public string state = "";
 		public float speed = 1f;
-		public bool applyRootMotion;
 		public void SetBool(string n, bool v) { parameters[n] = v; }
 		public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && v is bool && (bool)v; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
 		public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) && v is float ? (float)v : 0f; }
-		public void SetInteger(string n, int v) { parameters[n] = v; }
-		public int GetInteger(string n) { object v; return parameters.TryGetValue(n, out v) && v is int ? (int)v : 0; }
 		public void SetTrigger(string n) { parameters[n] = "trigger"; triggered.Add(n); }
-		public void ResetTrigger(string n) { parameters.Remove(n); }
 		public void Play(string s) { state = s; }
 		public void Play(string s, int layer) { state = s; }
 		public void Play(string s, int layer, float t) { state = s; }
@@ -86,7 +79,6 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
 		public Material() { }
 		public Material(Material m) { color = m.color; mainTexture = m.mainTexture; mainTextureOffset = m.mainTextureOffset; }
-		public void SetColor(string n, Color c) { color = c; }
 	}
 	public class Texture : Object { public int width, height; }
 	public class Texture2D : Texture { public Texture2D(int w, int h) { width = w; height = h; } }
@@ -104,40 +96,28 @@ namespace UnityEngine
 		public int sortingOrder;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 	public class MeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time = 5f, startWidth = 1f, endWidth = 1f; public Color startColor, endColor; }
-	public class LineRenderer : Renderer { }
-	public class ParticleRenderer : Renderer { }
+	public class TrailRenderer : Renderer { public float time = 5f; }
 
-	/// <summary>Unity 5's legacy particle emitters: emit switches emission, Emit counts particles.</summary>
+	/// <summary>Unity 5's legacy particle emitters: emit switches emission.</summary>
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true, useWorldSpace;
-		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+		public bool emit = true, enabled = true;
+		public float minEnergy = 3f, maxEnergy = 3f;
 		public Vector3 worldVelocity, localVelocity, rndVelocity;
-		public int particleCount;
-		public void Emit() { particleCount++; }
-		public void Emit(int n) { particleCount += n; }
-		public void ClearParticles() { particleCount = 0; }
 	}
-	public class EllipsoidParticleEmitter : ParticleEmitter { public Vector3 ellipsoid = Vector3.one; public float minEmitterRange; }
+	public class EllipsoidParticleEmitter : ParticleEmitter { }
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f, range = 10f;
-		public LightType type = LightType.Point;
 	}
 
 	public class TextMesh : Component
@@ -145,7 +125,6 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1f;
 	}
 
 	public class TerrainData : Object
@@ -157,7 +136,6 @@ namespace UnityEngine
 		public TerrainData terrainData;
 		public Terrain left, top, right, bottom;
 		public void SetNeighbors(Terrain l, Terrain t, Terrain r, Terrain b) { left = l; top = t; right = r; bottom = b; }
-		public void Flush() { }
 		public static GameObject CreateTerrainGameObject(TerrainData data)
 		{
 			GameObject g = new GameObject("Terrain");
@@ -178,11 +156,8 @@ namespace UnityEngine
 		// An agent that is not active on the navmesh has no valid path.
 		public NavMeshPathStatus pathStatus { get { return isActiveAndEnabled ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
 		public Vector3 destination { get { return dest; } set { dest = value; hasPath = true; } }
-		public bool SetDestination(Vector3 p) { destination = p; return true; }
 		public void Stop() { isStopped = true; }
 		public void Resume() { isStopped = false; }
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, dest) : 0f; } }
-		public void ResetPath() { hasPath = false; }
 		internal void Tick()
 		{
 			velocity = Vector3.zero;

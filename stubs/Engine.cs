@@ -24,7 +24,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	/// <summary>The host's calls: frames, prefabs, the data folder, scene builders, a fresh world.</summary>
 	public static class Engine
@@ -49,7 +48,6 @@ namespace UnityEngine
 		/// <summary>URLs passed to Application.OpenURL, and whether Application.Quit was called.</summary>
 		public static List<string> OpenedUrls { get { return opened; } }
 		public static bool QuitCalled;
-		public static int FrameCount { get { return frame; } }
 		/// <summary>The seed Random takes at each Reset, so a run can be repeated.</summary>
 		public static int Seed = 1;
 
@@ -72,7 +70,6 @@ namespace UnityEngine
 		public static void SetPersistentDataPath(string path) { Application.persistentDataPathField = path; }
 
 		public static void Run(int frames, float dt = 1f / 60f) { for (int i = 0; i < frames; i++) Step(dt); }
-		public static void RunSeconds(float seconds, float dt = 1f / 60f) { Run(Mathf.CeilToInt(seconds / dt), dt); }
 
 		public static void Step(float dt = 1f / 60f)
 		{

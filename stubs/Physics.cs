@@ -10,22 +10,16 @@ namespace UnityEngine
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
-		public bool detectCollisions = true;
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public RigidbodyConstraints constraints;
-		public CollisionDetectionMode collisionDetectionMode;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
@@ -43,12 +37,7 @@ namespace UnityEngine
 				default: velocity += f; break;
 			}
 		}
-		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.rotation * f, mode); }
-		public void AddTorque(Vector3 t, ForceMode mode) { }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
 		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 
 		internal void Step(float dt)
 		{
@@ -83,7 +72,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		internal virtual Bounds Local() { return new Bounds(Vector3.zero, Vector3.one); }
 		public Bounds bounds
@@ -106,15 +94,12 @@ namespace UnityEngine
 		public Vector3 center; public float radius = 0.5f, height = 2f; public int direction = 1;
 		internal override Bounds Local() { Vector3 s = Vector3.one * radius * 2f; s[direction] = Math.Max(height, radius * 2f); return new Bounds(center, s); }
 	}
-	public class MeshCollider : Collider { }
-	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
 
 	public class ContactPoint { public Vector3 point, normal; public Collider otherCollider; }
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts = new ContactPoint[0];
 		public Collision(Collider other) { collider = other; contacts = new[] { new ContactPoint { point = other.transform.position, otherCollider = other } }; }
 		public GameObject gameObject { get { return collider.gameObject; } }
@@ -160,7 +145,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -191,8 +175,6 @@ namespace UnityEngine
 			const float e = 1e-3f;
 			return p.x > b.min.x + e && p.x < b.max.x - e && p.y > b.min.y + e && p.y < b.max.y - e && p.z > b.min.z + e && p.z < b.max.z - e;
 		}
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
-		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
 	}
 
 	internal static class TransformExt

@@ -12,11 +12,8 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return Engine.frame; } }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt; unscaledTime += dt;
@@ -38,8 +35,6 @@ namespace UnityEngine
 	{
 		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition;
-		public static int touchCount { get { return 0; } }
 
 		public static void SetKey(KeyCode k, bool pressed) { Set("key:" + k, pressed); }
 		public static void SetButton(string b, bool pressed) { Set("btn:" + b, pressed); }
@@ -54,7 +49,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode k) { return held.Contains("key:" + k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains("key:" + k); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains("key:" + k); }
 		public static bool GetButton(string b) { return held.Contains("btn:" + b); }
 		public static bool GetButtonDown(string b) { return down.Contains("btn:" + b); }
 		public static bool GetButtonUp(string b) { return up.Contains("btn:" + b); }
@@ -68,11 +62,8 @@ namespace UnityEngine
 			return 0f;
 		}
 		public static float GetAxisRaw(string a) { float v = GetAxis(a); return v > 0 ? 1 : v < 0 ? -1 : 0; }
-		public static bool GetMouseButtonDown(int b) { return GetKeyDown(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
-		public static bool GetMouseButton(int b) { return GetKey(b == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1); }
 	}
 
-	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer, LinuxPlayer }
 
 	public static class Application
 	{
@@ -86,10 +77,6 @@ namespace UnityEngine
 			}
 		}
 		public static string loadedLevelName { get { return loadedLevelNameField; } }
-		public static int loadedLevel { get { return Engine.Levels.IndexOf(loadedLevelNameField); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static int targetFrameRate = -1;
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void LoadLevel(int index) { Engine.pendingScene = index < Engine.Levels.Count ? Engine.Levels[index] : index.ToString(); }
 		public static void OpenURL(string url) { Engine.opened.Add(url); }
@@ -102,15 +89,11 @@ namespace UnityEngine
 		/// <summary>When false (the default) the engine keeps Debug.Log quiet; errors still print.</summary>
 		public static bool Verbose;
 		public static void Log(object m) { if (Verbose) Console.WriteLine(m); }
-		public static void LogWarning(object m) { if (Verbose) Console.WriteLine("warning: " + m); }
-		public static void LogError(object m) { Console.Error.WriteLine("error: " + m); }
 		public static void LogException(Exception e)
 		{
 			string at = (e.StackTrace ?? "").Split('\n')[0].Trim();
 			Console.Error.WriteLine("exception: " + e.GetType().Name + ": " + e.Message + " " + at);
 		}
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class Screen
@@ -119,14 +102,12 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	/// <summary>Reads file:// addresses at once; anything else has no network here and fails.</summary>
 	public class WWW
 	{
 		public string url, error;
 		public byte[] bytes = new byte[0];
-		public bool isDone = true;
 		public WWW(string url)
 		{
 			this.url = url;
@@ -140,9 +121,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }
 
 namespace UnityEngine.SceneManagement

@@ -78,7 +78,6 @@ namespace GooglePlayGames.BasicApi
 {
 	public class PlayGamesClientConfiguration
 	{
-		public static readonly PlayGamesClientConfiguration DefaultConfiguration = new PlayGamesClientConfiguration();
 		public class Builder { public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); } }
 	}
 }
@@ -122,7 +121,6 @@ namespace GooglePlayGames
 			callback(true);
 		}
 		public void ShowLeaderboardUI(string board) { Shown.Add(board); }
-		public void SignOut() { user.signedIn = false; }
 	}
 }
 
@@ -208,7 +206,6 @@ namespace UnityStandardAssets.CrossPlatformInput
 		public static void SetButtonDown(string b) { if (held.Add(b)) down.Add(b); }
 		public static void SetButtonUp(string b) { if (held.Remove(b)) up.Add(b); }
 		public static void SetAxis(string a, float v) { axes[a] = v; }
-		public static void SetAxisZero(string a) { axes[a] = 0f; }
 		// Off a phone the virtual controls fall back on the keyboard and joystick input.
 		public static bool GetButton(string b) { return held.Contains(b) || Input.GetButton(b); }
 		public static bool GetButtonDown(string b) { return down.Contains(b) || Input.GetButtonDown(b); }

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction a) { calls.Add(a); }
-		public void RemoveListener(UnityAction a) { calls.Remove(a); }
 		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
 	}
@@ -34,7 +33,6 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 	public class MaskableGraphic : Graphic { }
 	public class Text : MaskableGraphic
@@ -48,9 +46,7 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 		public float fillAmount = 1f;
 		public Type type;
-		public bool preserveAspect;
 	}
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Selectable : Behaviour
 	{
@@ -70,19 +66,15 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue, maxValue = 1f;
-		public bool wholeNumbers;
 		float v;
 		public float value
 		{
 			get { return v; }
-			set { float n = Mathf.Clamp(value, minValue, maxValue); if (wholeNumbers) n = Mathf.Round(n); if (n == v) return; v = n; onValueChanged.Invoke(n); }
+			set { float n = Mathf.Clamp(value, minValue, maxValue); if (n == v) return; v = n; onValueChanged.Invoke(n); }
 		}
-		public float normalizedValue { get { return maxValue == minValue ? 0 : (v - minValue) / (maxValue - minValue); } }
 	}
-	public class Toggle : Selectable { public bool isOn; }
 	public class Shadow : Behaviour { public Color effectColor = Color.black; public Vector2 effectDistance = new Vector2(1, -1); }
 	public class Outline : Shadow { }
-	public class CanvasScaler : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
@@ -92,14 +84,11 @@ namespace UnityEngine.EventSystems
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData data); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData data); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData data); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData data); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData data); }
 
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position, delta, pressPosition;
-		public int pointerId;
 		public GameObject pointerPress, pointerDrag;
 		public PointerEventData() { }
 		public PointerEventData(EventSystem es) { }
