@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Backs the boss away from the player along X, then picks a follow-up move; the state machine
-/// enables it and it disables itself after a big attack.
+/// enables it and, after a big attack, it hands the boss back to flying or following.
 /// </summary>
 public class alejarBoss : MonoBehaviour {
 	private Rigidbody cuerpo;
@@ -161,8 +161,8 @@ public class alejarBoss : MonoBehaviour {
 		Invoke("finishBigAttack",3f);
 	}
 	void finishBigAttack(){
-		// Ending relies on OnDisable; nothing here picks the next state.
-		enabled = false;
+		// Goes back to flying or following, as OtherState's case 0 does.
+		machine.activarEstado(stateMachineBoss.bossMachine.volando ? machine.volar : machine.enemieFollow);
 	}
 	void OnDisable(){
 		CancelInvoke();
