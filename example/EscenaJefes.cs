@@ -29,6 +29,7 @@ public static partial class Escena
 		bala.GetComponent<Rigidbody>().useGravity = false;
 		bala.GetComponent<SphereCollider>().isTrigger = true;
 		bala.GetComponent<SphereCollider>().radius = 0.1f;
+		bala.GetComponent<balaredonda>().velocidad = 60;
 		Activar(Nuevo("pools", typeof(AudioSource), typeof(poolObject), typeof(poolObjectEnemies)), g =>
 		{
 			g.GetComponent<poolObject>().poderes = bala;
@@ -46,12 +47,26 @@ public static partial class Escena
 		GameObject g = Prefab(name, tag, typeof(Rigidbody), typeof(BoxCollider), typeof(EllipsoidParticleEmitter), typeof(poder));
 		g.GetComponent<Rigidbody>().useGravity = false;
 		g.GetComponent<BoxCollider>().isTrigger = true;
-		g.GetComponent<BoxCollider>().size = new Vector3(0.6f, 0.3f, 0.3f);
+		g.GetComponent<BoxCollider>().size = new Vector3(1, 0.8f, 0.8f);
 		poder p = g.GetComponent<poder>();
 		p.kame = true; p.boss = boss; p.pod = p; p.velWithTarget = 60;
 		p.namepoderEnemigo = boss ? "kame" : "badBigPower";
 		p.choqueExplotion = Prefab("choque", "Untagged", typeof(SpriteRenderer));
 		p.cola = Hijo(g, "cola", typeof(TrailRenderer), typeof(EllipsoidParticleEmitter));
+		return g;
+	}
+
+	/// <summary>The fighter's energy orb for its special (idTipoKame 1): rises, hovers, falls.</summary>
+	public static GameObject Orbe()
+	{
+		GameObject g = Prefab("orbe", "kame", typeof(Rigidbody), typeof(SphereCollider), typeof(SpriteRenderer), typeof(EllipsoidParticleEmitter), typeof(specialPower));
+		g.GetComponent<Rigidbody>().useGravity = false;
+		g.GetComponent<SphereCollider>().isTrigger = true;
+		g.GetComponent<SphereCollider>().radius = 0.2f;
+		specialPower p = g.GetComponent<specialPower>();
+		p.velocidad = 2; p.rangoX = 2;
+		p.explotion = Hijo(g, "explosion", typeof(SpriteRenderer));
+		p.explotion.SetActive(false);
 		return g;
 	}
 
@@ -101,16 +116,17 @@ public static partial class Escena
 		f.basiPoder = rafaga;
 		f.limiteAltura = 1.2f;
 		f.specialAtackScript = m.specialAtack;
-		f.posibilidades = new[] { 0 }; f.posibilitiesAtack = new[] { 0 };
 
 		bossSpecialAtacks sp = g.GetComponent<bossSpecialAtacks>();
 		Rellenar(sp, "PooList", "scriptSpecialAttack", "bossFlyScript", "cajaColisionadora", "hitEffect", "teleport");
+		sp.PooList = new System.Collections.Generic.List<GameObject>();
 		sp.hitEffect = Prefab("golpeEfecto", "Untagged", typeof(SpriteRenderer));
 		sp.teleport = Prefab("teleport", "Untagged", typeof(SpriteRenderer));
 		sp.scriptSpecialAttack = new GameObject("rocas").AddComponent<MonoBehaviour>();
 		sp.scriptSpecialAttack.enabled = false;
 		sp.bossFlyScript = f;
 		sp.posibilidadesDeAtaques = new[] { 0 };
+		sp.timeToDisable = 4;
 		GameObject caja = Hijo(g, "caja", typeof(BoxCollider));
 		caja.tag = "cenemigo2";
 		caja.GetComponent<BoxCollider>().isTrigger = true;
@@ -164,6 +180,7 @@ public static partial class Escena
 		BoxCollider box = g.GetComponent<BoxCollider>();
 		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
 		g.GetComponent<Rigidbody>().freezeRotation = true;
+		g.GetComponent<Rigidbody>().drag = 2;
 		stateMachineMediumBoss m = g.GetComponent<stateMachineMediumBoss>();
 		m.enemieFollow = m.inicialState = g.GetComponent<followWarriorM>();
 		m.ataques = g.GetComponent<enemieCombo>();

@@ -56,9 +56,10 @@ public class bossFly : MonoBehaviour {
 		animator.SetBool("atacando",false);
 	}
 	void OnEnable(){
-		// Gives way to an active super attack, though the rest of OnEnable still runs this time.
+		// Gives way to an active super attack and stops there.
 		if (bossSuperAtacks.enabled) {
 			enabled = false;
+			return;
 		}
 		animator.SetFloat("walk",0f);
 		if (!avtido.avatido && !machine.Avatido.enabled && !specialAttacks) {

@@ -332,9 +332,9 @@ public class bossSpecialAtacks: MonoBehaviour {
 			rotacionY ();
 		
 		ataques();
-		// The && binds tighter than ||, so the CrossPlatformInput "combo" button counts a mash
-		// even when golpeando is false; only the S key needs golpeando.
-		if (golpeando && Input.GetKeyDown (KeyCode.S) || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("combo")) { 
+		// Either press, the S key or the CrossPlatformInput "combo" button, counts a mash only
+		// while golpeando.
+		if (golpeando && (Input.GetKeyDown (KeyCode.S) || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("combo"))) { 
 			times++;
 		}
 		if(activarAgarreAtack)

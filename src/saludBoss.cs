@@ -426,14 +426,13 @@ public class saludBoss : MonoBehaviour {
                 }
                 break;
             case 5:
-                // Stage 5 advances to 6 whatever the health, so the faster special timings apply
-                // only if health is already below 10 on that hit.
+                // Below 10 the special attacks come faster and the last stage starts.
                 if (salud < 10)
                 {
                     bossfly.specialAtMin = 0.5f;
                     bossfly.speialAtMax = 1.5f;
+                    idActivarAtaques = 6;
                 }
-                idActivarAtaques = 6;
                 break;
             case 6:
                 // Death is checked only in stage 6, so the boss cannot die before every earlier

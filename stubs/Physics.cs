@@ -59,9 +59,10 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			Vector3 from = transform.position, to = from + velocity * dt;
-			if (velocity.y < 0)
+			Collider own = GetComponent<Collider>();
+			// A body whose collider is a trigger passes through the others, as in Unity.
+			if (velocity.y < 0 && !(own != null && own.isTrigger))
 			{
-				Collider own = GetComponent<Collider>();
 				float bottom = own != null ? own.bounds.min.y - from.y : 0f;
 				Vector3 half = own != null ? own.bounds.extents : Vector3.zero;
 				foreach (Collider c in Physics.Solids())
