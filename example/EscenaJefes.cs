@@ -169,7 +169,6 @@ public static partial class Escena
 		{
 			scennariosToDo s = h.GetComponent<scennariosToDo>();
 			s.firstEnemigos = new System.Collections.Generic.List<GameObject>();
-			s.secondEnemigos = new System.Collections.Generic.List<GameObject>();
 			s.victoryScreen = victoria;
 		});
 		GameObject g = Nuevo("jefeMedio", typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(SpriteRenderer),
@@ -192,9 +191,7 @@ public static partial class Escena
 		g.GetComponent<followWarriorM>().alejarProbabilidades = new[] { 0 };
 		enemieCombo combo = g.GetComponent<enemieCombo>();
 		combo.idMachine = 1; combo.golpe1Clip = new AnimationClip("basic", 0.5f);
-		alejar al = g.GetComponent<alejar>();
-		al.probabilidadesAlejar = new[] { 0 };
-		al.bigAttacks = new[] { new AnimationClip("lanza", 1f) };
+		g.GetComponent<alejar>().probabilidadesAlejar = new[] { 0 };
 
 		saludMediumBosses s2 = g.GetComponent<saludMediumBosses>();
 		Rellenar(s2, "PoderStrong");

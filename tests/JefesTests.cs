@@ -19,9 +19,11 @@ public class JefesTests
 	/// <summary>Runs frames until the condition holds, at most s seconds.</summary>
 	static bool Hasta(Func<bool> c, float s)
 	{
-		for (int i = 0; i < s * 60 && !c(); i++) { Escena.Correr(); Clips(); }
+		for (int i = 0; i < s * 60 && !c(); i++) Paso();
 		return c();
 	}
+
+	static void Paso() { Escena.Correr(); Clips(); }
 
 	/// <summary>What the boss's clips do, as the engine would play them: the fast-fly clip makes its
 	/// body a trigger, the finisher's strike turns its hitbox on for two frames.</summary>
@@ -133,7 +135,7 @@ public class JefesTests
 		for (; antes < 240 && !m.animator.GetBool("combination"); antes++)
 		{
 			CrossPlatformInputManager.SetButtonDown("combo"); CrossPlatformInputManager.SetButtonUp("combo");
-			Hasta(() => false, 0.01f);
+			Paso();
 		}
 		Assert.True(m.animator.GetBool("combination") && antes > 1);
 		for (int i = 0; i < 60; i++) Pulsar(KeyCode.S);
