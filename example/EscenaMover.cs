@@ -19,7 +19,7 @@ public static partial class Escena
 				p.idActivasion = 1; p.hit = Prefab("hit", "Untagged"); p.xpltion = Prefab("explosion", "Untagged");
 			});
 			Poderes(Etapa());
-			if (jefe) Jefe(new Vector3(8, 0, 0));
+			if (jefe) JefeQuieto(new Vector3(8, 0, 0));
 		};
 		Application.LoadLevel("stage1");
 		Segundos(0.5f);
@@ -60,7 +60,7 @@ public static partial class Escena
 
 	/// <summary>A minimal boss: its state machine standing still (jefeQuieto), the flight state
 	/// (bossFly) and the super blast (bossSuperAtack, firing its pooled beam), health and knock-down.</summary>
-	public static stateMachineBoss Jefe(Vector3 pos)
+	public static stateMachineBoss JefeQuieto(Vector3 pos)
 	{
 		Activar(Nuevo("poolObject", typeof(poolObject)), g => g.GetComponent<poolObject>().poderes = Prefab("poderJefe", "Untagged"));
 		GameObject j = Nuevo("jefe", typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(SpriteRenderer),
