@@ -17,7 +17,10 @@ public static partial class Escena
 		v.imagenes = new[] { Hijo(g2, "sinVidas"), Hijo(g2, "conVidas") };
 		v.botones = new[] { Hijo(g2, "siguiente"), Hijo(g2, "reintentar"), Hijo(g2, "titulo", typeof(Text)) };
 		v.btnsImgTxts = new[] { BotonResultado(g2, "btnMenu"), BotonResultado(g2, "btnContinueReward") };
-		Rellenar(g2.GetComponent<cargarEscenna>(), "idiomaCosas").idiomaCosas = new GameObject[0];
+		cargarEscenna c = Rellenar(g2.GetComponent<cargarEscenna>(), "idiomaCosas");
+		c.idiomaCosas = new GameObject[0];
+		c.MainPanel.AddComponent<Animator>();
+		c.idiomaPanel.SetActive(false);
 		healthBar.healthB.winLoseScreen = g2;
 		return v;
 	}

@@ -21,7 +21,7 @@ public static partial class Escena
 	{
 		healthBar h = healthBar.healthB;
 		PoolEfectos();
-		PantallaResultado(h);
+		Resultados();
 		h.btnTransformation.onClick.AddListener(h.activarVaceadoTrans);
 		warrior w = warrior.Twarrior;
 		w.superKi = Destello();
@@ -31,26 +31,6 @@ public static partial class Escena
 		transformations t = w.GetComponent<transformations>();
 		t.audiowarriorBlue = Hijo(w.gameObject, "kiAzul", typeof(AudioSource)).GetComponent<AudioSource>();
 		GameObject.FindWithTag("MainCamera").AddComponent<camaraShake>();
-	}
-
-	/// <summary>The HUD's result screen (inactive until the stage ends): victoryOrLoose and its cargarEscenna.</summary>
-	public static victoryOrLoose PantallaResultado(healthBar h)
-	{
-		GameObject g = h.winLoseScreen;
-		g.AddComponent<AudioSource>();
-		victoryOrLoose v = g.AddComponent<victoryOrLoose>();
-		cargarEscenna c = g.AddComponent<cargarEscenna>();
-		Rellenar(v, "botones", "imagenes", "btnsImgTxts");
-		v.botones = new[] { new GameObject("btnNext"), new GameObject("btnRetry"), new GameObject("txtEnemies", typeof(Text)) };
-		v.imagenes = new[] { new GameObject("sinVidas"), new GameObject("conVidas") };
-		GameObject b = new GameObject("btnMenu", typeof(Image), typeof(Button));
-		new GameObject("txt", typeof(Text)).transform.SetParent(b.transform, false);
-		v.btnsImgTxts = new[] { b };
-		Rellenar(c, "idiomaCosas");
-		c.idiomaCosas = new GameObject[0];
-		c.MainPanel.AddComponent<Animator>();
-		c.idiomaPanel.SetActive(false);
-		return v;
 	}
 
 	/// <summary>The fighter's area flash: a trigger that hurts the enemies around it while it shows.</summary>
