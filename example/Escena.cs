@@ -14,23 +14,25 @@ public static partial class Escena
 {
 	public const int CapaSuelo = 8;
 
-	/// <summary>A fresh world whose level loads are built by Abrir, then the opening menu.</summary>
-	public static cargarEscenna Iniciar(string dataPath = null)
+	/// <summary>A fresh world whose level loads are built by abrir (Abrir when not given), then the
+	/// opening menu.</summary>
+	public static cargarEscenna Iniciar(string dataPath = null, Action<string> abrir = null)
 	{
 		Engine.Reset();
 		if (dataPath != null) Engine.SetPersistentDataPath(dataPath);
-		Engine.SceneLoaded = Abrir;
+		Engine.SceneLoaded = abrir ?? Abrir;
 		Persistentes();
 		Application.LoadLevel("mainScene");
-		Engine.Run(2);
+		Correr(2);
 		return UnityEngine.Object.FindObjectOfType<cargarEscenna>();
 	}
 
-	/// <summary>A fresh world with a story stage loaded and started; returns the fighter.</summary>
-	public static warrior NuevaEtapa(string nivel = "stage1")
+	/// <summary>A fresh world with a story stage loaded and started, mas adding what else its scene
+	/// holds before anything wakes up; returns the fighter.</summary>
+	public static warrior NuevaEtapa(string nivel = "stage1", Action mas = null)
 	{
 		Engine.Reset();
-		Engine.SceneLoaded = Abrir;
+		Engine.SceneLoaded = n => { Abrir(n); if (mas != null) mas(); };
 		Persistentes();
 		estadoApp.estApp.idiomaSelect = estadoApp.estApp.tutorial = true;
 		Application.LoadLevel(nivel);

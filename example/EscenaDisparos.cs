@@ -8,13 +8,7 @@ public static partial class Escena
 	/// <summary>A fresh stage with the fighter alone (its enemy put away) and the shot pools.</summary>
 	public static warrior EtapaDisparos()
 	{
-		Engine.Reset();
-		Persistentes();
-		warrior w = Etapa();
-		GameObject.Find("enemigo").SetActive(false);
-		PoolsDisparos();
-		Correr(3);
-		return w;
+		return NuevaEtapa("stage1", () => { GameObject.Find("enemigo").SetActive(false); PoolsDisparos(); });
 	}
 
 	/// <summary>The stage's pools: enemy bullets (poolObject), hits, straight blasts and special

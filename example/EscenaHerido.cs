@@ -9,11 +9,7 @@ public static partial class Escena
 	/// <summary>A fresh story stage, as NuevaEtapa, with the objects built by Herido.</summary>
 	public static warrior EtapaHerido()
 	{
-		Engine.Reset();
-		Engine.SceneLoaded = n => { Abrir(n); Herido(); };
-		Application.LoadLevel("stage1");
-		Correr(3);
-		return warrior.Twarrior;
+		return NuevaEtapa("stage1", Herido);
 	}
 
 	/// <summary>Adds to the loaded stage what its scene holds for these jobs (Start has not run yet).</summary>

@@ -11,13 +11,7 @@ public static partial class Escena
 	/// <summary>A fresh world whose loads are built by AbrirMenus, then the opening menu.</summary>
 	public static cargarEscenna IniciarMenus(string dataPath = null)
 	{
-		Engine.Reset();
-		if (dataPath != null) Engine.SetPersistentDataPath(dataPath);
-		Engine.SceneLoaded = AbrirMenus;
-		Persistentes();
-		Application.LoadLevel("mainScene");
-		Correr(2);
-		return Object.FindObjectOfType<cargarEscenna>();
+		return Iniciar(dataPath, AbrirMenus);
 	}
 
 	public static void AbrirMenus(string nivel)

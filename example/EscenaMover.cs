@@ -9,20 +9,13 @@ public static partial class Escena
 	/// pools; with jefe, a minimal boss at x = 8. Runs until combos has turned the fighter on.</summary>
 	public static warrior EtapaMover(bool jefe = false)
 	{
-		Engine.Reset();
-		Engine.SceneLoaded = n =>
+		NuevaEtapa("stage1", () =>
 		{
-			Persistentes();
-			Activar(Nuevo("poolEnemies", typeof(poolObjectEnemies)), g =>
-			{
-				poolObjectEnemies p = g.GetComponent<poolObjectEnemies>();
-				p.idActivasion = 1; p.hit = Prefab("hit", "Untagged"); p.xpltion = Prefab("explosion", "Untagged");
-			});
-			Poderes(Etapa());
+			PoolEfectos();
+			Poderes(warrior.Twarrior);
 			if (jefe) JefeQuieto(new Vector3(8, 0, 0));
-		};
-		Application.LoadLevel("stage1");
-		Segundos(0.5f);
+		});
+		Segundos(0.45f);
 		return warrior.Twarrior;
 	}
 
