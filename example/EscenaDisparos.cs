@@ -22,14 +22,11 @@ public static partial class Escena
 		Rellenar(bala.GetComponent<balaredonda>(), "mCnnon", "cannonn").velocidad = 60;
 		bala.GetComponent<balaredonda>().velocidadY = 0;
 		Activar(Nuevo("poolObject", typeof(poolObject)), g => { g.GetComponent<poolObject>().crearBalasEnemigas = true; g.GetComponent<poolObject>().balasEnemigas = bala; });
-		Activar(Nuevo("poolObjectEnemies", typeof(poolObjectEnemies)), g =>
-		{
-			poolObjectEnemies p = g.GetComponent<poolObjectEnemies>();
-			p.idBasicEnemies = 2;
-			p.mediumEnemie = new GameObject[0];
-			p.specialEnemi = Prefab("especial", "enemigo");
-			p.hit = Prefab("hit", "Untagged", typeof(SpriteRenderer));
-		});
+		poolObjectEnemies p = PoolEfectos();
+		p.idActivasion = 0;
+		p.idBasicEnemies = 2;
+		p.mediumEnemie = new GameObject[0];
+		p.specialEnemi = Prefab("especial", "enemigo");
 	}
 
 	/// <summary>A turret whose trigger is its range; it fires along the line from its cannon to fin.</summary>

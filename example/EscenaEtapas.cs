@@ -28,15 +28,14 @@ public static partial class Escena
 	/// director with the enemies waiting in the scene, and the "detector" checkpoint.</summary>
 	public static scennariosToDo Director(GameObject enemigo, params GameObject[] primeros)
 	{
-		Activar(Nuevo("poolEnemies", typeof(AudioSource), typeof(poolObjectEnemies)), g =>
+		poolObjectEnemies p = poolObjectEnemies.poolEnemies ? poolObjectEnemies.poolEnemies : PoolEfectos();
+		if (enemigo)
 		{
-			poolObjectEnemies p = Rellenar(g.GetComponent<poolObjectEnemies>(), "enemigos", "enemigoBasic2");
+			Rellenar(p);
 			p.enemigos = p.enemigoBasic2 = enemigo;
-			p.idActivasion = enemigo ? 0 : 1;
+			p.idActivasion = 0;
 			p.PooledAmount = 2;
-			p.xpltion = Prefab("explosion", "Untagged", typeof(SpriteRenderer));
-			p.xploEnemy = Prefab("explosionEnemigo", "Untagged", typeof(SpriteRenderer));
-		});
+		}
 		Activar(Nuevo("detector", typeof(BoxCollider), typeof(checkPoint)), g => Rellenar(g.GetComponent<checkPoint>(), "checkPoin"));
 		return Activar(Nuevo("scennario", typeof(scennariosToDo)), g =>
 		{

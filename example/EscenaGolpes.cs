@@ -13,7 +13,7 @@ public static partial class Escena
 	{
 		warrior w = NuevaEtapa();
 		if (!poolObjectEnemies.poolEnemies)
-			Activar(Nuevo("poolEnemigos", typeof(poolObjectEnemies)), g => { poolObjectEnemies p = g.GetComponent<poolObjectEnemies>(); p.idActivasion = 1; p.hit = Prefab("hit", "Untagged", typeof(SpriteRenderer)); });
+			PoolEfectos();
 		w.fuerzaSalto = 6;
 		w.GetComponent<doCombo>().dashClip = new AnimationClip("dash", 0.5f);
 		w.GetComponent<saludWarrior>().basicPain = new AnimationClip("pain", 0.4f);

@@ -78,7 +78,7 @@ public static partial class Escena
 	public static tutorial Tutorial()
 	{
 		Etapa();
-		Activar(Nuevo("poolEnemigos", typeof(poolObjectEnemies)), g => { g.GetComponent<poolObjectEnemies>().idActivasion = 1; g.GetComponent<poolObjectEnemies>().hit = Prefab("hit", "Untagged"); g.GetComponent<poolObjectEnemies>().xploEnemy = Prefab("explosion", "Untagged", typeof(SpriteRenderer)); });
+		PoolEfectos();
 		GameObject g = Nuevo("tutorial", typeof(BoxCollider), typeof(tutorial));
 		g.GetComponent<BoxCollider>().isTrigger = true;
 		g.transform.position = new Vector3(3, 0.5f, 0);
