@@ -137,12 +137,14 @@ public static partial class Escena
 		return e;
 	}
 
-	/// <summary>A hitbox with the given tag, as the fighter's blows carry.</summary>
-	public static GameObject Golpe(Vector3 pos, string tag)
+	/// <summary>A hitbox of side lado with the given tag, as the blows carry (a fighter's fist, an
+	/// enemy's, an explosion; a boulder is solid).</summary>
+	public static GameObject Golpe(Vector3 pos, string tag, float lado = 1f, bool trigger = true)
 	{
 		GameObject g = new GameObject("golpe", typeof(BoxCollider));
 		g.tag = tag;
-		g.GetComponent<BoxCollider>().isTrigger = true;
+		g.GetComponent<BoxCollider>().isTrigger = trigger;
+		g.GetComponent<BoxCollider>().size = Vector3.one * lado;
 		g.transform.position = pos;
 		return g;
 	}

@@ -18,10 +18,8 @@ public class EnemigosTests
 	/// <summary>A small hitbox with the given tag or name (a fighter's blow, a kill zone).</summary>
 	static GameObject Golpe(string tag, string name = "golpe")
 	{
-		GameObject g = new GameObject(name, typeof(BoxCollider));
-		g.tag = tag;
-		g.GetComponent<BoxCollider>().isTrigger = true;
-		g.GetComponent<BoxCollider>().size = Vector3.one * 0.2f;
+		GameObject g = Escena.Golpe(Vector3.zero, tag, 0.2f);
+		g.name = name;
 		g.SetActive(false);
 		return g;
 	}

@@ -4,17 +4,6 @@ using Xunit;
 
 public class HeridoTests
 {
-	/// <summary>A hitbox (an enemy's fist, an explosion, a boulder) put where it touches the fighter.</summary>
-	static GameObject Golpe(string tag, Vector3 pos, bool trigger = true)
-	{
-		GameObject g = new GameObject(tag, typeof(BoxCollider));
-		g.tag = tag;
-		g.GetComponent<BoxCollider>().isTrigger = trigger;
-		g.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
-		g.transform.position = pos;
-		return g;
-	}
-
 	[Fact]
 	public void ConLaBarraLlenaElBotonLoTransformaYLaFormaAcabaAlVaciarse()
 	{
@@ -39,7 +28,7 @@ public class HeridoTests
 		Assert.False(t.mainSprite.enabled);
 		Assert.True(t.blueTransformation.activeSelf && t.blueKi.activeSelf && !t.normalki.activeSelf);
 		Assert.Same(t.audiowarriorBlue, w.kiSound);
-		Golpe("cenemigo", w.transform.position + new Vector3(0.2f, 0.5f, 0)); // no harm while transforming
+		Escena.Golpe(w.transform.position + new Vector3(0.2f, 0.5f, 0), "cenemigo", 0.5f); // no harm while transforming
 		Escena.Segundos(0.3f);
 		Assert.False(w.salud.golpeado);
 		Assert.Equal(200f, h.saludDisminuir);
@@ -66,7 +55,7 @@ public class HeridoTests
 		healthBar h = healthBar.healthB;
 		saludWarrior s = w.salud;
 		Escena.Segundos(0.5f);
-		GameObject puño = Golpe("cenemigo", w.transform.position + new Vector3(0.2f, 0.5f, 0));
+		GameObject puño = Escena.Golpe(w.transform.position + new Vector3(0.2f, 0.5f, 0), "cenemigo", 0.5f);
 		Escena.Correr();
 		Assert.True(s.golpeado);
 		Assert.Contains("pain", w.animator.triggered);
@@ -76,7 +65,7 @@ public class HeridoTests
 		Escena.Correr(2);
 		Assert.False(s.golpeado);
 
-		GameObject bomba = Golpe("explotion", w.transform.position + new Vector3(0.2f, 0.5f, 0));
+		GameObject bomba = Escena.Golpe(w.transform.position + new Vector3(0.2f, 0.5f, 0), "explotion", 0.5f);
 		Escena.Correr();
 		Object.Destroy(bomba);
 		Assert.True(w.animator.GetBool("avatido"));
@@ -89,7 +78,7 @@ public class HeridoTests
 		Assert.False(s.golpeado || w.animator.GetBool("avatido"));
 
 		// enough explosions (3 each) to empty the bar
-		Collider otra = Golpe("explotion", new Vector3(0, -50, 0)).GetComponent<Collider>();
+		Collider otra = Escena.Golpe(new Vector3(0, -50, 0), "explotion", 0.5f).GetComponent<Collider>();
 		for (int i = 0; i < 100 && !s.muerto; i++) w.SendMessage("OnTriggerEnter", otra);
 		Assert.True(s.muerto && w.animator.GetBool("dead"));
 		Assert.Equal(0f, h.health.transform.localScale.x);
@@ -116,7 +105,7 @@ public class HeridoTests
 		camaraShake camara = Object.FindObjectOfType<camaraShake>();
 		Assert.Equal(0f, camara.shake);
 
-		GameObject roca = Golpe("demoledor", w.transform.position + new Vector3(-0.3f, 0.5f, 0), false);
+		GameObject roca = Escena.Golpe(w.transform.position + new Vector3(-0.3f, 0.5f, 0), "demoledor", 0.5f, false);
 		roca.AddComponent<Rigidbody>();
 		Escena.Correr();
 		Assert.Equal(0.1f, camara.shake);
