@@ -342,7 +342,7 @@ public static partial class Escena
 			if (k.IsAbstract) return null;
 			return new GameObject(name).AddComponent(k);
 		}
-		if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Material) || t == typeof(AnimationClip) || t == typeof(Texture2D) && false)
+		if (t == typeof(AudioClip) || t == typeof(Sprite) || t == typeof(Material) || t == typeof(AnimationClip))
 		{
 			UnityEngine.Object o = (UnityEngine.Object)Activator.CreateInstance(t);
 			o.name = name;

@@ -148,11 +148,7 @@ namespace UnityEngine
 			foreach (Transform ch in transform.children.ToList()) ch.gameObject.BroadcastMessage(method, value, o);
 		}
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/")) { string[] p = name.Trim('/').Split('/'); GameObject root = Find(p[0]); return root == null ? null : (root.transform.Find(string.Join("/", p.Skip(1))) ?? (p.Length == 1 ? root.transform : null))?.gameObject; }
-			return Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
+		public static GameObject Find(string name) { return Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 	}
