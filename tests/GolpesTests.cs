@@ -75,10 +75,7 @@ public class GolpesTests
 		doCombo d = w.GetComponent<doCombo>();
 		Tecla(KeyCode.R);
 		Assert.Equal(1, d.nume);
-		GameObject puno = new GameObject("punoEnemigo", typeof(BoxCollider));
-		puno.tag = "cenemigo";
-		puno.GetComponent<BoxCollider>().isTrigger = true;
-		puno.transform.position = w.transform.position + new Vector3(0.2f, 0.5f, 0);
+		Escena.Golpe(w.transform.position + new Vector3(0.2f, 0.5f, 0), "cenemigo");
 		Escena.Correr(3);
 		Assert.True(w.salud.golpeado);
 		Assert.Equal(0, d.nume);

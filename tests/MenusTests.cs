@@ -262,12 +262,8 @@ public class MenusTests
 	/// <summary>A ki blast reaches the enemy: the trigger touches it for a frame.</summary>
 	static void Golpear(GameObject enemigo)
 	{
-		GameObject bola = new GameObject("kiBlast", typeof(Rigidbody), typeof(BoxCollider));
-		bola.tag = "poder";
-		bola.GetComponent<Rigidbody>().isKinematic = true;
-		bola.GetComponent<BoxCollider>().isTrigger = true;
-		bola.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
-		bola.transform.position = enemigo.transform.position + new Vector3(0, 0.5f, 0);
+		GameObject bola = Escena.Golpe(enemigo.transform.position + new Vector3(0, 0.5f, 0), "poder", 0.2f);
+		bola.AddComponent<Rigidbody>().isKinematic = true;
 		Escena.Correr();
 		Object.Destroy(bola);
 	}
