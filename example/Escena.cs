@@ -87,10 +87,7 @@ public static partial class Escena
 	/// <summary>A story stage: floor, limits, HUD, game state, camera, the fighter and one enemy.</summary>
 	public static warrior Etapa()
 	{
-		GameObject suelo = new GameObject("suelo");
-		suelo.tag = "suelo"; suelo.layer = CapaSuelo;
-		suelo.transform.position = new Vector3(0, -0.5f, 0);
-		suelo.AddComponent<BoxCollider>().size = new Vector3(200, 1, 20);
+		Suelo();
 		Activar(Nuevo("limites", typeof(limites)), g => { limites l = g.GetComponent<limites>(); l.minX = -20; l.maxX = 60; });
 		Hud();
 		Juego();
@@ -98,6 +95,15 @@ public static partial class Escena
 		warrior w = Luchador(new Vector3(0, 0, 0));
 		Enemigo(new Vector3(6, 0, 0));
 		return w;
+	}
+
+	/// <summary>The floor: a solid box on the ground layer whose top is at y 0.</summary>
+	public static void Suelo()
+	{
+		GameObject suelo = new GameObject("suelo");
+		suelo.tag = "suelo"; suelo.layer = CapaSuelo;
+		suelo.transform.position = new Vector3(0, -0.5f, 0);
+		suelo.AddComponent<BoxCollider>().size = new Vector3(200, 1, 20);
 	}
 
 	public static healthBar Hud()

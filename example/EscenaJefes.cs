@@ -11,10 +11,7 @@ public static partial class Escena
 	{
 		Engine.Reset();
 		Persistentes();
-		GameObject suelo = new GameObject("suelo", typeof(BoxCollider));
-		suelo.tag = "suelo"; suelo.layer = CapaSuelo;
-		suelo.transform.position = new Vector3(0, -0.5f, 0);
-		suelo.GetComponent<BoxCollider>().size = new Vector3(200, 1, 20);
+		Suelo();
 		Activar(Nuevo("limites", typeof(limites)), g => { limites l = g.GetComponent<limites>(); l.minX = -8; l.maxX = 8; });
 		Hud();
 		estadoJuego e = Juego();
