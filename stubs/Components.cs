@@ -58,8 +58,6 @@ namespace UnityEngine
 		public bool isPlaying;
 		public List<string> played = new List<string>();
 		public void Play() { isPlaying = true; played.Add(clip == null ? "" : clip.name); }
-		public void PlayOneShot(AudioClip c) { played.Add(c == null ? "" : c.name); }
-		public void PlayOneShot(AudioClip c, float v) { PlayOneShot(c); }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public static List<AudioClip> playedAtPoint = new List<AudioClip>();
@@ -75,18 +73,14 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
-		public Material() { }
-		public Material(Material m) { color = m.color; mainTexture = m.mainTexture; mainTextureOffset = m.mainTextureOffset; }
 	}
 	public class Texture : Object { public int width, height; }
 	public class Texture2D : Texture { public Texture2D(int w, int h) { width = w; height = h; } }
 	public class Sprite : Object
 	{
 		public Texture2D texture;
-		public Rect rect;
-		public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t, rect = r }; }
+		public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t }; }
 	}
 
 	public class Renderer : Component

@@ -41,8 +41,6 @@ namespace UnityEngine
 
 		/// <summary>Called with the level's name after a scene load, so the host can build it.</summary>
 		public static Action<string> SceneLoaded;
-		/// <summary>Build order of the levels, for loads by index.</summary>
-		public static List<string> Levels = new List<string>();
 		/// <summary>Exceptions the scripts threw; the engine logs them and goes on.</summary>
 		public static List<Exception> Errors = new List<Exception>();
 		/// <summary>URLs passed to Application.OpenURL, and whether Application.Quit was called.</summary>
@@ -56,7 +54,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in all.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			all.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear(); opened.Clear(); Errors.Clear();
-			pendingScene = null; SceneLoaded = null; QuitCalled = false; frame = 0; Levels.Clear();
+			pendingScene = null; SceneLoaded = null; QuitCalled = false; frame = 0;
 			Time.Reset(); Input.Reset(); Application.Reset(); Random.InitState(Seed);
 			Physics.gravity = new Vector3(0, -9.81f, 0);
 			UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
@@ -100,7 +98,6 @@ namespace UnityEngine
 				foreach (GameObject g in all.ToList()) if (!g.destroyed && g.transform.parent == null && !g.keep && !g.prefab) DestroyNow(g);
 				Application.loadedLevelNameField = s;
 				if (SceneLoaded != null) SceneLoaded(s);
-				foreach (GameObject g in all.ToList()) if (!g.destroyed && g.keep) g.SendMessage("OnLevelWasLoaded", Levels.IndexOf(s));
 			}
 		}
 
@@ -327,7 +324,6 @@ namespace UnityEngine
 				return n;
 			}
 			if (type.IsValueType) return v;
-			if (engineType && v is ICloneable) return ((ICloneable)v).Clone();
 			if (engineType && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return Activator.CreateInstance(type, v);
 			return v;
 		}

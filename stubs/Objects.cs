@@ -285,20 +285,15 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void Translate(Vector3 d) { position += rotation * d; }
-		public void Translate(Vector3 d, Space s) { position += s == Space.World ? d : rotation * d; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 e) { localRotation = lrot * Quaternion.Euler(e); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void LookAt(Transform t) { LookAt(t.position); }
 		public void LookAt(Vector3 p) { Vector3 d = p - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d); }
 	}
 
-	public enum Space { World, Self }
 
 	public class RectTransform : Transform
 	{
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector2 sizeDelta;
-		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
 	}
 }

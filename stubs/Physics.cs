@@ -8,8 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
 	public class Rigidbody : Component
 	{
@@ -19,7 +17,6 @@ namespace UnityEngine
 		public bool freezeRotation;
 		public float mass = 1f;
 		public float drag;
-		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
@@ -37,16 +34,12 @@ namespace UnityEngine
 				default: velocity += f; break;
 			}
 		}
-		public void Sleep() { velocity = Vector3.zero; }
 
 		internal void Step(float dt)
 		{
 			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			if (drag > 0) velocity *= Mathf.Clamp01(1f - drag * dt);
-			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			Vector3 from = transform.position, to = from + velocity * dt;
 			Collider own = GetComponent<Collider>();
 			// A body with no solid collider switched on touches nothing: it falls through.
@@ -95,23 +88,14 @@ namespace UnityEngine
 		internal override Bounds Local() { Vector3 s = Vector3.one * radius * 2f; s[direction] = Math.Max(height, radius * 2f); return new Bounds(center, s); }
 	}
 
-	public class ContactPoint { public Vector3 point, normal; public Collider otherCollider; }
 
 	public class Collision
 	{
 		public Collider collider;
-		public ContactPoint[] contacts = new ContactPoint[0];
-		public Collision(Collider other) { collider = other; contacts = new[] { new ContactPoint { point = other.transform.position, otherCollider = other } }; }
+		public Collision(Collider other) { collider = other; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-	}
-
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 o, Vector3 d) { origin = o; direction = d.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
 	}
 
 	public struct RaycastHit

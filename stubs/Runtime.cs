@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime services: Time, Input and KeyCode, Application, SceneManager, Debug,
-// Screen, WWW and the inspector attributes. Plain; the host drives time and sets input.
+// WWW and the inspector attributes. Plain; the host drives time and sets input.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,17 +10,14 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt; unscaledTime += dt;
 			deltaTime = dt * timeScale; time += deltaTime;
 			fixedDeltaTime = deltaTime > 0 ? deltaTime : fixedDeltaTime;
 		}
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { time = deltaTime = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
 	}
 
 	public enum KeyCode
@@ -33,7 +30,7 @@ namespace UnityEngine
 	/// <summary>Keyboard, buttons and axes; the host presses and releases them between frames.</summary>
 	public static class Input
 	{
-		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		public static void SetKey(KeyCode k, bool pressed) { Set("key:" + k, pressed); }
@@ -42,16 +39,15 @@ namespace UnityEngine
 		static void Set(string id, bool pressed)
 		{
 			if (pressed && held.Add(id)) down.Add(id);
-			if (!pressed && held.Remove(id)) up.Add(id);
+			if (!pressed) held.Remove(id);
 		}
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
-		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
+		internal static void Reset() { held.Clear(); down.Clear(); axes.Clear(); }
 
 		public static bool GetKey(KeyCode k) { return held.Contains("key:" + k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains("key:" + k); }
 		public static bool GetButton(string b) { return held.Contains("btn:" + b); }
 		public static bool GetButtonDown(string b) { return down.Contains("btn:" + b); }
-		public static bool GetButtonUp(string b) { return up.Contains("btn:" + b); }
 		/// <summary>An axis the host set, else the arrow keys for Horizontal and Vertical.</summary>
 		public static float GetAxis(string a)
 		{
@@ -61,7 +57,6 @@ namespace UnityEngine
 			if (a == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) ? 1f : 0f);
 			return 0f;
 		}
-		public static float GetAxisRaw(string a) { float v = GetAxis(a); return v > 0 ? 1 : v < 0 ? -1 : 0; }
 	}
 
 
@@ -78,7 +73,6 @@ namespace UnityEngine
 		}
 		public static string loadedLevelName { get { return loadedLevelNameField; } }
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
-		public static void LoadLevel(int index) { Engine.pendingScene = index < Engine.Levels.Count ? Engine.Levels[index] : index.ToString(); }
 		public static void OpenURL(string url) { Engine.opened.Add(url); }
 		public static void Quit() { Engine.QuitCalled = true; }
 		internal static void Reset() { persistentDataPathField = null; loadedLevelNameField = ""; }
@@ -96,25 +90,10 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Screen
-	{
-		public static int width = 1280, height = 720;
-		public static int sleepTimeout;
-	}
-
-
-	/// <summary>Reads file:// addresses at once; anything else has no network here and fails.</summary>
+	/// <summary>There is no network or image decoder here: the texture is a blank placeholder.</summary>
 	public class WWW
 	{
-		public string url, error;
-		public byte[] bytes = new byte[0];
-		public WWW(string url)
-		{
-			this.url = url;
-			string path = url.StartsWith("file://") ? url.Substring(7) : null;
-			if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path); else error = "cannot reach " + url;
-		}
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		public WWW(string url) { }
 		public Texture2D texture { get { return new Texture2D(8, 8); } }
 	}
 
@@ -125,15 +104,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-		public int buildIndex { get { return Engine.Levels.IndexOf(name); } }
-	}
 	public static class SceneManager
 	{
 		public static void LoadScene(string name) { Application.LoadLevel(name); }
-		public static void LoadScene(int index) { Application.LoadLevel(index); }
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
 	}
 }

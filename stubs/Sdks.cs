@@ -66,7 +66,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ILocalUser { bool authenticated { get; } string userName { get; } }
+	public interface ILocalUser { bool authenticated { get; } }
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
@@ -90,7 +90,6 @@ namespace GooglePlayGames
 	{
 		internal bool signedIn;
 		public bool authenticated { get { return signedIn; } }
-		public string userName { get { return signedIn ? "player" : ""; } }
 	}
 
 	/// <summary>Sign-in service stand-in: Authenticate signs the local user in (unless the host made
@@ -201,18 +200,16 @@ namespace UnityStandardAssets.CrossPlatformInput
 	/// axes, else it reads Input as on a desktop; GetButtonDown is true only in the frame of the press.</summary>
 	public static class CrossPlatformInputManager
 	{
-		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static void SetButtonDown(string b) { if (held.Add(b)) down.Add(b); }
-		public static void SetButtonUp(string b) { if (held.Remove(b)) up.Add(b); }
+		public static void SetButtonUp(string b) { held.Remove(b); }
 		public static void SetAxis(string a, float v) { axes[a] = v; }
 		// Off a phone the virtual controls fall back on the keyboard and joystick input.
 		public static bool GetButton(string b) { return held.Contains(b) || Input.GetButton(b); }
 		public static bool GetButtonDown(string b) { return down.Contains(b) || Input.GetButtonDown(b); }
-		public static bool GetButtonUp(string b) { return up.Contains(b) || Input.GetButtonUp(b); }
 		public static float GetAxis(string a) { float v; return axes.TryGetValue(a, out v) && v != 0f ? v : Input.GetAxis(a); }
-		public static float GetAxisRaw(string a) { return GetAxis(a); }
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
-		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
+		internal static void Reset() { held.Clear(); down.Clear(); axes.Clear(); }
 	}
 }

@@ -13,14 +13,12 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction a) { calls.Add(a); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
 	}
 	public class UnityEvent<T0>
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> a) { calls.Add(a); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke(T0 v) { foreach (UnityAction<T0> a in calls.ToArray()) a(v); }
 	}
 }
@@ -51,8 +49,6 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 		public bool IsInteractable() { return interactable && isActiveAndEnabled; }
 	}
 	public class Button : Selectable, IPointerClickHandler
