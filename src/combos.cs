@@ -19,6 +19,7 @@ public class combos : MonoBehaviour {
 
 	private bool sPunch;
 
+	private bool k1;
 	private bool k2;
 	private bool k3;
 	private bool sKick;
@@ -141,6 +142,7 @@ public class combos : MonoBehaviour {
 
 		// c1 is reset every frame, so the combo parameter is only true on the press frame.
 		c1 = false;
+		k1 = false;
 		if (Input.GetKeyDown (KeyCode.S) || CrossPlatformInputManager.GetButtonDown ("combo")) {
 			if (warriorw.ensuelo) {
 				c1 = true;
@@ -180,8 +182,8 @@ public class combos : MonoBehaviour {
 			}
 		}
 
-		// The kick flags are never sent to the animator in atualizaParametrosAnimador.
-		if (Input.GetKeyDown (KeyCode.D) && suelo) {
+		if (Input.GetKeyDown (KeyCode.D) && warriorw.ensuelo) {
+			k1 = true;
 			k2 = false;
 			k3 = false;
 			sPunch = false;
@@ -194,16 +196,19 @@ public class combos : MonoBehaviour {
 			clip = animator.GetCurrentAnimatorClipInfo (0);
 			if (!k2 && clip [0].clip.name == "kick") {
 				golpeador.tag = "combo";
+				k1 = false;
 				k2 = true;
 				k3 = false;
 				sKick = false;
 			}
 			if (!k3 && clip [0].clip.name == "kick2") {
 				golpeador.tag = "combo";
+				k1 = false;
 				k2 = false;
 				k3 = true;
 			}
 			if (!sKick && clip [0].clip.name == "kick3") {
+				k1 = false;
 				k2 = false;
 				k3 = false;
 				sKick = true;
@@ -217,5 +222,9 @@ public class combos : MonoBehaviour {
 		animator.SetBool ("combo2", c2);
 		animator.SetBool ("combo3", c3);
 		animator.SetBool ("spunch", sPunch);
+		animator.SetBool ("kick", k1);
+		animator.SetBool ("kick2", k2);
+		animator.SetBool ("kick3", k3);
+		animator.SetBool ("skick", sKick);
 	}
 }

@@ -34,6 +34,15 @@ public class GolpesTests
 		}
 		Assert.Equal(6f, enemigo.salud);
 		Assert.True(w.animator.GetBool("asestado"));
+		// D steps the kick chain the same way, from idle through the kick clips.
+		string[] patadas = { "idle", "kick", "kick2", "kick3" };
+		string[] kicks = { "kick", "kick2", "kick3", "skick" };
+		for (int i = 0; i < 4; i++)
+		{
+			w.animator.Play(patadas[i]);
+			Input.SetKey(KeyCode.D, true); Escena.Correr(); Input.SetKey(KeyCode.D, false);
+			Assert.Equal(kicks[i], string.Join(",", kicks.Concat(parametros).Where(w.animator.GetBool)));
+		}
 		// In the air S or "combo" asks for the air hit.
 		w.animator.Play("idle");
 		Tecla(KeyCode.A);
