@@ -210,7 +210,6 @@ public class saludBoss : MonoBehaviour {
                     audios.clip = SpGolpeado[0];
                     audios.Play();
                     estadoJuego.estJuego.funcionPuntosCombo();
-                    cuerpo.useGravity = true;
                     // Kame damage is 4 when the power clash flag is set, else 3, plus danhoExtra
                     // added in restarSalud.
                     if (estadoJuego.estJuego.colision)
@@ -223,6 +222,7 @@ public class saludBoss : MonoBehaviour {
                     }
                     Instantiate(superPoderExplotion, transform.position, Quaternion.identity);
                     NotificationCenter.DefaultCenter().PostNotification(this, "destroySuperPowers");
+                    cuerpo.useGravity = true;
                     NotificationCenter.DefaultCenter().PostNotification(this,"ShakeEnemie", 0.6f);
                     animator.SetBool("volando", false);
                     cuerpo.velocity = new Vector3(cuerpo.velocity.x * 0, cuerpo.velocity.y, cuerpo.velocity.z);
@@ -486,8 +486,8 @@ public class saludBoss : MonoBehaviour {
         avatido.muerto = true;
         animator.SetBool("avatido", true);
         muerto = true;
-        cuerpo.useGravity = true;
         NotificationCenter.DefaultCenter().PostNotification(this, "destroySuperPowers");
+        cuerpo.useGravity = true;
         NotificationCenter.DefaultCenter().PostNotification(this, "ShakeEnemie", 0.2f);
         animator.SetBool("volando", false);
         cuerpo.velocity = new Vector3(cuerpo.velocity.x, cuerpo.velocity.y * 0, cuerpo.velocity.z);

@@ -192,6 +192,9 @@ public class JefesTests
 		for (int i = 0; i < 60; i++) Pulsar(KeyCode.S);
 		Assert.True(Hasta(() => m.Avatido.enabled, 9));
 		Assert.Equal(salud - 4, s.salud);
+		// The hit boss falls, lands and gets up into a fighting state.
+		Assert.True(Hasta(() => m.enSuelo, 3));
+		Assert.True(Hasta(() => m.volar.enabled || m.enemieFollow.enabled, 4));
 		Assert.Empty(Engine.Errors);
 	}
 
