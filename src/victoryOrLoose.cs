@@ -623,6 +623,7 @@ public class victoryOrLoose : MonoBehaviour
 					videoReward.rewarVideo.idContinuar=1;
 				}
 			}
+			videoReward.rewarVideo.permitirCargarVideo=true;
 			videoReward.rewarVideo.cargarVideos();
 
 		}

@@ -182,30 +182,39 @@ public class ResultadosTests
 	}
 
 	[Fact]
-	public void UnVideoVistoDaUnaVidaYSinVidasReviveAlLuchador()
+	public void UnVideoVistoDaUnaVida()
 	{
 		Escena.NuevaEtapa();
-		victoryOrLoose v = Escena.Resultados();
+		Escena.Resultados();
 		Escena.Correr();
 		healthBar.healthB.botonVidas.onClick.AddListener(healthBar.healthB.mostrarVideos);
 		Assert.True(healthBar.healthB.botonVidas.interactable);
 		Escena.Pulsar(healthBar.healthB.botonVidas);
 		Assert.Equal(1, estadoApp.estApp.vidas);
+	}
 
-		estadoApp.estApp.vidas = 0;
-		healthBar.healthB.vaciarSalud(1000);
-		Escena.Segundos(8f);
-		Assert.Equal(1, v.idResultado);
+	[Fact]
+	public void SinVidasALaMitadDeLaEtapaElVideoReviveAlLuchador()
+	{
+		Escena.NuevaEtapa(mas: () => estadoApp.estApp.vidas = 1);
+		victoryOrLoose v = Escena.Resultados();
+		Escena.Correr();
 		Button continuar = v.btnsImgTxts[1].GetComponent<Button>();
 		continuar.onClick.AddListener(v.video);
-		Assert.True(continuar.interactable);
-		Escena.Pulsar(continuar);
-		Escena.Segundos(2f);
-		Assert.False(v.gameObject.activeSelf);
-		Assert.False(warrior.Twarrior.salud.muerto);
-		Assert.Equal(healthBar.healthB.salud, healthBar.healthB.saludDisminuir);
-		Assert.Equal(0, estadoApp.estApp.vidas);
-		Assert.Equal(2, GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Shows);
+		for (int vidas = 1; vidas >= 0; vidas--)
+		{
+			healthBar.healthB.vaciarSalud(1000);
+			Escena.Segundos(8f);
+			Assert.Equal(1, v.idResultado);
+			Assert.True(continuar.interactable);
+			Escena.Pulsar(continuar);
+			Escena.Segundos(2f);
+			Assert.False(v.gameObject.activeSelf);
+			Assert.False(warrior.Twarrior.salud.muerto);
+			Assert.Equal(healthBar.healthB.salud, healthBar.healthB.saludDisminuir);
+			Assert.Equal(0, estadoApp.estApp.vidas);
+		}
+		Assert.Equal(1, GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Shows);
 	}
 }
 
