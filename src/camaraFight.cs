@@ -21,7 +21,8 @@ public class camaraFight : MonoBehaviour
 		centerPoint.transform.position = centerOfChars (player1.position, player2.position);
 		// The offset is taken once from the scene layout. Each frame it is rotated with the
 		// fighters' facing, so the camera keeps its distance and relative side.
-		offset = centerPoint.transform.position - transform.position;
+		centerPoint.transform.LookAt (player2.position);
+		offset = Quaternion.Euler (0, -centerPoint.transform.eulerAngles.y, 0) * (centerPoint.transform.position - transform.position);
 	}
 	
 	/// <summary>

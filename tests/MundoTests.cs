@@ -170,6 +170,27 @@ public class MundoTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void LaCamaraDeDosLuchadoresSeQuedaDelanteYSigueSuPuntoMedio()
+	{
+		warrior w = Escena.EtapaMundo();
+		GameObject rival = Escena.Activar(Escena.Nuevo("rival"));
+		rival.transform.position = w.transform.position + new Vector3(4, 0, 0);
+		camaraFight c = Escena.Nuevo("camaraFight", typeof(camaraFight)).GetComponent<camaraFight>();
+		c.player1 = w.transform; c.player2 = rival.transform; c.centerPoint = Escena.Activar(Escena.Nuevo("centro"));
+		c.transform.position = w.transform.position + new Vector3(2, 1.5f, -8);
+		Escena.Activar(c.gameObject);
+		for (int i = 0; i < 2; i++)
+		{
+			Escena.Correr();
+			Vector3 delante = c.transform.position - (w.transform.position + rival.transform.position) * 0.5f;
+			Assert.True(Vector3.Distance(delante, new Vector3(0, 1.5f, -8)) < 0.01f, "camera off the midpoint by " + delante);
+			Caminar(0.5f);
+		}
+		Assert.True(w.transform.position.x > rival.transform.position.x - 3.5f);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- J23 effects ----
 
 	[Fact]
