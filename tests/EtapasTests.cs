@@ -203,6 +203,7 @@ public class ResultadosTests
 		continuar.onClick.AddListener(v.video);
 		for (int vidas = 1; vidas >= 0; vidas--)
 		{
+			Assert.Equal(vidas, estadoApp.estApp.vidas);
 			healthBar.healthB.vaciarSalud(1000);
 			Escena.Segundos(8f);
 			Assert.Equal(1, v.idResultado);

@@ -180,14 +180,15 @@ public class MundoTests
 		c.player1 = w.transform; c.player2 = rival.transform; c.centerPoint = Escena.Activar(Escena.Nuevo("centro"));
 		c.transform.position = w.transform.position + new Vector3(2, 1.5f, -8);
 		Escena.Activar(c.gameObject);
+		float x = w.transform.position.x;
 		for (int i = 0; i < 2; i++)
 		{
+			if (i == 1) Caminar(0.5f);
 			Escena.Correr();
 			Vector3 delante = c.transform.position - (w.transform.position + rival.transform.position) * 0.5f;
 			Assert.True(Vector3.Distance(delante, new Vector3(0, 1.5f, -8)) < 0.01f, "camera off the midpoint by " + delante);
-			Caminar(0.5f);
 		}
-		Assert.True(w.transform.position.x > rival.transform.position.x - 3.5f);
+		Assert.True(w.transform.position.x > x + 0.5f, "walked to " + w.transform.position.x);
 		Assert.Empty(Engine.Errors);
 	}
 
