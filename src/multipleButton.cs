@@ -99,8 +99,12 @@ public class multipleButton : MonoBehaviour {
 		}
 	}
 	public void seleccionStages(){
-		// Only worlds 0 and 1 map to a stage name. Any other world sets no level, yet the screen
-		// still moves on to state 2.
+		// Only worlds 0 and 1 map to a stage name, so any other world is refused like a locked stage.
+		if (estadoApp.estApp.mundoSeleccionado > 1) {
+			GetComponent<AudioSource> ().clip = sonido2;
+			sonidoBoton.Play ();
+			return;
+		}
 		if (estadoApp.estApp.mundoSeleccionado == 0) {
 			if (GetComponent<Image> ().color == Color.black) {
 				Debug.Log ("aahhh!!!...");

@@ -31,9 +31,10 @@ public class MenusTests
 	}
 
 	/// <summary>Story mode from the menu: the tutorial prompt is skipped, then the selection screen.</summary>
-	static multipleButton ALaSeleccion(string datos = null)
+	static multipleButton ALaSeleccion(string datos = null, Action antes = null)
 	{
 		cargarEscenna menu = AlMenu(0, datos);
+		if (antes != null) antes();
 		Pulsar("historia", () => menu.cargarEscena("characterSelectScreen"));
 		Pulsar("saltarTutorial", () => menu.cargarTuto(1));
 		Pulsar("historia", () => menu.cargarEscena("characterSelectScreen"));
@@ -176,6 +177,20 @@ public class MenusTests
 			cara.gameObject.SetActive(false); cara.gameObject.SetActive(true);
 			Assert.DoesNotContain(cara.imagen.sprite.name, new[] { "18_head", "trunksHead" });
 		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void UnMundoSinEtapasNoPasaDeLaEleccionDeEtapa()
+	{
+		multipleButton sel = ALaSeleccion(antes: () => estadoApp.estApp.boss3 = true);
+		Pulsar("siguiente", () => sel.cambiarEvento());
+		Pulsar("jefe2", () => sel.seleccionBoss(2));
+		Assert.Equal(2, estadoApp.estApp.mundoSeleccionado);
+		Pulsar("siguiente", () => sel.cambiarEvento());
+		Escena.Pulsar(GameObject.Find("stage1").GetComponent<Button>());
+		Assert.Equal(1, estadoApp.estApp.estadoSeleccion);
+		Assert.False(sel.objeto2.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
