@@ -90,7 +90,6 @@ public class setButton : MonoBehaviour {
 	public void defaultConfiguration(){
 		// Requires the AudioSource fetched in Start.
 		audios.Play();
-		estadoApp.estApp.defaultControls=true;
 		estadoApp.estApp.btnsSize=defaultSize;
 		estadoApp.estApp.stickSize=defaultSize2;
 		estadoApp.estApp.btnsPositionX=defaultSlideV;
@@ -108,6 +107,8 @@ public class setButton : MonoBehaviour {
 		slideSize2.value=defaultSize2;
 		slideVertical2.value=defaultSlideV2;
 		slideHorizontal2.value=defaultSlideH2;
+		// Set after the sliders, whose change callbacks mark the layout as custom.
+		estadoApp.estApp.defaultControls=true;
 	}
 	public void ActivarSetButon(int id){
 		switch(id){
