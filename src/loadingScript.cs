@@ -23,6 +23,11 @@ public class loadingScript : MonoBehaviour {
 	
 		void Start () {
 			vs=false;
+			// The reward video loses its references to the last scene's UI before the next scene
+			// loads.
+			videoReward.rewarVideo.texto=null;
+			videoReward.rewarVideo.txtBoton=null;
+			videoReward.rewarVideo.btnMostrar=null;
 			// The boss stage shows a versus screen with character and boss art, then loads after
 			// timeToLoad seconds.
 			if(estadoApp.estApp.levelToLoad=="bossFightingStage"){
@@ -55,8 +60,7 @@ public class loadingScript : MonoBehaviour {
 					ImageToDisable.SetActive(false);
 					windoeToRate.SetActive(true);
 					Debug.Log("activar Rate");
-					// Leaving here skips clearing the video references below; opcionesRate carries
-					// on the load.
+					// opcionesRate carries on the load.
 					return;
 				}
 
@@ -70,12 +74,6 @@ public class loadingScript : MonoBehaviour {
 
 			}
 
-			// The reward video loses its references to this scene's UI before the next scene
-			// loads.
-			videoReward.rewarVideo.texto=null;
-			videoReward.rewarVideo.txtBoton=null;
-			videoReward.rewarVideo.btnMostrar=null;
-			
 		}
 
 		void	cargar(){
