@@ -19,6 +19,7 @@ public class externalSprite : MonoBehaviour
         WWW imgLink = new WWW(url);
         yield return imgLink;
 		img = imgLink.texture;
+		imgLink.Dispose();
 
 		// Vector2.one/2 puts the sprite pivot at its centre.
 		Sprite sprite = Sprite.Create(img, new Rect (0, 0, img.width, img.height), Vector2.one/2);

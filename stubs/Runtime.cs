@@ -95,6 +95,7 @@ namespace UnityEngine
 	{
 		public WWW(string url) { }
 		public Texture2D texture { get { return new Texture2D(8, 8); } }
+		public void Dispose() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
