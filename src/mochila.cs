@@ -64,8 +64,9 @@ public class mochila : MonoBehaviour
 						activarGR = false;
 				}
 				// uping and giring stop the same animation from starting again before arribaDown
-				// resets it after the clip length.
-				if (!shotsMiniShots && miniShotsGirar && !giring) {
+				// resets it after the clip length. uping keeps girar from starting over upDown;
+				// when both shots start in the same step, girar plays and arribaDown clears both.
+				if (!uping && miniShotsGirar && !giring) {
 						animator.SetBool ("girar", true);
 						Invoke ("arribaDown", girar.length);
 						giring = true;

@@ -123,6 +123,22 @@ public class JefesTests
 	}
 
 	[Fact]
+	public void ElCompanheroDisparaAunqueSusDosDisparosLleguenALaVez()
+	{
+		Jefe();
+		mochila mo = GameObject.Find("mochila").GetComponent<mochila>();
+		Animator a = mo.GetComponent<Animator>();
+		Escena.Correr();
+		// Its clip's events start both shot loops before the same physics step.
+		mo.SendMessage("upDown"); mo.SendMessage("mGirar");
+		Escena.Correr();
+		Assert.True(a.GetBool("girar") || a.GetBool("upDown"));
+		Escena.Segundos(1.1f);
+		Assert.False(mo.shotsMiniShots || mo.miniShotsGirar || a.GetBool("girar") || a.GetBool("upDown"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ElDueloDeLaEmbestidaLoGanaElMachaqueoDeSuVentana()
 	{
 		stateMachineBoss m = Jefe();
