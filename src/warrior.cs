@@ -143,8 +143,8 @@ public class warrior : MonoBehaviour {
         animator = GetComponent<Animator>();
         body = GetComponent<Rigidbody>();
         docombo = GetComponent<doCombo>();
-        // target is null until this runs one second after Awake, and stays null if no boss state
-        // machine exists at that moment.
+        // Start looks the target up too; this runs again one second after Awake for a boss state
+        // machine that comes later.
         Invoke("findTarget", 1);
         NotificationCenter.DefaultCenter().AddObserver(this, "destroySuperPowers");
         spriteW = GetComponent<SpriteRenderer>();
@@ -155,6 +155,7 @@ public class warrior : MonoBehaviour {
     void Start()
     {
         targetY = camara.cama.targetY;
+        findTarget();
 
         crearPoderes();
         sombraAmount();

@@ -71,6 +71,21 @@ public class MoverTests
 	}
 
 	[Fact]
+	public void ElJefeDespegaEnElPrimerSegundoYElLuchadorVuelaHaciaEl()
+	{
+		warrior w = Escena.EtapaMover(true);
+		stateMachineBoss jefe = stateMachineBoss.bossMachine;
+		// Still within the fighter's first second, the boss takes off.
+		jefe.activarEstado(jefe.volar);
+		Input.SetKey(KeyCode.RightArrow, true);
+		Escena.Segundos(0.3f);
+		Input.SetKey(KeyCode.RightArrow, false);
+		Assert.Equal(1, w.IDTipoMovimiento);
+		Assert.True(w.transform.position.x > 0.5f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void CargaKiLlenaLaBarraYElPoderLoGastaYHiere()
 	{
 		warrior w = Escena.EtapaMover();
