@@ -676,12 +676,10 @@ public class warrior : MonoBehaviour {
             healthBar.healthB.llenarKi(1, kiAcumulacion);
         }
 
-        // CP holds this frame's press for the FixedUpdate steps that follow. this.poder, set on
-        // the first launch, blocks a second launch within the same frame.
+        // CP holds the press until the next FixedUpdate reads and clears it, so a frame without a
+        // physics step does not lose it.
         if (Input.GetKeyDown(KeyCode.W) || CrossPlatformInputManager.GetButtonDown("poder"))
             CP = true;
-        else
-            CP = false;
 
         //------------------MovimientosMagicos-------------------
         TipoMovimiento();
@@ -918,6 +916,7 @@ public class warrior : MonoBehaviour {
                 velocidadZ = 0;
             }
         }
+        CP = false;
 
         // Ki charging ends on any of these conditions, including reaching maxKi, so the emitters
         // and sound stop together with the flag.

@@ -69,13 +69,18 @@ namespace UnityEngine
 
 		public static void Run(int frames, float dt = 1f / 60f) { for (int i = 0; i < frames; i++) Step(dt); }
 
-		public static void Step(float dt = 1f / 60f)
+		/// <summary>One frame; physicsStep false runs it without a physics step (FixedUpdate and the
+		/// bodies' move), as a frame rate above the physics rate does.</summary>
+		public static void Step(float dt = 1f / 60f, bool physicsStep = true)
 		{
 			frame++;
 			Time.Advance(dt);
 			Starts();
-			foreach (MonoBehaviour b in Behaviours()) if (b.isActiveAndEnabled) Call(b, "FixedUpdate", null, false);
-			Physics.Step(Time.deltaTime);
+			if (physicsStep)
+			{
+				foreach (MonoBehaviour b in Behaviours()) if (b.isActiveAndEnabled) Call(b, "FixedUpdate", null, false);
+				Physics.Step(Time.deltaTime);
+			}
 			Starts();
 			foreach (MonoBehaviour b in Behaviours()) if (b.isActiveAndEnabled && b.started) Call(b, "Update", null, false);
 			foreach (GameObject g in Live()) foreach (NavMeshAgent a in g.GetComponents<NavMeshAgent>()) if (a.isActiveAndEnabled) a.Tick();

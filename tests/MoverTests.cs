@@ -115,6 +115,21 @@ public class MoverTests
 	}
 
 	[Fact]
+	public void ElPoderPulsadoEntreDosPasosDeFisicaSeLanza()
+	{
+		warrior w = Escena.EtapaMover();
+		float ki = w.kiAcumulacion;
+		Input.SetKey(KeyCode.W, true); Escena.Correr();
+		Input.SetKey(KeyCode.W, false);
+		// At a frame rate above the physics rate, a frame may run no physics step.
+		Engine.Step(1f / 120f, false);
+		Escena.Correr();
+		Assert.Equal(ki - w.ki4poder, w.kiAcumulacion, 3);
+		Assert.Contains("poder", w.animator.triggered);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void KamehaConKiSuficienteLanzaUnRayoQueHiere()
 	{
 		warrior w = Escena.EtapaMover();
