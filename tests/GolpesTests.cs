@@ -78,6 +78,24 @@ public class GolpesTests
 	}
 
 	[Fact]
+	public void ElDobleToqueLanzaElDashEnCualquierFotogramaDeSuVentana()
+	{
+		warrior w = Escena.EtapaGolpes();
+		doCombo d = w.GetComponent<doCombo>();
+		// The first tap falls on each frame of the combo's 0.2 s window in turn.
+		for (int i = 0; i < 14; i++)
+		{
+			Escena.Correr(i);
+			Tecla(KeyCode.RightArrow);
+			Input.SetKey(KeyCode.RightArrow, true); Escena.Correr();
+			Input.SetKey(KeyCode.RightArrow, false);
+			Assert.Equal(1, d.nume);
+			Escena.Segundos(0.6f);
+		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void UnGolpeRecibidoCortaElDash()
 	{
 		warrior w = Escena.EtapaGolpes();

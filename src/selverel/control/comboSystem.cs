@@ -22,12 +22,11 @@ namespace selverel.control
 		
 				public bool check ()
 				{
-						// A gap longer than 0.2 s resets the sequence and the clock, so the next
-						// press then starts the combo.
+						// A gap longer than 0.2 s resets the sequence and the clock, so a press in
+						// this frame or a later one starts the combo.
 						if (Time.time > lastKeyPressTime + inBetweenTime) {
 								index = 0;
 								lastKeyPressTime = Time.time;
-								return false;
 						}
 						if (index < keys.Length) {
 								if (Input.GetKeyDown (keys [index])) {
