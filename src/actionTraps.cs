@@ -170,7 +170,7 @@ public class actionTraps : MonoBehaviour {
 			}
 			else{
 				shake = 0.0f;
-				transform.localPosition=new Vector3(posx,posy,posz);
+				transform.position=new Vector3(posx,posy,posz);
 				idAction=2;
 			}
 			break;
@@ -351,7 +351,7 @@ public class actionTraps : MonoBehaviour {
 	/// </summary>
 	void normalidad(){
 		encontrado=false;
-		transform.localPosition=new Vector3(posx,posy,posz);
+		transform.position=new Vector3(posx,posy,posz);
 		cuerpo.isKinematic=true;
 		idAction=0;
 		desactivar();

@@ -26,11 +26,17 @@ public class MundoTests
 
 	// ---- J20 traps and props ----
 
-	[Fact]
-	public void ElBloqueTiemblaCaeYVuelveTrasPisarlo()
+	// Also with the block placed under a parent that is not at the origin.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ElBloqueTiemblaCaeYVuelveTrasPisarlo(bool conPadre)
 	{
 		warrior w = Escena.EtapaMundo();
 		actionTraps b = Escena.BloqueQueCae(new Vector3(-5, 2, 0));
+		Transform padre = Escena.Activar(Escena.Nuevo("padre")).transform;
+		padre.position = new Vector3(-3, 1, 0);
+		if (conPadre) b.transform.SetParent(padre, true);
 		w.transform.position = new Vector3(-5, 2.6f, 0);
 		Escena.Segundos(1.5f);
 		Assert.Equal(1, b.idAction);
