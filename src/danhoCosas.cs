@@ -271,7 +271,7 @@ public class danhoCosas : MonoBehaviour
 			else 
 			{
 				shake = 0.0f;
-				transform.localPosition = new Vector3(posx, posy, posz);
+				transform.position = new Vector3(posx, posy, posz);
 			}
 			break;
 		case 1:

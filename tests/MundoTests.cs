@@ -68,6 +68,19 @@ public class MundoTests
 	}
 
 	[Fact]
+	public void LaCajaBajoUnPadreSeQuedaEnSuSitio()
+	{
+		Escena.EtapaMundo();
+		Transform padre = Escena.Activar(Escena.Nuevo("padre")).transform;
+		padre.position = new Vector3(3, 1, 0);
+		danhoCosas caja = Escena.Rompible(new Vector3(-6, 0.5f, 0), 3);
+		caja.transform.SetParent(padre, true);
+		Escena.Segundos(1f);
+		Assert.Equal(new Vector3(-6, 0.5f, 0), caja.transform.position);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void LaZonaDanhaAlLuchadorMientrasSigueDentro()
 	{
 		warrior w = Escena.EtapaMundo();
