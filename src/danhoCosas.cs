@@ -78,9 +78,9 @@ public class danhoCosas : MonoBehaviour
 		switch (idDetector) 
 		{
 		case 0:
-			if(other.tag == "kames")
+			if(!stopDanho && other.tag == "kames")
 			{
-				// Trigger hits tagged "kames" remove 50 and ignore stopDanho.
+				// Trigger hits tagged "kames" remove 50.
 				saludr(50);
 				switch(idDestroyKame) 
 				{
@@ -176,7 +176,10 @@ public class danhoCosas : MonoBehaviour
 		Polvo.SetActive(false);
 		gameObject.SetActive(false);
 		healthBar.healthB.goArrow.SetActive(true);
-		hideObject.SetActive(false);
+		if(hideObject)
+		{
+			hideObject.SetActive(false);
+		}
 		return;
 	}
 
