@@ -143,7 +143,7 @@ public class saludMalotes : MonoBehaviour
                 timeToDisabled = 0;
                 break;
             case 1:
-
+                timeToDisabled = 0;
                 break;
         }
     }
@@ -852,8 +852,7 @@ public class saludMalotes : MonoBehaviour
         // After 20 blink cycles the enemy is disabled. With tiempoColor at 0.2 that is about 8
         // seconds, plus the first 3 second delay.
         timeToDisabled++;
-        // Uses == 20, so timeToDisabled must start at 0. OnEnable only resets it for
-        // idTipoColisiones 0.
+        // Uses == 20, so timeToDisabled must start at 0; OnEnable resets it on every life.
         if (timeToDisabled == 20)
         {
             gameObject.SetActive(false);

@@ -123,6 +123,26 @@ public class EnemigosTests
 	}
 
 	[Fact]
+	public void ElDeColisionesTipo1TambienSeDesvaneceAlMorirEnSuSegundaVida()
+	{
+		Escena.NuevaEtapa();
+		Escena.PoolEfectos();
+		Escena.Escenario();
+		GameObject e = Escena.Enemigo(new Vector3(-3, 0, 0), g => g.GetComponent<saludMalotes>().idTipoColisiones = 1);
+		GameObject golpe = Golpe("combo");
+		for (int vida = 1; vida <= 2; vida++)
+		{
+			for (int i = 0; i < 10; i++) Pegar(golpe, e);
+			Assert.True(e.GetComponent<saludMalotes>().muerto);
+			Assert.True(Hasta(() => !e.activeSelf, 12f), "still blinking in life " + vida);
+			e.transform.position = new Vector3(-3, 0, 0);
+			e.SetActive(true);
+		}
+		Assert.Equal(2, scennariosToDo.scenario.enemigosDerrotados);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TransformadoLaMuerteLoHaceGirarYConExplosionDesapareceDeInmediato()
 	{
 		Escena.NuevaEtapa();
