@@ -51,9 +51,9 @@ public class specialPower : MonoBehaviour {
 		case 0:
 			if(!atack){
 			// Keeps rising until both the height and depth targets are reached, then stops and
-			// hovers.
+			// hovers; below the target depth it drifts toward it.
 			if(transform.position.y<topeY|| transform.position.z<topeZ){
-				cuerpo.velocity=new Vector3(velocidadx,velocidad,velocidadz);
+				cuerpo.velocity=new Vector3(velocidadx,velocidad,transform.position.z<topeZ?Mathf.Abs(velocidadz):velocidadz);
 			}else{
 				// Multiplying by zero stops the body on every axis.
 				cuerpo.velocity=new Vector3(cuerpo.velocity.x*0,cuerpo.velocity.x*0,cuerpo.velocity.x*0);

@@ -159,6 +159,7 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static float Abs(float v) { return Math.Abs(v); }
 		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
 		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
 	}

@@ -237,6 +237,26 @@ public class JefesTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Orbs let out in front of the camera's depth drift back to it, hover and take their layer back.
+	[Fact]
+	public void LasBolasDelanteDeLaCamaraLleganASuProfundidadYFlotan()
+	{
+		Escena.EtapaJefes();
+		GameObject orbe = Escena.Orbe();
+		orbe.layer = 8;
+		specialPower[] bolas = new specialPower[4];
+		for (int i = 0; i < bolas.Length; i++)
+		{
+			GameObject b = UnityEngine.Object.Instantiate(orbe);
+			b.transform.position = new Vector3(i, 0.5f, Camera.main.transform.position.z - 2);
+			b.SetActive(true);
+			bolas[i] = b.GetComponent<specialPower>();
+		}
+		Escena.Segundos(5f);
+		Assert.All(bolas, b => Assert.True(b.gameObject.layer == 8 && b.GetComponent<Rigidbody>().velocity == Vector3.zero, "orb at " + b.transform.position + ", layer " + b.gameObject.layer));
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Fact]
 	public void LosGolpesVacianLaBarraAbrenSusFasesYElKOTraeLaVictoria()
 	{
