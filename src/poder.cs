@@ -379,7 +379,7 @@ public class poder : MonoBehaviour
 		}
 		void aumentarColaTime ()
 		{
-				TrailRenderer rend = cola.GetComponent <TrailRenderer> ();
+				TrailRenderer rend = cola ? cola.GetComponent <TrailRenderer> () : null;
 
 				if (rend) {
 		
@@ -443,7 +443,7 @@ public class poder : MonoBehaviour
 								healthBar.healthB.activarTapBtn (0);
 						}
 						//deshabilita el component deshabilitador que se encuentra al final del powers
-						deshabilitador des = cola.GetComponent <deshabilitador> ();
+						deshabilitador des = cola ? cola.GetComponent <deshabilitador> () : null;
 						if (des) {
 								des.cancelar ();
 						}
@@ -515,14 +515,16 @@ public class poder : MonoBehaviour
 						Invoke ("impulso", 0.5f);
 				} else {
 						//descolar cola
-						cola.transform.parent = this.transform;
-						cola.transform.position = this.transform.position;
+						if (cola) {
+								cola.transform.parent = this.transform;
+								cola.transform.position = this.transform.position;
+						}
 						if (!boss) {
 								estadoJuego.estJuego.sonidoStop ();
 								AudioSource.PlayClipAtPoint (poderWinSound, transform.position, 1.0f);
 
 			 
-						} else {
+						} else if (cola) {
 
 								
 								cola.GetComponent <TrailRenderer> ().time = 8f;
@@ -585,8 +587,8 @@ public class poder : MonoBehaviour
 								if (rend) {
 										rend.time = 0.1f;
 								}
-								Invoke ("destruir2", 1);
 						}
+						Invoke ("destruir2", 1);
 				}
 		}
 
