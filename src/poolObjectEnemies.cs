@@ -239,11 +239,12 @@ public class poolObjectEnemies : MonoBehaviour
 				return enemyPlotionList[i];
 			}
 		}
-		// The pool grows by one when it is exhausted. The new copy starts active, because the
-		// prefab is not disabled, so callers receive it already live.
+		// The pool grows by one when it is exhausted. The new copy is disabled like the others, so
+		// callers place it before activating it.
 		if (willGrow)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(xploEnemy);
+			gameObject.SetActive(value: false);
 			enemyPlotionList.Add(gameObject);
 			return gameObject;
 		}
@@ -262,6 +263,7 @@ public class poolObjectEnemies : MonoBehaviour
 		if (willGrow)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(xpltion);
+			gameObject.SetActive(value: false);
 			plotionList.Add(gameObject);
 			return gameObject;
 		}
@@ -293,6 +295,7 @@ public class poolObjectEnemies : MonoBehaviour
 		if (willGrow)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(basicPowers);
+			gameObject.SetActive(value: false);
 			basicPowerList.Add(gameObject);
 			return gameObject;
 		}
@@ -311,6 +314,7 @@ public class poolObjectEnemies : MonoBehaviour
 		if (willGrow)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
+			gameObject.SetActive(value: false);
 			SpeEnemieList.Add(gameObject);
 			return gameObject;
 		}
@@ -330,6 +334,7 @@ public class poolObjectEnemies : MonoBehaviour
 		{
 			// Growth always adds an enemigoMedio copy, whatever prefab array filled the pool.
 			GameObject gameObject = UnityEngine.Object.Instantiate(enemigoMedio);
+			gameObject.SetActive(value: false);
 			eneMedioList.Add(gameObject);
 			return gameObject;
 		}
@@ -350,6 +355,7 @@ public class poolObjectEnemies : MonoBehaviour
 			// Growth always adds an enemigos copy, even when the pool was filled from several
 			// prefabs.
 			GameObject gameObject = UnityEngine.Object.Instantiate(enemigos);
+			gameObject.SetActive(value: false);
 			PolList.Add(gameObject);
 			return gameObject;
 		}
