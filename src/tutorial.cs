@@ -145,7 +145,8 @@ public class tutorial : MonoBehaviour {
 		if (veces==8){
 			activarLastpanel();
 		}
-		// The listo guard allows only one step advance per close.
+		// Closing at step 8 opens the last panel and moves on to 10 here; listo keeps the step-10
+		// block for the last panel's close.
 		if (veces==9){
 			if(listo==false){
 				listo=true;
