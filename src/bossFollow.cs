@@ -71,8 +71,8 @@ public class bossFollow : MonoBehaviour {
 					machine.activarEstado (machine.ataques);
 					// Fewer than two near enemies lets this one count itself in; near marks that
 					// it must decrement the count when it leaves.
-					if (estadoJuego.estJuego.nearEnemies < 2) {
-						estadoJuego.estJuego.contarEnemies ();	
+					if (near || estadoJuego.estJuego.nearEnemies < 2) {
+						if (!near) estadoJuego.estJuego.contarEnemies ();	
 						near = true;
 					} else {
 						NotificationCenter.DefaultCenter().PostNotification(this,"detenerWalk");

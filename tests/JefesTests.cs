@@ -104,6 +104,20 @@ public class JefesTests
 	}
 
 	[Fact]
+	public void ElJefeQueVuelveASeguirJuntoAlLuchadorNoOcupaOtroPuestoCercano()
+	{
+		stateMachineBoss m = Jefe();
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.True(Hasta(() => m.ataques.enabled, 5)); // beside the fighter, it strikes
+			Assert.True(Hasta(() => m.enemieFollow.enabled, 3)); // and follows again, still beside it
+		}
+		Assert.True(Hasta(() => m.ataques.enabled, 5));
+		Assert.Equal(1, estadoJuego.estJuego.nearEnemies);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ElJefeVuelaConRafagasDentroDeLaArenaYSuCompanheroLoSigue()
 	{
 		stateMachineBoss m = Jefe();
