@@ -86,7 +86,9 @@ public class bossFly : MonoBehaviour {
 		case 0:
 			break;
 		case 1:
-			Invoke("poderes",Random.Range(5.2f,7.4f));
+			// poderes reschedules itself and runs on while disabled, so only one chain is started.
+			if (!IsInvoking("poderes"))
+				Invoke("poderes",Random.Range(5.2f,7.4f));
 			break;
 		case 2:
 			Invoke ("activarSpecialAtack", Random.Range (specialAtMin, speialAtMax));

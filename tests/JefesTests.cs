@@ -118,6 +118,24 @@ public class JefesTests
 	}
 
 	[Fact]
+	public void LasRafagasDelJefeVoladorNoSeAcumulanAlVolverAVolar()
+	{
+		stateMachineBoss m = Jefe();
+		bossFly f = m.GetComponent<bossFly>();
+		f.idTurnos = 1;
+		Volando(m);
+		for (int i = 0; i < 4; i++)
+		{
+			m.activarEstado(m.ataques); // it comes down to strike, as when it reaches the fighter
+			Assert.True(Hasta(() => m.volar.enabled, 3)); // and flies again
+		}
+		int rafagas = 0;
+		for (int i = 0; i < 8 * 60; i++) { Paso(); rafagas += f.idComportamiento == 4 ? 1 : 0; } // a volley starts (poderes)
+		Assert.InRange(rafagas, 0, 1); // one chain of volleys, not one more for each flight
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ElJefeVuelaConRafagasDentroDeLaArenaYSuCompanheroLoSigue()
 	{
 		stateMachineBoss m = Jefe();
