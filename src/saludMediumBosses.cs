@@ -172,7 +172,7 @@ public class saludMediumBosses : MonoBehaviour {
 		danho +=danhoExtra;
 		salud -= danho;
 		healthBar.healthB.vaciarsaludBoss (danho);
-		animator.SetBool ("golpeado", false);
+		animator.SetBool ("golpeado", true);
 		// Once salud drops to activarSperPower or below, the super power is enabled and the second
 		// trap is shown, and this repeats on every later hit.
 		if (salud <= activarSperPower) {
