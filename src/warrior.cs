@@ -797,9 +797,10 @@ public class warrior : MonoBehaviour {
     public void crearShadow()
     {
         // Each call queues the next one 0.02 s later, so trail sprites keep spawning until a
-        // CancelInvoke on crearShadow. A second outside call starts a second chain running in
-        // parallel.
+        // CancelInvoke on crearShadow. A call while a chain runs replaces its pending step, so
+        // one chain runs.
         crearSombra();
+        CancelInvoke("crearShadow");
         Invoke("crearShadow", 0.02f);
     }
 

@@ -96,6 +96,23 @@ public class GolpesTests
 	}
 
 	[Fact]
+	public void LosDashesSeguidosDejanUnaSolaEstelaDeSombras()
+	{
+		warrior w = Escena.EtapaGolpes();
+		int[] nuevas = new int[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int antes = w.sombraList.Count;
+			Tecla(KeyCode.R);
+			Escena.Segundos(0.6f);
+			nuevas[i] = w.sombraList.Count - antes;
+		}
+		// Each dash comes before the last one's trail is switched off; the trail keeps one pace.
+		Assert.InRange(nuevas[2], 1, nuevas[1]);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void UnGolpeRecibidoCortaElDash()
 	{
 		warrior w = Escena.EtapaGolpes();
