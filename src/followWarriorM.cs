@@ -134,8 +134,8 @@ public class followWarriorM : MonoBehaviour {
 					
 					// Allows at most two counted attackers at once; this does not use
 					// cantidadEnemigosAtack.
-					if(estadoJuego.estJuego.nearEnemies<2){
-					estadoJuego.estJuego.contarEnemies();
+					if(near||estadoJuego.estJuego.nearEnemies<2){
+					if(!near) estadoJuego.estJuego.contarEnemies();
 					near=true;
 					}
 					else
