@@ -118,6 +118,21 @@ public class JefesTests
 	}
 
 	[Fact]
+	public void ElJefeMedioQueVuelveAAtacarJuntoAlLuchadorNoOcupaOtroPuestoCercano()
+	{
+		Escena.EtapaJefes();
+		stateMachineMediumBoss m = Escena.JefeMedio(new Vector3(1, 0, 0));
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.True(Hasta(() => m.ataques.enabled, 5));
+			Assert.True(Hasta(() => m.enemieFollow.enabled, 3));
+		}
+		Assert.True(Hasta(() => m.ataques.enabled, 5));
+		Assert.Equal(1, estadoJuego.estJuego.nearEnemies);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void LasRafagasDelJefeVoladorNoSeAcumulanAlVolverAVolar()
 	{
 		stateMachineBoss m = Jefe();
