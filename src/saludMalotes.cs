@@ -129,6 +129,8 @@ public class saludMalotes : MonoBehaviour
         // Hits and death set the tag to "Untagged", so the tag saved in Awake is put back when the
         // pooled enemy comes back.
         gameObject.tag = tagg;
+        // The blink counter must start at 0 for the 20-cycle disable check to fire on this life.
+        timeToDisabled = 0;
         switch (idTipoColisiones)
         {
             case 0:
@@ -138,12 +140,9 @@ public class saludMalotes : MonoBehaviour
                 // Setting the parameter true and then false in the same frame.
                 animator.SetBool(parametroAnimator, true);
                 animator.SetBool(parametroAnimator, false);
-                // The blink counter must start at 0 for the 20-cycle disable check to fire on this
-                // life.
-                timeToDisabled = 0;
                 break;
             case 1:
-                timeToDisabled = 0;
+
                 break;
         }
     }
