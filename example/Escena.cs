@@ -154,8 +154,7 @@ public static partial class Escena
 			typeof(saludWarrior), typeof(warrior), typeof(combos), typeof(doCombo), typeof(transformations));
 		g.tag = "Player";
 		g.transform.position = pos;
-		BoxCollider box = g.GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		Caja(g.GetComponent<BoxCollider>());
 		GameObject golpe = new GameObject("golpeador", typeof(BoxCollider));
 		golpe.tag = "combo";
 		golpe.GetComponent<BoxCollider>().isTrigger = true;
@@ -196,8 +195,7 @@ public static partial class Escena
 			typeof(NavMeshAgent), typeof(stateMachine), typeof(enemieFollow), typeof(enemieCombo), typeof(saludMalotes), typeof(Avatido));
 		g.tag = "enemigo";
 		g.transform.position = pos;
-		BoxCollider box = g.GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		BoxCollider box = Caja(g.GetComponent<BoxCollider>());
 		stateMachine m = g.GetComponent<stateMachine>();
 		m.enemieFollow = m.inicialState = g.GetComponent<enemieFollow>();
 		m.ataques = g.GetComponent<enemieCombo>();
@@ -289,6 +287,13 @@ public static partial class Escena
 		h.transform.SetParent(padre.transform, false);
 		return Activar(h);
 	}
+	/// <summary>Sizes a character's box: 0.5 wide, 1 high, standing on its feet.</summary>
+	static BoxCollider Caja(BoxCollider box)
+	{
+		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		return box;
+	}
+
 	public static GameObject Prefab(string name, string tag, params Type[] comps)
 	{
 		GameObject g = Engine.Prefab(name);

@@ -127,8 +127,7 @@ public static partial class Escena
 		GameObject g = Nuevo("perseguidor", typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(NavMeshAgent), typeof(enemigo));
 		g.tag = "enemigo";
 		g.transform.position = pos;
-		BoxCollider box = g.GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		Caja(g.GetComponent<BoxCollider>());
 		g.GetComponent<Rigidbody>().freezeRotation = true;
 		enemigo e = Rellenar(g.GetComponent<enemigo>(), "n_warrior");
 		e.n_warrior = luchador;

@@ -49,9 +49,8 @@ public static partial class Escena
 		saludMalotes s = g.GetComponent<saludMalotes>();
 		s.stela = Hijo(g, "stela", typeof(TrailRenderer)).GetComponent<TrailRenderer>();
 		s.stela.enabled = false;
-		s.box = g.AddComponent<BoxCollider>();
+		s.box = Caja(g.AddComponent<BoxCollider>());
 		s.box.isTrigger = true; s.box.enabled = false;
-		s.box.center = new Vector3(0, 0.5f, 0); s.box.size = new Vector3(0.5f, 1, 0.3f);
 	}
 
 	/// <summary>A flying enemy: flies in (enemieFlying, its first state), then attacks.</summary>

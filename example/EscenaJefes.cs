@@ -173,8 +173,7 @@ public static partial class Escena
 			typeof(Avatido), typeof(bigPower));
 		g.tag = "enemigo";
 		g.transform.position = pos;
-		BoxCollider box = g.GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		Caja(g.GetComponent<BoxCollider>());
 		g.GetComponent<Rigidbody>().freezeRotation = true;
 		g.GetComponent<Rigidbody>().drag = 2;
 		stateMachineMediumBoss m = g.GetComponent<stateMachineMediumBoss>();

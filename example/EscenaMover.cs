@@ -60,8 +60,7 @@ public static partial class Escena
 			typeof(stateMachineBoss), typeof(saludBoss), typeof(Avatido), typeof(bossFly), typeof(bossSuperAtack), typeof(jefeQuieto));
 		j.tag = "boss";
 		j.transform.position = pos;
-		BoxCollider box = j.GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 0.5f, 0); box.size = new Vector3(0.5f, 1, 0.3f);
+		Caja(j.GetComponent<BoxCollider>());
 		j.GetComponent<Rigidbody>().freezeRotation = true;
 		stateMachineBoss m = j.GetComponent<stateMachineBoss>();
 		m.inicialState = m.enemieFollow = m.ataques = m.alejar = m.specialAtack = m.comboSpecial = j.GetComponent<jefeQuieto>();
