@@ -76,7 +76,7 @@ public class poolObjectEnemies : MonoBehaviour
 			crearEnemies();
 			crearEnemiesMedio();
 			crearSpecialEnemies();
-			if ((bool)basicPowers)
+			if (basicPowers)
 			{
 				crearBasicPowers();
 			}
@@ -86,15 +86,15 @@ public class poolObjectEnemies : MonoBehaviour
 		}
 		// Each effect list is only built when its prefab is assigned; with the prefab empty, the
 		// matching getter dereferences a null list.
-		if ((bool)hit)
+		if (hit)
 		{
 			crearHits();
 		}
-		if ((bool)xpltion)
+		if (xpltion)
 		{
 			crearXplotions();
 		}
-		if ((bool)xploEnemy)
+		if (xploEnemy)
 		{
 			crearXplotionsEnemy();
 		}
@@ -112,35 +112,35 @@ public class poolObjectEnemies : MonoBehaviour
 			{
 			case 0:
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(enemigos);
-				gameObject2.SetActive(value: false);
-				PolList.Add(gameObject2);
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(enemigoBasic2);
-				gameObject3.SetActive(value: false);
-				PolList.Add(gameObject3);
+				GameObject enemigo = Instantiate(enemigos);
+				enemigo.SetActive(false);
+				PolList.Add(enemigo);
+				GameObject basico2 = Instantiate(enemigoBasic2);
+				basico2.SetActive(false);
+				PolList.Add(basico2);
 				break;
 			}
 			case 1:
 			{
 				for (int j = 0; j < basicEnemiesArray.Length; j++)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate(basicEnemiesArray[j]);
-					gameObject.SetActive(value: false);
-					PolList.Add(gameObject);
+					GameObject copia = Instantiate(basicEnemiesArray[j]);
+					copia.SetActive(false);
+					PolList.Add(copia);
 				}
 				break;
 			}
 			case 3:
 			{
-				GameObject gameObject4 = UnityEngine.Object.Instantiate(enemigos);
-				gameObject4.SetActive(value: false);
-				PolList.Add(gameObject4);
-				GameObject gameObject5 = UnityEngine.Object.Instantiate(enemigoBasic2);
-				gameObject5.SetActive(value: false);
-				PolList.Add(gameObject5);
-				GameObject gameObject6 = UnityEngine.Object.Instantiate(enemigoBasic3);
-				gameObject6.SetActive(value: false);
-				PolList.Add(gameObject6);
+				GameObject enemigo = Instantiate(enemigos);
+				enemigo.SetActive(false);
+				PolList.Add(enemigo);
+				GameObject basico2 = Instantiate(enemigoBasic2);
+				basico2.SetActive(false);
+				PolList.Add(basico2);
+				GameObject basico3 = Instantiate(enemigoBasic3);
+				basico3.SetActive(false);
+				PolList.Add(basico3);
 				break;
 			}
 			}
@@ -153,9 +153,9 @@ public class poolObjectEnemies : MonoBehaviour
 		// The pool sizes of 8 here and 4 for explosions are fixed and ignore PooledAmount.
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(hit);
-			gameObject.SetActive(value: false);
-			hitList.Add(gameObject);
+			GameObject copia = Instantiate(hit);
+			copia.SetActive(false);
+			hitList.Add(copia);
 		}
 	}
 
@@ -164,9 +164,9 @@ public class poolObjectEnemies : MonoBehaviour
 		plotionList = new List<GameObject>();
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(xpltion);
-			gameObject.SetActive(value: false);
-			plotionList.Add(gameObject);
+			GameObject copia = Instantiate(xpltion);
+			copia.SetActive(false);
+			plotionList.Add(copia);
 		}
 	}
 
@@ -175,9 +175,9 @@ public class poolObjectEnemies : MonoBehaviour
 		enemyPlotionList = new List<GameObject>();
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(xploEnemy);
-			gameObject.SetActive(value: false);
-			enemyPlotionList.Add(gameObject);
+			GameObject copia = Instantiate(xploEnemy);
+			copia.SetActive(false);
+			enemyPlotionList.Add(copia);
 		}
 	}
 
@@ -186,9 +186,9 @@ public class poolObjectEnemies : MonoBehaviour
 		basicPowerList = new List<GameObject>();
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(basicPowers);
-			gameObject.SetActive(value: false);
-			basicPowerList.Add(gameObject);
+			GameObject copia = Instantiate(basicPowers);
+			copia.SetActive(false);
+			basicPowerList.Add(copia);
 		}
 	}
 
@@ -197,9 +197,9 @@ public class poolObjectEnemies : MonoBehaviour
 		SpeEnemieList = new List<GameObject>();
 		for (int i = 0; i < PooledAmount; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
-			gameObject.SetActive(value: false);
-			SpeEnemieList.Add(gameObject);
+			GameObject copia = Instantiate(specialEnemi);
+			copia.SetActive(false);
+			SpeEnemieList.Add(copia);
 		}
 	}
 
@@ -221,9 +221,9 @@ public class poolObjectEnemies : MonoBehaviour
 		{
 			for (int j = 0; j < mediumEnemie.Length; j++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(mediumEnemie[j]);
-				gameObject.SetActive(value: false);
-				eneMedioList.Add(gameObject);
+				GameObject copia = Instantiate(mediumEnemie[j]);
+				copia.SetActive(false);
+				eneMedioList.Add(copia);
 			}
 		}
 	}
@@ -243,10 +243,10 @@ public class poolObjectEnemies : MonoBehaviour
 		// callers place it before activating it.
 		if (willGrow)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(xploEnemy);
-			gameObject.SetActive(value: false);
-			enemyPlotionList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(xploEnemy);
+			copia.SetActive(false);
+			enemyPlotionList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
@@ -262,10 +262,10 @@ public class poolObjectEnemies : MonoBehaviour
 		}
 		if (willGrow)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(xpltion);
-			gameObject.SetActive(value: false);
-			plotionList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(xpltion);
+			copia.SetActive(false);
+			plotionList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
@@ -294,10 +294,10 @@ public class poolObjectEnemies : MonoBehaviour
 		}
 		if (willGrow)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(basicPowers);
-			gameObject.SetActive(value: false);
-			basicPowerList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(basicPowers);
+			copia.SetActive(false);
+			basicPowerList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
@@ -313,10 +313,10 @@ public class poolObjectEnemies : MonoBehaviour
 		}
 		if (willGrow)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(specialEnemi);
-			gameObject.SetActive(value: false);
-			SpeEnemieList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(specialEnemi);
+			copia.SetActive(false);
+			SpeEnemieList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
@@ -333,10 +333,10 @@ public class poolObjectEnemies : MonoBehaviour
 		if (willGrow)
 		{
 			// Growth always adds an enemigoMedio copy, whatever prefab array filled the pool.
-			GameObject gameObject = UnityEngine.Object.Instantiate(enemigoMedio);
-			gameObject.SetActive(value: false);
-			eneMedioList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(enemigoMedio);
+			copia.SetActive(false);
+			eneMedioList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
@@ -354,10 +354,10 @@ public class poolObjectEnemies : MonoBehaviour
 		{
 			// Growth always adds an enemigos copy, even when the pool was filled from several
 			// prefabs.
-			GameObject gameObject = UnityEngine.Object.Instantiate(enemigos);
-			gameObject.SetActive(value: false);
-			PolList.Add(gameObject);
-			return gameObject;
+			GameObject copia = Instantiate(enemigos);
+			copia.SetActive(false);
+			PolList.Add(copia);
+			return copia;
 		}
 		return null;
 	}
