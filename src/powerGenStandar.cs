@@ -32,7 +32,7 @@ public class powerGenStandar : MonoBehaviour
 			case 0:
 				// rotation.y is the quaternion component, not an angle in degrees, so valorY is
 				// compared against a value that lies between -1 and 1.
-				if (base.transform.rotation.y != valorY && rotacionY == 0)
+				if (transform.rotation.y != valorY && rotacionY == 0)
 				{
 					// This writes to the prefab asset before it is instantiated, so the setting
 					// carries into every later copy.
@@ -44,10 +44,10 @@ public class powerGenStandar : MonoBehaviour
 				}
 				break;
 			case 1:
-				poder.GetComponent<balaredonda>().asignar(base.gameObject, warrior.Twarrior.gameObject);
+				poder.GetComponent<balaredonda>().asignar(gameObject, warrior.Twarrior.gameObject);
 				break;
 			}
-			Object.Instantiate(poder, generadorPosicion.transform.position, Quaternion.identity);
+			Instantiate(poder, generadorPosicion.transform.position, Quaternion.identity);
 			break;
 		case 1:
 			activar = true;
@@ -72,13 +72,13 @@ public class powerGenStandar : MonoBehaviour
 			return;
 		}
 		basicPower.transform.position = generadorPosicion.position;
-		basicPower.transform.rotation = base.transform.rotation;
+		basicPower.transform.rotation = transform.rotation;
 		// rotacionY 1 flips the direction chosen for case 0, for spawners whose art faces the
 		// other way.
 		switch (rotacionY)
 		{
 		case 0:
-			if (base.transform.rotation.y != 0f)
+			if (transform.rotation.y != 0f)
 			{
 				basicPower.GetComponent<basicEnemiePoder>().inversa = true;
 			}
@@ -88,7 +88,7 @@ public class powerGenStandar : MonoBehaviour
 			}
 			break;
 		case 1:
-			if (base.transform.rotation.y != 0f)
+			if (transform.rotation.y != 0f)
 			{
 				basicPower.GetComponent<basicEnemiePoder>().inversa = false;
 			}
@@ -100,26 +100,26 @@ public class powerGenStandar : MonoBehaviour
 		}
 		// Position, rotation and direction are set before activation, so the projectile's OnEnable
 		// sees the final values.
-		basicPower.SetActive(value: true);
+		basicPower.SetActive(true);
 	}
 
 	private void genBalas()
 	{
 		GameObject balasE = poolObject.Current.GetBalasE2();
-		if (!(balasE == null))
+		if (balasE != null)
 		{
 			balasE.transform.position = generadorPosicion.position;
-			balasE.SetActive(value: true);
+			balasE.SetActive(true);
 		}
 	}
 
 	private void genBalas2()
 	{
 		GameObject balasE = poolObject.Current.GetBalasE3();
-		if (!(balasE == null))
+		if (balasE != null)
 		{
 			balasE.transform.position = generadorPosicion.position;
-			balasE.SetActive(value: true);
+			balasE.SetActive(true);
 		}
 	}
 

@@ -21,10 +21,10 @@ public class reibicarPartes : MonoBehaviour
 
 	private void Update()
 	{
-		posision = (int)base.transform.position.z;
+		posision = (int)transform.position.z;
 		// The z value is truncated toward zero, so a z of 1.9 maps to 1. Any z outside 0 to 2
 		// leaves the layers unchanged.
-		pos2 = (int)base.transform.position.z / 2;
+		pos2 = (int)transform.position.z / 2;
 		for (i = 0; i < sprites.Length; i++)
 		{
 			switch (posision)
