@@ -69,7 +69,7 @@ public class randomSuitGirl : MonoBehaviour
 	{
 		for (int i = 0; i < weapon.Length; i++)
 		{
-			weapon[i].SetActive(value: false);
+			weapon[i].SetActive(false);
 		}
 		// The integer Range excludes the maximum, so the arm angles fall between -200 and -101,
 		// and between -110 and -51. These are applied when the object is disabled.
@@ -85,68 +85,66 @@ public class randomSuitGirl : MonoBehaviour
 		cara.sprite = caras[Random.Range(0, caras.Length)];
 		cadera.sprite = caderas[Random.Range(0, caderas.Length)];
 		hair[0].sprite = cabellos[Random.Range(0, cabellos.Length)];
-		Sprite sprite = piernas[Random.Range(0, piernas.Length)];
-		Sprite sprite2 = pantorrillas[Random.Range(0, pantorrillas.Length)];
-		Sprite sprite3 = brazos[Random.Range(0, brazos.Length)];
-		Sprite sprite4 = BrazosUp[Random.Range(0, BrazosUp.Length)];
-		Color color = hairColor[Random.Range(0, hairColor.Length)];
-		Color color3 = clothColor[Random.Range(0, clothColor.Length)];
+		Sprite spritePierna = piernas[Random.Range(0, piernas.Length)];
+		Sprite spritePantorrilla = pantorrillas[Random.Range(0, pantorrillas.Length)];
+		Sprite spriteBrazo = brazos[Random.Range(0, brazos.Length)];
+		Sprite spriteBrazoUp = BrazosUp[Random.Range(0, BrazosUp.Length)];
+		Color colorPelo = hairColor[Random.Range(0, hairColor.Length)];
+		Color colorRopa = clothColor[Random.Range(0, clothColor.Length)];
 		for (int i = 0; i < hair.Length; i++)
 		{
-			hair[i].color = color;
+			hair[i].color = colorPelo;
 		}
 		for (int j = 0; j < brazoSuperior.Length; j++)
 		{
-			brazoSuperior[j].sprite = sprite4;
+			brazoSuperior[j].sprite = spriteBrazoUp;
 		}
 		for (int k = 0; k < pierna.Length; k++)
 		{
-			pierna[k].sprite = sprite;
-			// Only this leg sprite takes the cloth tint. color3 is reused for the matching calf.
-			if (sprite.name == "punkGirl2_26")
+			pierna[k].sprite = spritePierna;
+			// Only this leg sprite takes the cloth tint. colorRopa is reused for the matching calf.
+			if (spritePierna.name == "punkGirl2_26")
 			{
-				pierna[k].color = color3;
+				pierna[k].color = colorRopa;
 			}
 		}
-		Color color4 = clothColor[Random.Range(0, clothColor.Length)];
+		Color colorPantorrilla = clothColor[Random.Range(0, clothColor.Length)];
 		for (int l = 0; l < pantorilla.Length; l++)
 		{
-			pantorilla[l].sprite = sprite2;
+			pantorilla[l].sprite = spritePantorrilla;
 			// When the leg is punkGirl2_26, the punkGirl2_29 calf is swapped for the first calf
 			// sprite in the same tint. The punkGirl2_31 calf keeps its colour as drawn.
-			if (sprite2.name == "punkGirl2_29" && sprite.name == "punkGirl2_26")
+			if (spritePantorrilla.name == "punkGirl2_29" && spritePierna.name == "punkGirl2_26")
 			{
 				pantorilla[l].sprite = pantorrillas[0];
-				pantorilla[l].color = color3;
+				pantorilla[l].color = colorRopa;
 			}
-			else if (sprite2.name != "punkGirl2_31")
+			else if (spritePantorrilla.name != "punkGirl2_31")
 			{
-				pantorilla[l].color = color4;
+				pantorilla[l].color = colorPantorrilla;
 			}
 		}
 		for (int m = 0; m < brazo.Length; m++)
 		{
-			brazo[m].sprite = sprite3;
+			brazo[m].sprite = spriteBrazo;
 		}
 		// Whenever the hip or torso sprite is one of these tintable sprites, the method returns
 		// early and skips both the weapon and the long hair rolls.
 		if (cadera.sprite.name == "punkGirl2_17" && torzo.sprite.name == "punkGirl2_0")
 		{
-			Color color5 = clothColor[Random.Range(0, clothColor.Length)];
-			cadera.color = color5;
-			torzo.color = color5;
+			Color colorTraje = clothColor[Random.Range(0, clothColor.Length)];
+			cadera.color = colorTraje;
+			torzo.color = colorTraje;
 			return;
 		}
 		if (cadera.sprite.name == "punkGirl2_17" && torzo.sprite.name != "punkGirl2_0")
 		{
-			Color color6 = clothColor[Random.Range(0, clothColor.Length)];
-			cadera.color = color6;
+			cadera.color = clothColor[Random.Range(0, clothColor.Length)];
 			return;
 		}
 		if (cadera.sprite.name != "punkGirl2_17" && torzo.sprite.name == "punkGirl2_0")
 		{
-			Color color7 = clothColor[Random.Range(0, clothColor.Length)];
-			torzo.color = color7;
+			torzo.color = clothColor[Random.Range(0, clothColor.Length)];
 			return;
 		}
 		// The roll values are 0 for no weapon, 1 for weapons[0] and 2 for weapons[1]. Values 1 and
@@ -157,7 +155,7 @@ public class randomSuitGirl : MonoBehaviour
 		{
 			for (int n = 0; n < weapon.Length; n++)
 			{
-				weapon[n].SetActive(value: false);
+				weapon[n].SetActive(false);
 			}
 			break;
 		}
@@ -165,20 +163,20 @@ public class randomSuitGirl : MonoBehaviour
 		{
 			Debug.Log("cambiar arma - codigo de pelea: 1");
 			ataquesScript.idWeapon = 1;
-			for (int num = 0; num < weapon.Length; num++)
+			for (int i = 0; i < weapon.Length; i++)
 			{
-				weapon[num].SetActive(value: true);
-				weapon[num].GetComponent<SpriteRenderer>().sprite = weapons[0];
+				weapon[i].SetActive(true);
+				weapon[i].GetComponent<SpriteRenderer>().sprite = weapons[0];
 			}
 			break;
 		}
 		case 2:
 		{
 			ataquesScript.idWeapon = 2;
-			for (int num2 = 0; num2 < weapon.Length; num2++)
+			for (int i = 0; i < weapon.Length; i++)
 			{
-				weapon[num2].SetActive(value: true);
-				weapon[num2].GetComponent<SpriteRenderer>().sprite = weapons[1];
+				weapon[i].SetActive(true);
+				weapon[i].GetComponent<SpriteRenderer>().sprite = weapons[1];
 			}
 			break;
 		}
@@ -186,10 +184,10 @@ public class randomSuitGirl : MonoBehaviour
 		switch (posibiliHair[Random.Range(0, posibiliHair.Length)])
 		{
 		case 0:
-			longHair.SetActive(value: true);
+			longHair.SetActive(true);
 			break;
 		case 1:
-			longHair.SetActive(value: false);
+			longHair.SetActive(false);
 			break;
 		}
 	}
