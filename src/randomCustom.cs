@@ -114,7 +114,7 @@ public class randomCustom : MonoBehaviour
 		}
 		else
 		{
-			gafasObj.SetActive(value: false);
+			gafasObj.SetActive(false);
 		}
 		if (!colorChange)
 		{
@@ -131,8 +131,7 @@ public class randomCustom : MonoBehaviour
 			{
 				return;
 			}
-			int num = posibilitiesBrazosPiernas[Random.Range(0, posibilitiesBrazosPiernas.Length)];
-			switch (num)
+			switch (posibilitiesBrazosPiernas[Random.Range(0, posibilitiesBrazosPiernas.Length)])
 			{
 			case 0:
 				for (int j = 0; j < partesToChange.Length; j++)
@@ -200,7 +199,7 @@ public class randomCustom : MonoBehaviour
 		}
 		else
 		{
-			gafasObj.SetActive(value: false);
+			gafasObj.SetActive(false);
 		}
 		if (!colorChange)
 		{
@@ -242,7 +241,7 @@ public class randomCustom : MonoBehaviour
 		body.eulerAngles = new Vector3(body.transform.eulerAngles.x, body.transform.eulerAngles.y, bodyZ);
 		head.eulerAngles = new Vector3(head.transform.eulerAngles.x, head.transform.eulerAngles.y, headZ);
 		cadera.eulerAngles = new Vector3(cadera.transform.eulerAngles.x, cadera.transform.eulerAngles.y, caderaZ);
-		arm.eulerAngles = new Vector3(arm.transform.eulerAngles.x, arm.transform.eulerAngles.y, 0 + Random.Range(280, 300));
-		arm2.eulerAngles = new Vector3(arm2.transform.eulerAngles.x, arm2.transform.eulerAngles.y, 0 + Random.Range(280, 300));
+		arm.eulerAngles = new Vector3(arm.transform.eulerAngles.x, arm.transform.eulerAngles.y, Random.Range(280, 300));
+		arm2.eulerAngles = new Vector3(arm2.transform.eulerAngles.x, arm2.transform.eulerAngles.y, Random.Range(280, 300));
 	}
 }
