@@ -1,4 +1,4 @@
-// Enemy shots and their pools (J13), random looks (J14) and the standalone chaser (J15).
+// Enemy shots and their pools, random looks and the standalone chaser.
 using System.Linq;
 using UnityEngine;
 using Xunit;

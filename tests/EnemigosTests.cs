@@ -1,5 +1,5 @@
-// The enemies' jobs: chase and attack (J10), take hits (J11), retreat and choose (J12), and the
-// knocked-down state Avatido (issue 4).
+// The enemies' jobs: chase and attack, take hits, retreat and choose, and the knocked-down state
+// Avatido.
 using System;
 using UnityEngine;
 using Xunit;

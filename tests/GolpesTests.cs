@@ -1,4 +1,4 @@
-// Punches, kicks, the dash and the touch controls (jobs J5, J6, J9).
+// Punches, kicks, the dash and the touch controls.
 using System.IO;
 using System.Linq;
 using UnityEngine;

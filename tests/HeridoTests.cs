@@ -1,4 +1,4 @@
-// Jobs J7 (transform) and J8 (get hurt), and the NotificationCenter their scripts post through.
+// Transform and get hurt, and the NotificationCenter their scripts post through.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The bosses (jobs J16-J19): the main boss's states, its specials, its health ladder and KO, and
+// The bosses: the main boss's states, its specials, its health ladder and KO, and
 // the medium boss, each driven on a boss stage built by example/EscenaJefes.cs.
 using System;
 using System.Linq;

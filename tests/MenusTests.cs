@@ -1,4 +1,4 @@
-// The menus, selection, loading, tutorial, pause and sharing (jobs J24-J26, J32, J33, J36), each
+// The menus, selection, loading, tutorial, pause and sharing, each
 // started from its buttons as a player presses them.
 using System;
 using System.IO;
@@ -43,7 +43,6 @@ public class MenusTests
 		return multipleButton.mlButon;
 	}
 
-	// J24
 	[Fact]
 	public void ElPrimerArranquePideElIdiomaYElEspanholCambiaLosTextosYQuedaGuardado()
 	{
@@ -96,7 +95,6 @@ public class MenusTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J25
 	[Fact]
 	public void ElegirLuchadorJefeYEtapaCargaEsaEtapaConEseLuchador()
 	{
@@ -194,7 +192,6 @@ public class MenusTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J26
 	[Fact]
 	public void LaEtapaDelJefeMuestraElVsYLaDecimaCargaPideValorar()
 	{
@@ -236,7 +233,6 @@ public class MenusTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// J32
 	[Fact]
 	public void ElTutorialPasaPorSusPanelesCuentaLasDerrotasYVuelveAlMenu()
 	{
@@ -283,7 +279,6 @@ public class MenusTests
 		Object.Destroy(bola);
 	}
 
-	// J33
 	[Fact]
 	public void LaPausaDetieneElTiempoYReanudarLoDevuelve()
 	{
@@ -317,7 +312,6 @@ public class MenusTests
 
 	static Button BotonDe(pauseMenu p, string nombre) { return p.pausePanel.transform.Find(nombre).GetComponent<Button>(); }
 
-	// J36
 	[Fact]
 	public void CompartirMandaElTextoDelIdiomaAlSelectorDeAndroid()
 	{

@@ -1,4 +1,4 @@
-// Jobs J1-J4: walk and jump, flight at the boss, ki charge and blast, kamehameha and the beam clash.
+// Walk and jump, flight at the boss, ki charge and blast, kamehameha and the beam clash.
 using System.Linq;
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;

@@ -1,4 +1,4 @@
-// The world (J20-J23): traps and props, level triggers, cameras and effects, on a story stage
+// The world: traps and props, level triggers, cameras and effects, on a story stage
 // whose enemy is gone.
 using System.Linq;
 using UnityEngine;
@@ -24,7 +24,7 @@ public class MundoTests
 		golpeador.SetActive(false); Escena.Segundos(0.3f);
 	}
 
-	// ---- J20 traps and props ----
+	// ---- traps and props ----
 
 	// Also with the block placed under a parent that is not at the origin.
 	[Theory]
@@ -112,7 +112,7 @@ public class MundoTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// ---- J21 level triggers ----
+	// ---- level triggers ----
 
 	[Fact]
 	public void ElCheckpointGuardaElPuntoLaCaidaDevuelveAlliYLaMetaDaLaVictoria()
@@ -148,7 +148,7 @@ public class MundoTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// ---- J22 cameras ----
+	// ---- cameras ----
 
 	[Fact]
 	public void LaCamaraSigueAlLuchadorYTiemblaConShakeEnemie()
@@ -211,7 +211,7 @@ public class MundoTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// ---- J23 effects ----
+	// ---- effects ----
 
 	[Fact]
 	public void ElRebotadorSueltaUnHumoDelPoolQueSeMuestraYSeEsconde()
