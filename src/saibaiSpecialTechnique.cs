@@ -65,7 +65,7 @@ public class saibaiSpecialTechnique : MonoBehaviour {
 			 volumeLanzar);
 
 		if (velocidadY != 0) {
-			GetComponent<Rigidbody> ().AddForce ((Vector2)new Vector2 (0,
+			GetComponent<Rigidbody> ().AddForce (new Vector2 (0,
 				 velocidadY), ForceMode.Impulse);
 		}
 		// Horizontal distance from the camera, taken once on enable; beyond 2.8 units either way
