@@ -379,9 +379,9 @@ public class saludBoss : MonoBehaviour {
     /// Phase index only moves forward and each call checks one stage, so one hit advances at most
     /// one phase even if health skips several thresholds.
     /// </summary>
-    void switchActAt(int num = 0)
+    void switchActAt(int etapa = 0)
     {
-        switch (num)
+        switch (etapa)
         {
             // Stage 0 also shortens knockdown times below 180 every call, then schedules flight
             // once below 145.
