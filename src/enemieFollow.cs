@@ -158,9 +158,9 @@ public class enemieFollow : MonoBehaviour {
 			break;
 
 		case 1:
-		float r=n_warrior.position.x-transform.position.x;
+		float restaX=n_warrior.position.x-transform.position.x;
 		
-		if(r<0)
+		if(restaX<0)
 		{
 		resta=n_warrior.position.x+extraPositionY-transform.position.x;
 		
