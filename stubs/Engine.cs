@@ -28,10 +28,10 @@ namespace UnityEngine
 	/// <summary>The host's calls: frames, prefabs, the data folder, scene builders, a fresh world.</summary>
 	public static class Engine
 	{
-		class Call2 { public MonoBehaviour b; public string m; public float due, rate; }
+		class PendingInvoke { public MonoBehaviour b; public string m; public float due, rate; }
 
 		static List<GameObject> all = new List<GameObject>();
-		static List<Call2> invokes = new List<Call2>();
+		static List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static List<Coroutine> routines = new List<Coroutine>();
 		static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -84,7 +84,7 @@ namespace UnityEngine
 			Starts();
 			foreach (MonoBehaviour b in Behaviours()) if (b.isActiveAndEnabled && b.started) Call(b, "Update", null, false);
 			foreach (GameObject g in Live()) foreach (NavMeshAgent a in g.GetComponents<NavMeshAgent>()) if (a.isActiveAndEnabled) a.Tick();
-			foreach (Call2 c in invokes.ToList())
+			foreach (PendingInvoke c in invokes.ToList())
 			{
 				if (!invokes.Contains(c) || c.due > Time.time) continue;
 				if (c.rate > 0) c.due += c.rate; else invokes.Remove(c);
@@ -209,7 +209,7 @@ namespace UnityEngine
 		internal static void Log(Exception e) { Errors.Add(e); Debug.LogException(e); }
 
 		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour b, string m, float t, float rate) { invokes.Add(new Call2 { b = b, m = m, due = Time.time + t, rate = rate }); }
+		internal static void AddInvoke(MonoBehaviour b, string m, float t, float rate) { invokes.Add(new PendingInvoke { b = b, m = m, due = Time.time + t, rate = rate }); }
 		internal static void CancelInvoke(MonoBehaviour b, string m) { invokes.RemoveAll(i => i.b == b && (m == null || i.m == m)); }
 		internal static bool IsInvoking(MonoBehaviour b, string m) { return invokes.Any(i => i.b == b && (m == null || i.m == m)); }
 
