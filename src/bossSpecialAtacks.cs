@@ -37,7 +37,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 	public int idRotacion;
 	public int idDespuesAsestado;
 	public int idEulerY;
-	private int idSpecialAtaques;
+	private int idPasoAgarre;
 	private int timeStopTeleport;
 
 	public AudioClip teleportSound;
@@ -199,8 +199,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 			// vecesTeleport counts completed teleports; once it passes timeStopTeleport (2 to 4)
 			// the loop ends with either the strong finisher or a switch to the fast-fly charge.
 			if (vecesTeleport > timeStopTeleport) {
-				int random = posibilidadesDeAtaques [UnityEngine.Random.Range (0, posibilidadesDeAtaques.Length)];
-				switch (random) {
+				switch (posibilidadesDeAtaques [UnityEngine.Random.Range (0, posibilidadesDeAtaques.Length)]) {
 				case 0:
 					// CancelInvoke drops the pending teletransportacion so the boss does not
 					// teleport again after the finisher starts.
@@ -228,7 +227,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 		rotacionY ();
 		// Lands within 2 units in x and 1 in z of the warrior, at an absolute height of 0.5 to 2.3
 		// regardless of the warrior's y.
-		transform.position = new Vector3 (warrior.Twarrior.transform.position.x+UnityEngine.Random.Range(-2.0f, 2.0f), 0+UnityEngine.Random.Range(0.5f, 2.3f), warrior.Twarrior.transform.position.z + UnityEngine.Random.Range(-1.0f, 1.0f));
+		transform.position = new Vector3 (warrior.Twarrior.transform.position.x+UnityEngine.Random.Range(-2.0f, 2.0f), UnityEngine.Random.Range(0.5f, 2.3f), warrior.Twarrior.transform.position.z + UnityEngine.Random.Range(-1.0f, 1.0f));
 		genTeleport ();
 		GetComponent<SpriteRenderer> ().enabled = true;
 		sombra.SetActive (true);
@@ -348,7 +347,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 	void superAgarre()
 	{
 
-		switch (idSpecialAtaques) {
+		switch (idPasoAgarre) {
 		//************************* volvemos a seguir
 		case 0:
 			if (!machine.enSuelo) {
@@ -358,7 +357,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 			} else {
 				
 				animator.SetBool ("follow", false);
-				idSpecialAtaques = 1;
+				idPasoAgarre = 1;
 			}
 			break;
 		//*************************** agarramos al warrior
@@ -373,7 +372,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 				positionY = transform.position.y;
 			} else {
 				warrior.Twarrior.transform.position = transform.position;
-				idSpecialAtaques = 2;
+				idPasoAgarre = 2;
 
 				// The hold lasts 2 seconds before asotar moves to the slam state.
 				Invoke ("asotar", 2f);
@@ -413,7 +412,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 				estadoJuego.estJuego.crearHumo(transform, 1, -1.3f);
 				// State 4 idles so this branch runs once; activarSuperPoder moves to 5 after 1.5
 				// seconds.
-				idSpecialAtaques = 4;
+				idPasoAgarre = 4;
 				warrior.Twarrior.disminuirVida (3f);
 				Invoke ("activarSuperPoder", 1.5f);
 			}
@@ -427,7 +426,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 			// State 6 is set right away so the super attack is started only once before this
 			// script disables itself.
 			machine.activarEstado (machine.superAtack);
-			idSpecialAtaques = 6;
+			idPasoAgarre = 6;
 			break;
 		//**************************** desactivamos el script
 		case 6:
@@ -439,11 +438,11 @@ public class bossSpecialAtacks: MonoBehaviour {
 	void activarSuperPoder()
 	{
 		Debug.Log ("poder AAhhh!!! freeza");
-		idSpecialAtaques = 5;
+		idPasoAgarre = 5;
 	}
 	void asotar()
 	{
-		idSpecialAtaques = 3;
+		idPasoAgarre = 3;
 		GetComponent<TrailRenderer>().enabled = true;
 	}
 
@@ -692,7 +691,7 @@ public class bossSpecialAtacks: MonoBehaviour {
 		bossFlyScript.GetComponent<bossFly> ().specialAttacks = false;
 		scriptSpecialAttack.enabled = false;
 		activarAgarreAtack = false;
-		idSpecialAtaques = 0;
+		idPasoAgarre = 0;
 		// A dead boss does not resume flying.
 		if(!salud.muerto)
 		bossFlyScript.enabled = true;
