@@ -142,18 +142,18 @@ public class saludWarrior : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(specialBadGolpe,transform.position,0.5f);
 				genHits();
 				NotificationCenter.DefaultCenter().PostNotification(this,"ShakeEnemie",0.1f);
-				float y;
+				float empujeY;
 				if(stateMachineBoss.bossMachine && stateMachineBoss.bossMachine.volando) {
 					// While the boss is flying, the vertical push is random in -1..1. Otherwise it
 					// is 1.
-					y = Random.Range(-1f, 1f);
+					empujeY = Random.Range(-1f, 1f);
 				} else {
-					y = 1;
+					empujeY = 1;
 				} 
 				if(transform.rotation.y == 1) {
-					cuerpo.AddForce(new Vector2(1,y),ForceMode.Impulse);
+					cuerpo.AddForce(new Vector2(1,empujeY),ForceMode.Impulse);
 				} else {
-					cuerpo.AddForce(new Vector2(-1,y),ForceMode.Impulse);
+					cuerpo.AddForce(new Vector2(-1,empujeY),ForceMode.Impulse);
 				}			
 				animator.SetTrigger("pain2");
 				Invoke("normalidad",mediumPain.length);
@@ -227,12 +227,12 @@ public class saludWarrior : MonoBehaviour {
 	/// The pool can return null when empty. In that case no hit effect is shown.
 	/// </summary>
 	void genHits() {
-		GameObject prefab = poolObjectEnemies.poolEnemies.GetHits();
-		if(prefab == null) {
+		GameObject efectoGolpe = poolObjectEnemies.poolEnemies.GetHits();
+		if(efectoGolpe == null) {
 			return;
 		}
-		prefab.transform.position = transform.position;
-		prefab.SetActive(true);
+		efectoGolpe.transform.position = transform.position;
+		efectoGolpe.SetActive(true);
 	}
 
 
@@ -318,12 +318,12 @@ public class saludWarrior : MonoBehaviour {
 	}
 
 	void genPlotions() {
-		GameObject prefab = poolObjectEnemies.poolEnemies.GetXplotions();
-		if(prefab == null) {
+		GameObject explosion = poolObjectEnemies.poolEnemies.GetXplotions();
+		if(explosion == null) {
 			return;
 		}
-		prefab.transform.position = transform.position;
-		prefab.transform.rotation = transform.rotation;
-		prefab.SetActive(true);
+		explosion.transform.position = transform.position;
+		explosion.transform.rotation = transform.rotation;
+		explosion.SetActive(true);
 	}
 }
