@@ -109,8 +109,8 @@ public class bossFly : MonoBehaviour {
 	}
 	void seguirW(){
 		// Fixed at 0, so only the follow branch runs.
-		int seguir = 0;
-		switch (seguir) {
+		int modo = 0;
+		switch (modo) {
 		case 0:
 			if(!salud.muerto && !disparando && !machine.specialAtack.enabled && !specialAttacks && !avtido.enabled){
 				this.siguiendo = true;
