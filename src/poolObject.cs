@@ -66,18 +66,18 @@ public class poolObject : MonoBehaviour {
 	public void humoAmount () {
 		smokeList= new List<GameObject>();
 		for(int i=0; i<5; i++){
-			GameObject o =(GameObject)Instantiate(smoke);
-			o.SetActive(false);
-			smokeList.Add(o);
+			GameObject humoNuevo =(GameObject)Instantiate(smoke);
+			humoNuevo.SetActive(false);
+			smokeList.Add(humoNuevo);
 		}
 	}
 
 		public void balasEAmount () {
 		balasEList= new List<GameObject>();
 		for(int i=0; i<20; i++){
-			GameObject o =(GameObject)Instantiate(balasEnemigas);
-			o.SetActive(false);
-			balasEList.Add(o);
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas);
+			balaNueva.SetActive(false);
+			balasEList.Add(balaNueva);
 		}
 	}
 
@@ -85,9 +85,9 @@ public class poolObject : MonoBehaviour {
 			public void balasEAmount3 () {
 		balasEList3= new List<GameObject>();
 		for(int i=0; i<5; i++){
-			GameObject o =(GameObject)Instantiate(balasEnemigas3);
-			o.SetActive(false);
-			balasEList3.Add(o);
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas3);
+			balaNueva.SetActive(false);
+			balasEList3.Add(balaNueva);
 		}
 	}
 
@@ -96,9 +96,9 @@ public class poolObject : MonoBehaviour {
 		public void balasEAmount2 () {
 		balasEList2= new List<GameObject>();
 		for(int i=0; i<5; i++){
-			GameObject o =(GameObject)Instantiate(balasEnemigas2);
-			o.SetActive(false);
-			balasEList2.Add(o);
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas2);
+			balaNueva.SetActive(false);
+			balasEList2.Add(balaNueva);
 		}
 	}
 
@@ -114,9 +114,9 @@ public class poolObject : MonoBehaviour {
 		// With willGrow, a new instance is returned active and added to the list; later scans
 		// still cover only the first 5.
 		if(willGrow){
-			GameObject o =(GameObject)Instantiate(smoke);
-			smokeList.Add(o);
-			return o;
+			GameObject humoNuevo =(GameObject)Instantiate(smoke);
+			smokeList.Add(humoNuevo);
+			return humoNuevo;
 		}
 
 		return null;
@@ -130,9 +130,9 @@ public class poolObject : MonoBehaviour {
 		}
 
 		if(willGrow){
-			GameObject o =(GameObject)Instantiate(balasEnemigas);
-			balasEList.Add(o);
-			return o;
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas);
+			balasEList.Add(balaNueva);
+			return balaNueva;
 		}
 
 		return null;
@@ -146,9 +146,9 @@ public class poolObject : MonoBehaviour {
 		}
 
 		if(willGrow){
-			GameObject o =(GameObject)Instantiate(balasEnemigas3);
-			balasEList3.Add(o);
-			return o;
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas3);
+			balasEList3.Add(balaNueva);
+			return balaNueva;
 		}
 
 		return null;
@@ -164,9 +164,9 @@ public class poolObject : MonoBehaviour {
 		}
 
 		if(willGrow){
-			GameObject o =(GameObject)Instantiate(balasEnemigas2);
-			balasEList2.Add(o);
-			return o;
+			GameObject balaNueva =(GameObject)Instantiate(balasEnemigas2);
+			balasEList2.Add(balaNueva);
+			return balaNueva;
 		}
 
 		return null;
@@ -180,9 +180,9 @@ public class poolObject : MonoBehaviour {
 	public void poderesAmount () {
 		PolList= new List<GameObject>();
 		for(int i=0; i<PooledAmount; i++){
-			GameObject o =(GameObject)Instantiate(poderes);
-			o.SetActive(false);
-			PolList.Add(o);
+			GameObject poderNuevo =(GameObject)Instantiate(poderes);
+			poderNuevo.SetActive(false);
+			PolList.Add(poderNuevo);
 		}
 	}
 
@@ -194,9 +194,9 @@ public class poolObject : MonoBehaviour {
 		}
 
 		if(willGrow){
-			GameObject o =(GameObject)Instantiate(poderes);
-			PolList.Add(o);
-			return o;
+			GameObject poderNuevo =(GameObject)Instantiate(poderes);
+			PolList.Add(poderNuevo);
+			return poderNuevo;
 		}
 
 		return null;
