@@ -178,10 +178,10 @@ public class warrior : MonoBehaviour {
         sombraList = new List<GameObject>();
         for (int i = 0; i < 6; i++)
         {
-            GameObject g = (GameObject)Instantiate(shadow);
-            g.GetComponent<SpriteRenderer>().color = shadowColor;
-            g.SetActive(false);
-            sombraList.Add(g);
+            GameObject sombraNueva = (GameObject)Instantiate(shadow);
+            sombraNueva.GetComponent<SpriteRenderer>().color = shadowColor;
+            sombraNueva.SetActive(false);
+            sombraList.Add(sombraNueva);
         }
     }
 
@@ -229,9 +229,9 @@ public class warrior : MonoBehaviour {
             return null;
         else
         {
-            GameObject g = (GameObject)Instantiate(shadow);
-            sombraList.Add(g);
-            return g;
+            GameObject sombraNueva = (GameObject)Instantiate(shadow);
+            sombraList.Add(sombraNueva);
+            return sombraNueva;
         }
     }
 
@@ -244,17 +244,17 @@ public class warrior : MonoBehaviour {
         poderes = new List<GameObject>();
         for (int i = 0; i < 8; i++)
         {
-            GameObject g = (GameObject)Instantiate(power);
-            g.SetActive(false);
-            poderes.Add(g);
+            GameObject poderNuevo = (GameObject)Instantiate(power);
+            poderNuevo.SetActive(false);
+            poderes.Add(poderNuevo);
         }
 
         kamehas = new List<GameObject>();
         for (int i = 0; i < cantidadKamehas; i++)
         {
-            GameObject g = (GameObject)Instantiate(kamePower);
-            g.SetActive(false);
-            kamehas.Add(g);
+            GameObject kameNuevo = (GameObject)Instantiate(kamePower);
+            kameNuevo.SetActive(false);
+            kamehas.Add(kameNuevo);
         }
 
         // kamehas2 stays null when no kamePower2 is assigned, and getKamehas2 iterates it.
@@ -263,17 +263,17 @@ public class warrior : MonoBehaviour {
             kamehas2 = new List<GameObject>();
             for (int i = 0; i < cantidadKamehas; i++)
             {
-                GameObject g = (GameObject)Instantiate(kamePower2);
-                g.SetActive(false);
-                kamehas2.Add(g);
+                GameObject kameNuevo = (GameObject)Instantiate(kamePower2);
+                kameNuevo.SetActive(false);
+                kamehas2.Add(kameNuevo);
             }
         }
         polvos = new List<GameObject>();
         for (int i = 0; i < 2; i++)
         {
-            GameObject p = (GameObject)Instantiate(dashPolvo);
-            p.SetActive(false);
-            polvos.Add(p);
+            GameObject polvoNuevo = (GameObject)Instantiate(dashPolvo);
+            polvoNuevo.SetActive(false);
+            polvos.Add(polvoNuevo);
         }
     }
 
@@ -310,9 +310,9 @@ public class warrior : MonoBehaviour {
     /// Both cases do the same reset. Gravity is restored only when not flying, because flight
     /// depends on gravity being off.
     /// </summary>
-    public void finCombinationAtack(int num = 0)
+    public void finCombinationAtack(int id = 0)
     {
-        switch (num)
+        switch (id)
         {
             case 0:
                 choque = false;
@@ -600,9 +600,9 @@ public class warrior : MonoBehaviour {
                     {
                         // Flight drains 20 ki per second, about 0.33 per frame at 60 fps. From 500
                         // ki, flight lasts about 25 s before the ki < 1 check below ends it.
-                        float kir = 20f * Time.deltaTime;
-                        kiAcumulacion -= kir;
-                        healthBar.healthB.vaciarKi(kir);
+                        float kiVuelo = 20f * Time.deltaTime;
+                        kiAcumulacion -= kiVuelo;
+                        healthBar.healthB.vaciarKi(kiVuelo);
 						healthBar.healthB.vaciarBtns();
 
                         // When ki is within 0.3 of the maximum, drain pauses for one second.
@@ -834,9 +834,9 @@ public class warrior : MonoBehaviour {
         corriendo = false;
     }
 
-    void combosSwitch(int numer = 0)
+    void combosSwitch(int idCombo = 0)
     {
-        switch (numer)
+        switch (idCombo)
         {
             case 0:
                 Invoke("parar", comboClip.length);
@@ -953,9 +953,9 @@ public class warrior : MonoBehaviour {
             return null;
         else
         {
-            GameObject g = (GameObject)Instantiate(dashPolvo);
-            polvos.Add(g);
-            return g;
+            GameObject polvoNuevo = (GameObject)Instantiate(dashPolvo);
+            polvos.Add(polvoNuevo);
+            return polvoNuevo;
         }
     }
 
@@ -970,9 +970,9 @@ public class warrior : MonoBehaviour {
             return null;
         else
         {
-            GameObject g = (GameObject)Instantiate(kamePower);
-            kamehas.Add(g);
-            return g;
+            GameObject kameNuevo = (GameObject)Instantiate(kamePower);
+            kamehas.Add(kameNuevo);
+            return kameNuevo;
         }
     }
 
@@ -987,9 +987,9 @@ public class warrior : MonoBehaviour {
             return null;
         else
         {
-            GameObject g = (GameObject)Instantiate(kamePower2);
-            kamehas2.Add(g);
-            return g;
+            GameObject kameNuevo = (GameObject)Instantiate(kamePower2);
+            kamehas2.Add(kameNuevo);
+            return kameNuevo;
         }
     }
     
@@ -1079,22 +1079,22 @@ public class warrior : MonoBehaviour {
             return null;
         else
         {
-            GameObject g = (GameObject)Instantiate(power);
-            poderes.Add(g);
-            return g;
+            GameObject poderNuevo = (GameObject)Instantiate(power);
+            poderes.Add(poderNuevo);
+            return poderNuevo;
         }
     }
     void getPoderes()
     {
-        GameObject g = getPowers();
-        if (g == null)
+        GameObject pod = getPowers();
+        if (pod == null)
             return;
-        g.transform.position = basicPodPosition.transform.position;
+        pod.transform.position = basicPodPosition.transform.position;
         if (transform.rotation.y == 0)
-            g.GetComponent<poder>().inversa = false;
+            pod.GetComponent<poder>().inversa = false;
         else
-            g.GetComponent<poder>().inversa = true;
-        g.SetActive(true);
+            pod.GetComponent<poder>().inversa = true;
+        pod.SetActive(true);
     }
     void parar()
     {
