@@ -168,9 +168,9 @@ public class poder : MonoBehaviour
 				target.GetComponent <saludBoss> ().desesperationAtack ();
 		}
 
-		void Switch (int num = 0)
+		void Switch (int tipo = 0)
 		{
-				switch (num) {
+				switch (tipo) {
 				case 0:
 						emit.emit = true;
 						if (sfera) {
@@ -315,9 +315,9 @@ public class poder : MonoBehaviour
 				}
 		}
 	 
-		void validarTarget (int nue = 0)
+		void validarTarget (int tipoTarget = 0)
 		{
-				switch (nue) {
+				switch (tipoTarget) {
 				case 0:
 						//default
 						break;
@@ -356,13 +356,13 @@ public class poder : MonoBehaviour
 
 		void genPlotions ()
 		{
-				GameObject xp = poolObjectEnemies.poolEnemies.GetXplotions ();	
-				if (xp == null)
+				GameObject explotion = poolObjectEnemies.poolEnemies.GetXplotions ();	
+				if (explotion == null)
 						return;
 				
-				xp.transform.position = transform.position;
-				xp.transform.rotation = transform.rotation;
-				xp.SetActive (true);
+				explotion.transform.position = transform.position;
+				explotion.transform.rotation = transform.rotation;
+				explotion.SetActive (true);
 		}
 
 		void OnCollisionEnter (Collision collider)
@@ -567,9 +567,9 @@ public class poder : MonoBehaviour
 						if (rend) {
 								rend.time = 3;
 						}
-						EllipsoidParticleEmitter emit = cola.GetComponent <EllipsoidParticleEmitter> ();
-						if (emit) {
-								emit.emit = false;
+						EllipsoidParticleEmitter colaEmitter = cola.GetComponent <EllipsoidParticleEmitter> ();
+						if (colaEmitter) {
+								colaEmitter.emit = false;
 						}
 				}
 		}
@@ -597,8 +597,7 @@ public class poder : MonoBehaviour
 		/// </summary>
 		Vector3 centerOfChars (Vector3 pod1, Vector3 pod2)
 		{
-				Vector3 temp = (pod1 + pod2);
-				return temp *= 0.5f;
+				return (pod1 + pod2) * 0.5f;
 		}
 
 		void OnDisable ()
