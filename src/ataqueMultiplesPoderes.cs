@@ -41,13 +41,13 @@ public class ataqueMultiplesPoderes : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 	void genPoderes(){
-		GameObject p = poolObject.Current.GetPooledObject();
+		GameObject bala = poolObject.Current.GetPooledObject();
 		// An exhausted pool skips this shot; the loop keeps going.
-		if (p == null)
+		if (bala == null)
 			return;
-		p.transform.position = transform.position;
-		p.GetComponent<balaredonda> ().asignar(this.gameObject,warrior.Twarrior.gameObject);
-		p.SetActive (true);
+		bala.transform.position = transform.position;
+		bala.GetComponent<balaredonda> ().asignar(this.gameObject,warrior.Twarrior.gameObject);
+		bala.SetActive (true);
 	}
 	void OnDisable(){
 		CancelInvoke();
