@@ -227,26 +227,26 @@ public class scennariosToDo : MonoBehaviour {
 		Invoke("generarSpecialEnemies",30);
 	}
 	void genEnemies(){
-		GameObject enemigos=poolObjectEnemies.poolEnemies.GetPooledEnemigos();
+		GameObject enemigo=poolObjectEnemies.poolEnemies.GetPooledEnemigos();
 		// A null means the pool has nothing free, so that spawn is silently skipped and the wave
 		// is smaller.
-		if (enemigos==null) return;
+		if (enemigo==null) return;
 		// Spawns at a random horizontal offset from the camera, at camera height, with depth 0.5
 		// plus or minus distanciaGenZ; distancia must not be empty.
-		enemigos.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
-		enemigos.SetActive(true);
+		enemigo.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemigo.SetActive(true);
 	}
 	void genEnemiesMedio(){
-		GameObject enemigos=poolObjectEnemies.poolEnemies.GetPooledEnemigosMedio();
-		if (enemigos==null) return;
-		enemigos.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
-		enemigos.SetActive(true);
+		GameObject enemigo=poolObjectEnemies.poolEnemies.GetPooledEnemigosMedio();
+		if (enemigo==null) return;
+		enemigo.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemigo.SetActive(true);
 	}
 	void genEnemiesSpecials(){
-		GameObject enemigos=poolObjectEnemies.poolEnemies.GetPooledEnemigosSpecials();
-		if (enemigos==null) return;
-		enemigos.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
-		enemigos.SetActive(true);
+		GameObject enemigo=poolObjectEnemies.poolEnemies.GetPooledEnemigosSpecials();
+		if (enemigo==null) return;
+		enemigo.transform.position=new Vector3(Camera.main.transform.position.x+distancia[Random.Range(0,distancia.Length)],Camera.main.transform.position.y,0.5f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemigo.SetActive(true);
 	}
 	void normalizarCamara(){
 		// Target 0 lets the camera follow the player again.
