@@ -268,7 +268,7 @@ public class tournament : MonoBehaviour {
 		}
 		// Spawn point: x from a random distancia entry, y fixed at 6, z within 0.76 ±
 		// distanciaGenZ (0.76 ± 1.5 gives -0.74 to 2.26).
-		enemy.transform.position=new Vector3(0+distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemy.transform.position=new Vector3(distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
 		enemy.SetActive (true);
 	}
 	
@@ -277,7 +277,7 @@ public class tournament : MonoBehaviour {
 		if (enemy == null) {
 			return;
 		}
-		enemy.transform.position=new Vector3(0+distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemy.transform.position=new Vector3(distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
 		enemy.SetActive (true);
 	}
 	
@@ -286,7 +286,7 @@ public class tournament : MonoBehaviour {
 		if (enemy == null) {
 			return;
 		}
-		enemy.transform.position=new Vector3(0+distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
+		enemy.transform.position=new Vector3(distancia[Random.Range(0,distancia.Length)],6, 0.76f+Random.Range(-distanciaGenZ,distanciaGenZ));
 		enemy.SetActive (true);
 	}
 }
