@@ -335,8 +335,7 @@ public class actionTraps : MonoBehaviour {
 		// Moves along x while spinning 900 degrees per second about y.
 		case 16:
 			transform.position=new Vector3(transform.position.x+velocidad*Time.deltaTime,transform.position.y,transform.position.z);
-			float dasTiv=transform.eulerAngles.y;
-			transform.eulerAngles=new Vector3(transform.eulerAngles.x,dasTiv+=900f*Time.deltaTime,transform.eulerAngles.z);
+			transform.eulerAngles=new Vector3(transform.eulerAngles.x,transform.eulerAngles.y+900f*Time.deltaTime,transform.eulerAngles.z);
 			break;
 
 		}

@@ -663,11 +663,10 @@ public class saludMalotes : MonoBehaviour
         while (!detener)
         {
             yield return new WaitForSeconds(0.01f);
-            float posZ = transform.eulerAngles.z;
             // Adds rotaForceDead degrees per second to Z. With the default 900 and a 60 fps frame
             // time, each step turns about 15 degrees, and the steps come at most once per frame,
             // because the 0.01 s wait is shorter than a frame.
-            transform.eulerAngles = new Vector3(0F, transform.eulerAngles.y, posZ += rotaForceDead * Time.deltaTime);
+            transform.eulerAngles = new Vector3(0F, transform.eulerAngles.y, transform.eulerAngles.z + rotaForceDead * Time.deltaTime);
             suma++;
             switch (suma)
             {
