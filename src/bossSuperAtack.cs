@@ -76,18 +76,18 @@ public class bossSuperAtack: MonoBehaviour {
 
 	void lanzarSuperPower()
 	{
-		GameObject time = machine.getKamehas();
-		if (time == null) {
+		GameObject kame = machine.getKamehas();
+		if (kame == null) {
 			return;
 		}
-		time.transform.position = transform.position;
+		kame.transform.position = transform.position;
 		// Quaternion y of 0 means the default facing; any turn sends the blast the reverse way.
 		if (transform.rotation.y == 0) {
-			time.GetComponent<poder> ().inversa = false;
+			kame.GetComponent<poder> ().inversa = false;
 		} else {
-			time.GetComponent<poder> ().inversa = true;
+			kame.GetComponent<poder> ().inversa = true;
 		}
-		time.SetActive(true);
+		kame.SetActive(true);
 	}
 	void finAtaque()
 	{
