@@ -23,13 +23,13 @@ public class staticEnemie : MonoBehaviour {
 	}
 
 	void genBalas(){
-		GameObject babo = poolObject.Current.GetBalasE ();
-		if (babo == null)
+		GameObject balaE = poolObject.Current.GetBalasE ();
+		if (balaE == null)
 			return;
-		babo.GetComponent<balaredonda> ().asignar (inicio,fin);
-		babo.transform.position = canon.transform.position;
-		babo.transform.rotation = transform.rotation;
-		babo.SetActive (true);
+		balaE.GetComponent<balaredonda> ().asignar (inicio,fin);
+		balaE.transform.position = canon.transform.position;
+		balaE.transform.rotation = transform.rotation;
+		balaE.SetActive (true);
 	}
 
 	/// <summary>
