@@ -432,11 +432,11 @@ public class healthBar : MonoBehaviour {
 			}
 		}
 
-			public void activarTapBtn(int i=0)
+			public void activarTapBtn(int idBtn=0)
 			{
 				// 0 and 1 start one button's animation; 2 stops both and restores the sprites
 				// captured in Start.
-				switch(i){
+				switch(idBtn){
 					case 0:
 					btnAnim.enabled = true;
 						
