@@ -12,12 +12,12 @@ namespace selverel.control
 				public float inBetweenTime;
 				public float lastKeyPressTime;
 		
-				public comboSystem (KeyCode[] k)
+				public comboSystem (KeyCode[] comboKeys)
 				{
 						index = 0;
 						inBetweenTime = 0.2f;
 						lastKeyPressTime = 0.0f;
-						keys = k;
+						keys = comboKeys;
 				}
 		
 				public bool check ()
